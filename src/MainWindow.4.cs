@@ -1,0 +1,773 @@
+using System;
+using System.IO;
+using System.IO.Ports;
+using System.Media;
+using System.Runtime.InteropServices;
+using System.Threading;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using System.Windows.Interop;
+using System.Windows.Threading;
+using Microsoft.Win32;
+using NPOI.HSSF.UserModel;
+using NPOI.SS.UserModel;
+
+namespace TelviLix
+{
+    /// <summary>
+    /// Interaction logic for MainWindow.xaml
+    /// </summary>
+
+    public partial class MainWindow : Window
+    {
+        #region CodeArea
+
+        private void btn_Generate_Click(object sender, RoutedEventArgs e)
+        {
+            m_byWEfuseBitArr = new byte[1024];
+
+            string strTime = string.Format("{0:yyyyMMdd_HHmmss}", DateTime.Now);
+            {
+                if (!m_isInCommand)
+                {
+                    m_strWriteBinFile = Environment.CurrentDirectory + @"\UserConfigFile\FT8161T_" + strTime + ".bin";
+                }
+                else
+                {
+                    string sConfigBPath = Environment.CurrentDirectory + @"\GenerateBIN";
+                    // Two passes create GenerateBIN and then GenerateBIN\FT8161T, so the file ends
+                    // up as GenerateBIN\FT8161T\FT8161T_<time>.bin. The second pass appends the
+                    // name again as the file prefix.
+                    for (int i = 0; i < 2; i++)
+                    {
+                        if (!Directory.Exists(sConfigBPath))
+                        {
+                            Directory.CreateDirectory(sConfigBPath);
+                        }
+                        sConfigBPath = sConfigBPath + @"\FT8161T";
+                    }
+
+                    m_strWriteBinFile = sConfigBPath + "_" + strTime + ".bin";
+                }
+            }
+            textBox_CodeFile.Text = m_strWriteBinFile;
+
+            byte byLoadMode = 0;
+            Int32 iRetValue = 0;
+            Array.Clear(m_byWEfuseBitArr, 0, m_byWEfuseBitArr.Length);
+            iRetValue = CreateDebugOrDwnFile(byLoadMode);
+            if (iRetValue != 0)
+            {
+                MessageBox.Show("create bin file failed..");
+                return;
+            }
+            int i2 = 0;
+
+            // The whole array is cleared so that bytes past the 54 register bytes count as zero in
+            // the CRC.
+            for (i2 = 0; i2 < m_byEfuseArr.Length; i2++)
+            {
+                m_byEfuseArr[i2] = (byte)0;
+            }
+
+            byte byEfuseByteTotalCnt = 54;
+            for (i2 = 0; i2 < byEfuseByteTotalCnt; i2++)
+            {
+                // Register values are truncated to their low byte. The e-fuse data starts at
+                // register index 3.
+                m_byEfuseArr[i2] = (byte)sPreReg.adwRegVal[3 + i2];
+            }
+
+            UInt16 wCalCrc = 0;
+            UInt16 wCrcIni = 0xffff;
+            // The CRC covers 66 bytes: the 54 register bytes plus 12 bytes that the clear above
+            // leaves at zero. m_byEfuseArr must be at least 66 long.
+            wCalCrc = crc16(m_byEfuseArr, 0, byEfuseByteTotalCnt + 12, wCrcIni);
+
+            // 128 is the highest multiple of 128 a byte can hold. A larger base would wrap here
+            // and in the cast inside the crc16 call below.
+            byte byMtpBitBase = 1 * 128; //!!! MtpBitArr Base Address
+            ConvertRegByte2MtpBitBuf(byEfuseByteTotalCnt, sPreReg);
+            // Each element of m_byWEfuseBitArr holds a single bit. The 16 CRC bits go in LSB first
+            // at bit indexes 854..869 (128 + 726 + i).
+            for (i2 = 0; i2 < 16; i2++)
+            {
+                m_byWEfuseBitArr[byMtpBitBase + 726 + i2] = (byte)((wCalCrc >> i2) & 0x1);
+            }
+
+            // The 748 bits are 726 data bits, 6 more bits and the 16 CRC bits. The ECC and the
+            // second CRC both use this count.
+            UInt16 wByteCntConsiderEcc = (726 + 6 + 16);
+            calcECC(m_byWEfuseBitArr, (UInt16)wByteCntConsiderEcc); ;
+            UInt16 wCalCrc1 = 0;
+            // This CRC covers the bit array from offset 128, after the ECC has been written. It
+            // replaces the register-byte CRC as the value shown in the label.
+            wCalCrc1 = crc16(m_byWEfuseBitArr, (byte)byMtpBitBase, wByteCntConsiderEcc, wCrcIni);
+            wCalCrc = wCalCrc1;
+            string CurSrcCrc = string.Format("0x{0:X4}", wCalCrc);
+            string sTmp = textBox_CodeFile.Text;
+            if (sTmp.Length > 0) label_SrcCrc.Content = CurSrcCrc;
+            AddDisplayInfoForOffline(ref m_byWEfuseBitArr);
+            bool bBinFile = true;
+            string strBinFilePath = m_strWriteBinFile;
+            // If the write fails, the CRC label is already updated but the address label and the
+            // download timer are left as they were.
+            iRetValue = WriteEfuse2Bin(bBinFile, m_byWEfuseBitArr, strBinFilePath);
+            if (iRetValue != 0)
+            {
+                return;
+            }
+
+            byte byAddrIndex = byMtpBitBase;
+            // Bits 1..7 of the first MTP byte form the address and bit 0 is left out. Shifting
+            // right by one gives the 7-bit I2C address, so bits making 0x70 show as 0x38.
+            byte sCurSlaveAddr = (byte)((m_byWEfuseBitArr[byAddrIndex + 7] << 7) + (m_byWEfuseBitArr[byAddrIndex + 6] << 6) + (m_byWEfuseBitArr[byAddrIndex + 5] << 5)
+                + (m_byWEfuseBitArr[byAddrIndex + 4] << 4) + (m_byWEfuseBitArr[byAddrIndex + 3] << 3) + (m_byWEfuseBitArr[byAddrIndex + 2] << 2) + (m_byWEfuseBitArr[byAddrIndex + 1] << 1));
+            CurSrcCrc = string.Format("0x{0:X2}", sCurSlaveAddr >> 1);
+            label_Bin_I2CAddr.Content = CurSrcCrc;
+            Downloadtimer.Start();
+            //Write
+            m_byWriteBufSrcMode = 1;
+            if (checkBox_SimulateComm.IsChecked == true)
+            {
+                LogWriteDataToTxt();
+            }
+        }
+
+        private void AddDisplayInfoForOffline(ref byte[] buffer)
+        {
+            // The info block is always 256 bytes appended after the bit array, so the written
+            // image is 1024 + 256 bytes.
+            byte[] BufTmp = new byte[buffer.Length + 256];
+            byte[] tmp = new byte[256];
+            Array.Copy(buffer, BufTmp, buffer.Length);
+
+            tmp[0] = 0x46;//'F'
+            tmp[1] = 0x54;//'T'
+            tmp[2] = 0x4C;//'L'
+            tmp[3] = 0x58;//'X'
+            tmp[4] = 0x38;//'8'
+            tmp[5] = 0x31;//'1'
+            tmp[6] = 0x30;//'0'
+            tmp[7] = 0x31;//'1'
+            string otherinfo = string.Empty;
+            tmp[8] = 0x30;//'0'
+            tmp[9] = 0x30;//'0'
+            tmp[10] = 0x30;//'0'
+            tmp[11] = 0x00;
+            for (int i = 0; i < otherinfo.Length; i++)
+            {
+                tmp[12 + i] = (byte)otherinfo.ToCharArray()[i];
+            }
+
+            for (int i = (int)(12 + otherinfo.Length); i < 30; i++)
+            {
+                tmp[i] = 0x00;
+            }
+
+            // Bytes 30..31 repeat the last two bytes of the bit array before this block is
+            // appended.
+            tmp[30] = buffer[buffer.Length - 2];
+            tmp[31] = buffer[buffer.Length - 1];
+
+            //Security Code Input
+            //SCD(Secuity Code Data) 
+            string strTimeNow = DateTime.Now.ToString("u").Replace(" ", "").Replace("-", "").Replace(":", "");
+            // The "u" format leaves digits plus the trailing 'Z' once separators are stripped.
+            // Removing letters leaves 14 digits, which go in bytes 32..45.
+            strTimeNow = System.Text.RegularExpressions.Regex.Replace(strTimeNow, "[a-z]", "", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+            char[] strTime = strTimeNow.ToCharArray();
+            for (int i = 0; i < strTimeNow.Length; i++)
+            {
+                tmp[32 + i] = (byte)strTime[i];
+            }
+            // Bytes 46..249 are filled with random values. Each byte gets a new Random seeded from
+            // a fresh Guid, so bytes seeded close together do not repeat the same seed.
+            for (int i = 32 + strTimeNow.Length; i < 250; i++)
+            {
+                byte[] guidArray = Guid.NewGuid().ToByteArray(); //Guid will generate random number
+                int seed = BitConverter.ToInt32(guidArray, 0);
+                Random random = new Random(seed);
+                var number = random.Next(0, 256);
+                tmp[i] = (byte)number;
+            }
+
+
+            //Parameter
+            tmp[250] = 0x64;//'d'
+            tmp[251] = 0x54;//'T'
+            tmp[252] = 0x54;//'T'
+            tmp[253] = 0x4B;//'K'
+
+            UInt16 cltCrcValue = 0;
+            // The CRC covers bytes 0..253 and is stored little-endian in 254..255.
+            cltCrcValue = crc16(tmp, 0, 254, 0xffff);
+            tmp[254] = (byte)(cltCrcValue & 0xFF);
+            tmp[255] = (byte)((cltCrcValue & 0xFF00) >> 8);
+
+            // Rotating each byte right by 4 bits swaps its nibbles. The byte is doubled into 16
+            // bits and bits 4..11 are kept, so 0xAB becomes 0xABAB, then 0x0ABA, then 0xBA; 'F'
+            // (0x46) is stored as 0x64. This runs after the CRC, so a reader must swap the nibbles
+            // back before checking bytes 254..255.
+            uint a = 4;
+            uint sizeInBits = 8;
+            for (int i = 0; i < tmp.Length; i++)
+            {
+                ushort temp = tmp[i];
+                temp += (ushort)(temp << (int)sizeInBits);
+                tmp[i] = (byte)(temp >> (int)(sizeInBits - a % sizeInBits));
+            }
+            Array.Copy(tmp, 0, BufTmp, buffer.Length, tmp.Length);
+            buffer = BufTmp;
+        }
+        private void textBox_FailedCnt_LostFocus(object sender, RoutedEventArgs e)
+        {
+        }
+
+        private void textBox_PassedCnt_LostFocus(object sender, RoutedEventArgs e)
+        {
+        }
+
+        private void slider_WOutMax_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+
+        }
+
+        private int HandleAlignDutyDisplay(byte byAlignDuty)
+        {
+            // The duty shown is 1.5 per step, starting at 1.5 for 0, so 9 shows 15.
+            float fAlignDutyTimes = 1.5f * (byAlignDuty + 1);
+            textBlock_AlignDuty.Text = fAlignDutyTimes.ToString();
+            return 0;
+        }
+        private int HandleAlignTimeDisplay(byte byAlignTime)
+        {
+            // One step is 0.2048, starting at one step for 0, so 4 shows 1.02.
+            float fAlignTimes = 0.2048f * (byAlignTime + 1);
+            textBlock_AlignTime.Text = fAlignTimes.ToString("#0.00");
+            return 0;
+        }
+
+        private void slider_XMax_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            Slider slider = sender as Slider;
+            byte uiOutsetH = (byte)slider.Value;
+            // Setting Value raises ValueChanged again, so this clamp re-enters the handler with
+            // XMax equal to XON.
+            if (uiOutsetH < this.slider_XON.Value)
+            {
+                slider_XMax.Value = slider_XON.Value;
+            }
+            if (radioBtn_PwmX98En.IsChecked == true)
+            {
+                // With the 98 % PWM option the maximum becomes 125, so 125 * 0.78125 still reaches
+                // about 97.7 %.
+                slider_XMax.Maximum = 100 / 0.8;
+            }
+            uiOutsetH = (byte)slider_XMax.Value;
+
+
+            m_sMotorParamCfg.m_sTargetSpdCurve.byX_Max = uiOutsetH;
+            this.HandleTxtBlkCurveDisplay(textBlock_XMax, uiOutsetH,50,64,true);
+
+        }
+
+        private void slider_XON0_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            ushort wWOutMaxVal = (ushort)this.slider_XON0.Value;
+            // XON0 must not exceed XON. XON's own handler keeps the reverse order.
+            if (slider_XON0.Value > slider_XON.Value)
+            {
+                slider_XON0.Value = slider_XON.Value;
+                wWOutMaxVal = (ushort)this.slider_XON0.Value;
+            }
+            m_sMotorParamCfg.m_sTargetSpdCurve.byXON0 = (byte)wWOutMaxVal;
+            this.HandleTxtBlkCurveDisplay(textBlock_XON0, wWOutMaxVal,25,32,false);
+        }
+        private void slider_XON_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            ushort wWOutMaxVal = (ushort)this.slider_XON.Value;
+            if (slider_XON.Value < slider_XON0.Value)
+            {
+                slider_XON.Value = slider_XON0.Value;
+            }
+            m_sMotorParamCfg.m_sTargetSpdCurve.byX_ON = (byte)wWOutMaxVal;
+            this.HandleTxtBlkCurveDisplay(textBlock_XON, wWOutMaxVal,50,64,true);
+        }
+
+        private int HandleTxtBlkCurveDisplay(TextBlock txbBlk, ushort wWOutMaxVal,ushort wFactor1,ushort wFactor2,bool bl)
+        {
+            float wFator2 = (float)wFactor2;
+            // wFactor1 is divided by a float, so the ratio stays fractional. 50/64 and 25/32 both
+            // give 0.78125, so a slider value of 64 shows as 50.
+            float wFator1 = (float)(wFactor1 / wFator2);
+
+            float fWOutMaxVal = (float)(wFator1 * wWOutMaxVal);
+            if (bl)
+            {
+                if (m_byChipType == 2 && m_i16SensorMode == 1)
+                {
+                    // Speed-control mode 0 shows volts: the percent is scaled by 4.5 * 10 / 7. A
+                    // slider at 128 gives 100 %, which shows as 6.43. Which combo is read depends
+                    // on chip type and sensor mode.
+                    if (comboBox_SpdCtrlMD1.SelectedIndex == 0)
+                    {
+                        float para = 4.5f;
+                        fWOutMaxVal = fWOutMaxVal/100;
+                        float Vol = fWOutMaxVal * para * 10 / 7;//实际Duty要根据所选 方波前置幅值来确认
+                        txbBlk.Text = string.Format("{0:F2}", Vol);
+                    }
+                    else
+                    {
+                        txbBlk.Text = string.Format("{0:F2}", fWOutMaxVal);
+                    }
+                }
+                else if ((m_byChipType == 2 || m_byChipType == 0) && m_i16SensorMode == 2)
+                {
+                    if (comboBox_SpdCtrlMD2.SelectedIndex == 0)
+                    {
+                        float para = 4.5f;
+                        fWOutMaxVal = fWOutMaxVal / 100;
+                        float Vol = fWOutMaxVal * para * 10 / 7;
+                        txbBlk.Text = string.Format("{0:F2}", Vol);
+                    }
+                    else
+                    {
+                        txbBlk.Text = string.Format("{0:F2}", fWOutMaxVal);
+                    }
+
+                }
+                else
+                {
+                    if (comboBox_SpdCtrlMD.SelectedIndex == 0)
+                    {
+                        float para = 4.5f;
+                        fWOutMaxVal = fWOutMaxVal / 100;
+                        float Vol = fWOutMaxVal * para * 10 / 7;
+                        txbBlk.Text = string.Format("{0:F2}", Vol);
+                    }
+                    else
+                    {
+                        txbBlk.Text = string.Format("{0:F2}", fWOutMaxVal);
+                    }
+                }
+
+            }
+            else
+            {
+                txbBlk.Text = string.Format("{0:F2}", fWOutMaxVal);
+            }
+
+            this.HandleCtrlModeCurveShow();
+            return 0;
+        }
+        private int HandleTxtBlkCurveDisplay(TextBlock txbBlk, ushort wWOutMaxVal)
+        {
+            // This overload uses the same 0.78125 scale as 50/64 but shows three decimals and has
+            // no voltage conversion.
+            float fWOutMaxVal = (float)(0.78125f * wWOutMaxVal);
+            txbBlk.Text = string.Format("{0:F3}", fWOutMaxVal);
+            this.HandleCtrlModeCurveShow();
+            return 0;
+        }
+        private void comboBox_FanDaBeiShu_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
+        {
+            m_sMotorParamCfg.m_sMotorParamHwCfg.byFanDaBeiShu = (byte)this.comboBox_FanDaBeiShu.SelectedIndex;
+        }
+
+        private void comboBox_SMPMode_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
+        {
+            byte byMode;
+
+            byMode = (byte)this.comboBox_SMPMode.SelectedIndex;
+            // Combo index 2 is stored as mode 3, so the register value 2 is never produced here.
+            if (byMode == (byte)2)
+            {
+                m_sMotorParamCfg.m_sFocParamCfg.bySMPMode = (byte)(byMode + 1);
+            }
+            else
+            {
+                m_sMotorParamCfg.m_sFocParamCfg.bySMPMode = byMode;
+            }
+            #region 1param for SMP mode
+            // FG mode forces AmpFs0 and locks both choices, so the user cannot leave AmpFs1
+            // selected.
+            if (byMode == 0) //FG mode
+            {
+                radioBtn_AmpFs0.IsChecked = true;
+                this.radioBtn_AmpFs0.IsEnabled = false;
+                this.radioBtn_AmpFs1.IsEnabled = false;
+            }
+            else
+            {
+                this.radioBtn_AmpFs0.IsEnabled = true;
+                this.radioBtn_AmpFs1.IsEnabled = true;
+            }
+            #endregion
+
+
+        }
+        private void comboBox_ContrlMode_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
+        {
+            byte byMode;
+            // SelectedIndex -1 (nothing selected) casts to 255. Leaving here keeps the stored mode
+            // unchanged while the list is being reset.
+            if ((byte)comboBox_ContrlMode.SelectedIndex == 255)
+            {
+                e.Handled = true;
+                return;
+            }
+            byMode = (byte)this.comboBox_ContrlMode.SelectedIndex;
+            m_sMotorParamCfg.m_sStartCfg.byControlMode = byMode;
+            // For chip type 1 with sensor mode 1, the second entry means control mode 2, not 1.
+            if (m_byChipType == 1 && m_i16SensorMode == 1)
+            {
+                if (comboBox_ContrlMode.SelectedIndex == 1)
+                {
+
+                    m_sMotorParamCfg.m_sStartCfg.byControlMode = 2;
+                }
+            }
+            this.HandleSpdCtrlShow(m_sMotorParamCfg.m_sOhterCfg.bySpdCtrlMd);
+            byte byUserMode = m_sMotorParamCfg.m_sStartCfg.byControlMode;
+            this.HandleCurveCfgSpeedDisplay(byUserMode);
+            if (m_i16SensorMode == 2 || m_i16SensorMode == 0)
+            {
+                if (inOpenMode==false)
+                {
+                    if (com_LimitEn.SelectedIndex==1)
+                    {
+                        this.radioBtn_LimitMod4.IsChecked = true;
+                    }
+                    else
+                    {
+                        this.radioBtn_LimitMod4.IsChecked = false;
+                        LimitDisable();
+                    }                   
+                }             
+            }
+
+        }
+
+
+        private void comboBox_RPDAlign_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
+        {
+            m_sMotorParamCfg.m_sIpdAlignCfg.byRpdAlignEn = (byte)this.comboBox_RPDAlign.SelectedIndex;
+            this.HandleAlignDisplay(m_sMotorParamCfg.m_sIpdAlignCfg.byRpdAlignEn);
+        }
+
+        private void comboBox_FaultRestoreTimes_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
+        {
+            m_sMotorParamCfg.m_sProtectCfg.byFaultRecovTimes = (byte)this.comboBox_FaultRestoreTimes.SelectedIndex;
+        }
+
+        private void comboBox_SpdCtrlMD_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
+        {
+            m_sMotorParamCfg.m_sOhterCfg.bySpdCtrlMd = (byte)this.comboBox_SpdCtrlMD.SelectedIndex;
+            byte byTmp = m_sMotorParamCfg.m_sOhterCfg.bySpdCtrlMd;
+            this.HandleSpdCtrlShow(byTmp);
+
+            ushort wWOutMaxVal;
+            ushort wFactor;
+            // Both branches refresh the same text, because HandleTxtBlkCurveDisplay itself picks
+            // volts or percent. Only the unit labels differ.
+            if (byTmp == 0)
+            {
+
+                wWOutMaxVal = (ushort)this.slider_XON.Value;
+                wFactor = (ushort)this.slider_XMax.Value;
+                this.HandleTxtBlkCurveDisplay(this.textBlock_XON, wWOutMaxVal,50,64,true);
+                this.HandleTxtBlkCurveDisplay(this.textBlock_XMax, wFactor,50,64,true);
+                this.label_XON_Percent.Content = "V";
+                label_XMaxUnit.Content = "V";
+            }
+            else
+            {
+                wWOutMaxVal = (ushort)this.slider_XON.Value;
+                wFactor = (ushort)this.slider_XMax.Value;
+                this.HandleTxtBlkCurveDisplay(this.textBlock_XON, wWOutMaxVal,50,64,true);
+                this.HandleTxtBlkCurveDisplay(this.textBlock_XMax, wFactor,50,64,true);
+                this.label_XON_Percent.Content = "%";
+                label_XMaxUnit.Content = "%";
+            }
+
+            // Each limit-mode button is derived from the current combos, ITrip settings and
+            // sliders. They must be re-evaluated whenever the speed-control mode changes.
+            if (comboBox_ContrlMode.SelectedIndex == 3 && (comboBox_SpdCtrlMD2.SelectedIndex != 0 || comboBox_SpdCtrlMD.SelectedIndex != 0)
+                && radioBtn_IripRe1.IsChecked == true && slider_LimitITrip.Value != 0 && radioBtn_ItripSrc0.IsChecked == true && slider_LcpDa.Value == 0)
+            {
+                radioBtn_LimitMod4.IsChecked = true;
+            }
+            else
+            {
+                radioBtn_LimitMod4.IsChecked = false;
+            }
+            if (radioBtn_HallSvMdEn.IsChecked == true && radioBtn_IripRe0.IsChecked == true && slider_LimitITrip.Value == 0 && radioBtn_ItripSrc1.IsChecked == true)
+            {
+                radioBtn_LimitMod1.IsChecked = true;
+            }
+            else
+            {
+                radioBtn_LimitMod1.IsChecked = false;
+            }
+
+            if (radioBtn_HallSvMdEn.IsChecked == true && (comboBox_SpdCtrlMD1.SelectedIndex == 0 || comboBox_SpdCtrlMD.SelectedIndex == 0)
+                && radioBtn_IripRe1.IsChecked == true && radioBtn_ItripSrc0.IsChecked == true && slider_LimitITrip.Value == 0)
+            {
+                radioBtn_LimitMod2.IsChecked = true;
+            }
+            else
+            {
+                radioBtn_LimitMod2.IsChecked = false;
+            }
+            if (radioBtn_IripRe1.IsChecked == true && slider_LimitITrip.Value != 0 && slider_LcpDa.Value == 63 && radioBtn_ItripSrc0.IsChecked == true && radioBtn_HallSvMdDis.IsChecked == true)
+            {
+                radioBtn_LimitMod3.IsChecked = true;
+            }
+            else
+            {
+                radioBtn_LimitMod3.IsChecked = false;
+            }
+        }
+        private void comboBox_StartClk_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
+        {
+            m_sMotorParamCfg.m_sOhterCfg.byStartClk = (byte)this.comboBox_StartClk.SelectedIndex;
+        }
+
+        private void comboBox_FgDiv_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
+        {
+            m_sMotorParamCfg.m_sOhterCfg.byFgDiv = (byte)this.comboBox_FgDiv.SelectedIndex;
+        }
+
+        private void comboBox_FgMul_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
+        {
+            m_sMotorParamCfg.m_sOhterCfg.byFgMul = (byte)this.comboBox_FgMul.SelectedIndex;
+        }
+        private void comboBox_FgRdMd_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
+        {
+            m_sMotorParamCfg.m_sOhterCfg.byFgRdMd = (byte)this.comboBox_FgRdMd.SelectedIndex;
+
+        }
+        private void comboBox_FocDebug12_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
+        {
+            m_sMotorParamCfg.m_sUserStatusInfoCfg.byFDS0 = (byte)this.comboBox_FocDebug12.SelectedIndex;
+        }
+            
+        private void comboBox_FocDebug34_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
+        {
+            m_sMotorParamCfg.m_sUserStatusInfoCfg.byFDS1 = (byte)this.comboBox_FocDebug34.SelectedIndex;
+        }
+        private int HandleSpdCtrlShow(byte bySpdCtrlMd)
+        {
+            string strsPWMOutFreq = "";
+            string strsOutFreq = "";
+            byte byTmp = m_sMotorParamCfg.m_sStartCfg.byControlMode;
+            if (bySpdCtrlMd == 0 || bySpdCtrlMd == 1)
+            {
+                // These chip type and sensor mode pairs use the "_1" set of hysteresis buttons.
+                // All other pairs use the plain set.
+                if ((m_i16SensorMode == 1 && m_byChipType == 2) || (m_i16SensorMode == 2 && m_byChipType == 2) || (m_i16SensorMode == 2 && m_byChipType == 0) )
+                {
+                    radioButton_PwmOnOffhys0_1.Content = "0.8%";
+                    radioButton_PwmOnOffhys1_1.Content = "1.6%";
+
+                }
+                else
+                {
+                    radioButton_PwmOnOffhys0.Content = "0.8%";
+                    radioButton_PwmOnOffhys1.Content = "1.6%";
+                }
+
+                strsPWMOutFreq = "PWM:";
+            }
+            else
+            {
+                radioBtn_MotorDirDis.IsEnabled = true;
+                radioBtn_MotorDirEn.IsEnabled = true;
+            }
+            // Mode 3 is the clock input with 8 Hz / 20 Hz hysteresis. Every other mode ends with
+            // the PWM labels of 0.8 % / 0.1 % set in the else branch.
+            if (bySpdCtrlMd == 3)
+            {
+                if ((m_i16SensorMode == 1 && m_byChipType == 2) || (m_i16SensorMode == 2 && m_byChipType == 2) || (m_i16SensorMode == 2 && m_byChipType == 0))
+                {
+                    radioButton_PwmOnOffhys0_1.Content = "8 Hz";
+                    radioButton_PwmOnOffhys1_1.Content = "20 Hz";
+                    
+                }
+                else
+                {
+                    radioButton_PwmOnOffhys0.Content = "8 Hz";
+                    radioButton_PwmOnOffhys1.Content = "20 Hz";
+                }
+
+                strsPWMOutFreq = "CLOCK:";
+            }
+            else
+            {
+                radioBtn_MotorDirDis.IsEnabled = true;
+                radioBtn_MotorDirEn.IsEnabled = true;                
+                if ((m_i16SensorMode == 1 && m_byChipType == 2) || (m_i16SensorMode == 2 && m_byChipType == 2) || (m_i16SensorMode == 2 && m_byChipType == 0))
+                {
+                    radioButton_PwmOnOffhys0_1.Content = "0.8%";
+                    radioButton_PwmOnOffhys1_1.Content = "0.1%";
+
+                }
+                else
+                {
+                    radioButton_PwmOnOffhys0.Content = "0.8%";
+                    radioButton_PwmOnOffhys1.Content = "0.1%";
+                }
+                strsPWMOutFreq = "PWM:";
+            }
+
+            // Control modes 0..3 label the output as duty, current, speed or power. Any other
+            // value leaves the label empty.
+            if (byTmp == 0)
+            {
+                strsOutFreq = "OutDuty:";
+            }
+            else if (byTmp == 1)
+            {
+                strsOutFreq = "CUR:";
+            }
+            else if (byTmp == 2)
+            {
+                strsOutFreq = "RPM:";
+            }
+            else if (byTmp == 3)
+            {
+                strsOutFreq = "POWER:";
+            }
+            labelPWM.Content = strsPWMOutFreq;
+            labelRPM.Content = strsOutFreq;
+            return 0;
+
+        }
+        private void radioBtn_SPIDebugDis_Checked(object sender, System.Windows.RoutedEventArgs e)
+        {
+            // Checked can fire while the button is being unchecked during a group change. Only a
+            // real check passes through.
+            if (sender as RadioButton == null || ((RadioButton)sender).IsChecked == false)
+            {
+                return;
+            }
+            // The disable button passes 1 and the enable button passes 0.
+            HandleSpiDebug((byte)1);
+        }
+
+        private void radioBtn_SPIDebugEn_Checked(object sender, System.Windows.RoutedEventArgs e)
+        {
+            if (sender as RadioButton == null || ((RadioButton)sender).IsChecked == false)
+            {
+                return;
+            }
+            HandleSpiDebug((byte)0);
+        }
+
+        private int HandleSpiDebug(byte bySpiDebug)
+        {
+            return 0;
+        }
+        #endregion
+        #region IC operation
+        public bool InitUserConfig(string strConfigFile)
+        {
+            try
+            {
+                string ini_PathFile = Environment.CurrentDirectory + @"\conf\FT8161T.ini";
+                m_strFilePath = Environment.CurrentDirectory + @"\log\FT8161T.xls";
+                // strConfigFile is appended to the working directory as is, so it must start with
+                // a path separator.
+                string ini_ConfigPathFile = Environment.CurrentDirectory + strConfigFile;
+                bool blSuccess = DllDebuggerAPI.DLL_GPL32DownloaderInitialize(ini_PathFile, ini_ConfigPathFile, pfnStatusCallback);
+                if (blSuccess == false)
+                {
+                    return false;
+                }
+                // The current path is recorded only after the downloader has initialized.
+                _strCurPath = strConfigFile;
+            }
+            catch(Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+                MessageBox.Show("load dll failed.");
+            }
+            finally
+            {
+            }
+            return true;
+
+        }
+
+        private void win_SourceInitialized(object sender, EventArgs e)
+        {
+            // The HWND exists only from SourceInitialized on, so the message hook cannot be added
+            // any earlier.
+            HwndSource source = PresentationSource.FromVisual(this) as HwndSource;
+            if (source != null)
+            {
+                source.AddHook(new HwndSourceHook(WndProc));
+            }
+        }
+
+        protected virtual IntPtr WndProc(IntPtr hwnd, int msg, IntPtr wParam, IntPtr lParam, ref bool handled)
+        {
+            try
+            {
+                if (WM_DEVICE_CHANGE == msg)//WM_DEVICE_CHANGE消息 设备变化
+                {
+                    int wM_CHANGETYPE = wParam.ToInt32();//wParam：Indicates the type of device change
+                    OutputDebugString(wM_CHANGETYPE.ToString());
+                    i32Flag = 0;
+                    switch (wM_CHANGETYPE)
+                    {
+                        // 0x8000 is DBT_DEVICEARRIVAL. It counts as an arrival only if some
+                        // removable drive is present.
+                        case 0x8000:
+                            DriveInfo[] s = DriveInfo.GetDrives();
+                            foreach (DriveInfo drive in s)
+                            {
+                                if (drive.DriveType == DriveType.Removable)
+                                {
+                                    i32Flag = 1; //DEVICE_BEING_ADDED
+                                    break;
+                                }
+                            }
+                            break;
+                        // 0x8004 is DBT_DEVICEREMOVECOMPLETE.
+                        case 0x8004:
+                            i32Flag = 2;
+                            break;
+                        default:
+                            break;
+                    }
+
+                    bool bl;
+                    bl = DllDebuggerAPI.DLL_GPL32DownloaderEnumerateDevices();
+                    if (bl == false) return IntPtr.Zero;
+                    int iCnt = DllDebuggerAPI.DLL_GPL32DownloaderGetDeviceCount();
+                    // The programmer count read from the DLL overrides the flag set by the switch
+                    // above.
+                    if (iCnt > 0)
+                        i32Flag = 1;
+                    else
+                        i32Flag = 2;
+                    // This waits 40 ms on the UI thread before enumerating devices.
+                    Thread.Sleep(40);
+                    EnumDevice();
+                    // The flag is reset so that later code sees no pending change.
+                    i32Flag = 0;
+                }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+            }
+            // handled is never set, so WPF and other hooks still receive every message.
+            return System.IntPtr.Zero;
+        }
+        #endregion
+    }
+}

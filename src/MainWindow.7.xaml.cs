@@ -1,0 +1,672 @@
+using TelviLix;
+using Microsoft.Win32;
+using Microsoft.Win32.SafeHandles;
+using NPOI.HSSF.UserModel;
+using System;
+using System.IO.Ports;
+using System.Runtime.CompilerServices;
+using System.Timers;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using System.Windows.Interop;
+using System.Windows.Media;
+using System.Windows.Media.Animation;
+using System.Windows.Shapes;
+
+namespace TelviLix
+{
+    /// <summary>
+    /// MainWindow.xaml 的交互逻辑
+    /// </summary>
+    public partial class MainWindow : Window
+    {
+        //显示反电动势退出的实际值
+        private void DisplayReverseBrakeSpeedText()
+        {
+            float f32ReverseBrakeSpeed = (float)m_sMotorParamCfg.m_sWindHandleCfg.byRevBrakeSpeed;
+            float f32FreqBase = (float)m_sMotorParamCfg.m_sFocParamCfg.wFreqBase;
+            // Raw values 0 to 14 give (raw + 1)/16 of a quarter of the base frequency. For
+            // example, raw 7 with wFreqBase 1000 gives 8/16 × 250 = 125 Hz.
+            double f32ReverseBrakeSpeed_Hz = (f32ReverseBrakeSpeed + 1) / 16.0 * (f32FreqBase / 4.0);
+
+            // Raw 15 is shown as "Brake" instead of a frequency.
+            if (f32ReverseBrakeSpeed == 15)
+            {
+                // Chip type 0x02 in sensor mode 1 writes to the second text block, and the other
+                // block keeps its old text.
+                if((0x02 == m_byChipType)&&(1 == m_i16SensorMode))
+                {
+                      textBlock_ReverseBrakeSpeed1.Text = "Brake";
+                }
+                else
+                {
+                    textBlock_ReverseBrakeSpeed.Text = "Brake";
+                }
+            }
+            else
+            {
+                if((0x02 == m_byChipType)&&(1 == m_i16SensorMode))
+                {
+                    textBlock_ReverseBrakeSpeed1.Text = (Math.Round(f32ReverseBrakeSpeed_Hz, 2)).ToString() + "Hz";
+                }
+                else
+                {
+                    textBlock_ReverseBrakeSpeed.Text = (Math.Round(f32ReverseBrakeSpeed_Hz, 2)).ToString() + "Hz";
+                }
+            }
+        }
+
+        private void slider_StaticSpeed_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            byte byWindScale = GetFreqBaseLevel();
+            // The slider value is truncated by the byte cast before the label is updated.
+            UpdateStatisSpeedTextBlock(byWindScale, (byte)slider_StaticSpeed.Value);
+        }
+
+        private void radioBtn_HallCorMdDis_Checked(object sender, RoutedEventArgs e)
+        {
+            m_sMotorParamCfg.m_sHallParamCfg.byHallCorMd = 0;
+            // The lock minimum speed is redrawn only while its text box is disabled. An enabled
+            // box keeps its content.
+            if (textBox_LockMinSpeed.IsEnabled == false)
+                ShowLockMinSpeedValue();
+        }
+
+        private void radioBtn_HallCorMdEn_Checked(object sender, RoutedEventArgs e)
+        {
+            m_sMotorParamCfg.m_sHallParamCfg.byHallCorMd = 1;
+            if (textBox_LockMinSpeed.IsEnabled == false)
+                ShowLockMinSpeedValue();
+        }
+
+        private void CheckBox_Checked(object sender, RoutedEventArgs e)
+        {
+            m_bIsFaultStop = true;
+        }
+
+        private void CheckBox_Unchecked(object sender, RoutedEventArgs e)
+        {
+            m_bIsFaultStop = false;
+        }
+
+        private void HandleAbnDisDisplay()
+        {
+            // Any enabled Hall reverse forces CheckedAbnDis(1) and locks that choice. When all are
+            // disabled the control is unlocked but keeps the forced value.
+            if (radioBtn_Hall0RevEn.IsChecked == true || radioBtn_Hall1RevEn.IsChecked == true || radioBtn_Hall2RevEn.IsChecked == true)
+            {
+                CheckedAbnDis(1);
+                EnableAbnDis(false);
+            }
+            else
+            {
+                EnableAbnDis(true);
+            }
+        }
+
+        private void radioBtn_Hall0RevDis_Checked(object sender, RoutedEventArgs e)
+        {
+            // All six Hall reverse buttons share one rule, so the lock follows their combined
+            // state.
+            HandleAbnDisDisplay();
+        }
+
+        private void radioBtn_Hall0RevEn_Checked(object sender, RoutedEventArgs e)
+        {
+            HandleAbnDisDisplay();
+        }
+
+        private void radioBtn_Hall1RevDis_Checked(object sender, RoutedEventArgs e)
+        {
+            HandleAbnDisDisplay();
+        }
+
+        private void radioBtn_Hall1RevEn_Checked(object sender, RoutedEventArgs e)
+        {
+            HandleAbnDisDisplay();
+        }
+
+        private void radioBtn_Hall2RevDis_Checked(object sender, RoutedEventArgs e)
+        {
+            HandleAbnDisDisplay();
+        }
+
+        private void radioBtn_Hall2RevEn_Checked(object sender, RoutedEventArgs e)
+        {
+            HandleAbnDisDisplay();
+        }
+
+        private void radioBtn_45V_Checked(object sender, RoutedEventArgs e)
+        {
+            // The codes follow the button names 45V→0, 50V→1, 30V→2, 40V→3, not numeric order. The
+            // thresholds and the OCP check are rerun after the new code is stored.
+            m_sMotorParamCfg.m_sExtendCfg.byVRefSel = 0;
+            ShowOvpThrText();
+            ShowUvpThrText();
+            //recompute
+            CheckOcpDaInputValid();
+        }
+
+        private void radioBtn_50V_Checked(object sender, RoutedEventArgs e)
+        {
+            m_sMotorParamCfg.m_sExtendCfg.byVRefSel = 1;
+            ShowOvpThrText();
+            ShowUvpThrText();
+            //recompute
+            CheckOcpDaInputValid();
+        }
+
+        private void radioBtn_30V_Checked(object sender, RoutedEventArgs e)
+        {
+            m_sMotorParamCfg.m_sExtendCfg.byVRefSel = 2;
+            ShowOvpThrText();
+            ShowUvpThrText();
+            //recompute
+            CheckOcpDaInputValid();
+        }
+
+        private void radioBtn_40V_Checked(object sender, RoutedEventArgs e)
+        {
+            m_sMotorParamCfg.m_sExtendCfg.byVRefSel = 3;
+            ShowOvpThrText();
+            ShowUvpThrText();
+            //recompute
+            CheckOcpDaInputValid();
+        }
+
+        private void checkBox_AutoExitMsgBox_Checked(object sender, RoutedEventArgs e)
+        {
+            m_isExitMsgBoxAuto = true;
+        }
+
+        private void checkBox_AutoExitMsgBox_Unchecked(object sender, RoutedEventArgs e)
+        {
+            m_isExitMsgBoxAuto = false;
+        }
+
+        private void slider_SpdCtrl_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        { } 
+
+        private void btn_Erase_Click(object sender, RoutedEventArgs e)
+        {
+            //jump out if no device is connected
+            if (btn_ReadID.IsEnabled == false)
+            {
+                System.Windows.MessageBox.Show("Please connect device.", "Warning", MessageBoxButton.OK, MessageBoxImage.Warning);
+                return;
+            }
+
+            //check ClientID
+            if (!VerifyClientID())
+            {
+                return;
+            }
+
+            // The earlier write and verify status is cleared before timing starts.
+            ClearWriteEfuseStatus();
+
+            // Both status-bar branches measure from here, so the elapsed time includes the motor
+            // stop and all register traffic inside ChipErase.
+            dtBeginTime = DateTime.Now;
+
+            //erase flash
+            int iResult = ChipErase();
+
+            //The erase operation does not follow the recommended operation process,
+            //so in this case, there is no opportunity to start the electric machine.
+
+            if (0 == iResult)
+            {
+                ellipse_Verify.Fill = new SolidColorBrush(Color.FromRgb(0, 255, 0));  // green
+                // A successful erase fills the bar to 100 with a green light.
+                StatusBarInfo status = new StatusBarInfo()
+                {
+                    DeviceStatus = "Erase",
+                    Time = DateTime.Now.Subtract(dtBeginTime).ToString(),
+                    StatusLight = Brushes.Green,
+                    MotorStatus = "Success",
+                    Progress = 100
+                };
+                UpdateStatusBar(status);
+            }
+            else
+            {
+                ellipse_Verify.Fill = Brushes.Red;  // red
+                // A failed erase shows the bar at 50 with a red light.
+                StatusBarInfo status = new StatusBarInfo()
+                {
+                    DeviceStatus = "Erase",
+                    Time = DateTime.Now.Subtract(dtBeginTime).ToString(),
+                    StatusLight = Brushes.Red,
+                    MotorStatus = "Fail",
+                    Progress = 50
+                };
+                UpdateStatusBar(status);
+            }
+        }
+
+        /*
+     * function : to implement ft8215 Full_Chip_Erase
+     * input : void
+     * return : 0-OK  !0-fail
+     */
+        private int ChipErase()
+        {
+            int iResult = 0;
+            bool bResult = false;
+            byte u8OriByte;
+            byte u8OptType = 0x02;
+            byte intflg;
+            UInt16 u16Val = 0x006E;
+
+            DllDebuggerAPI.S_PreReg sPreReg = new DllDebuggerAPI.S_PreReg();
+
+            // Polling is suspended before the motor stop and before any pass-through command.
+            SurspendReadThread();
+
+            //stop motor
+            iResult = StopMotorFlow();
+            // A stop failure returns 1 before any register is touched.
+            if (iResult != 0)
+            {
+                return 1;
+            }
+
+            // Only element 0 of these arrays is used below.
+            sPreReg.adwRegAdd = new uint[384];
+            sPreReg.adwRegVal = new uint[384];
+            //read int_flag
+            u8OptType = 0x02;
+            intflg = 0x01;
+            bResult = DllDebuggerAPI.DLL_GPLB32SetOptType(intflg,u8OptType);
+            sPreReg.byRegisterNum = 1; //opt read 1 byte
+            // Op type 2 with flag 0x01 reads register 0x00F4, and the byte comes back in
+            // adwRegVal[0].
+            sPreReg.adwRegAdd[0] = 0x00F4;
+            sPreReg.adwRegVal[0] = (UInt32)0x00; //opt read, not used here
+            iResult = DllDebuggerAPI.DLL_FT8215CmdPassThrough(0, ref sPreReg);
+            u8OriByte = (byte)sPreReg.adwRegVal[0];
+
+            if ((u8OriByte & 0x20) == 0x20)
+            {
+                //clear exe_err_int
+                u8OptType = 0x02;
+                intflg = 0x01;
+                bResult = DllDebuggerAPI.DLL_GPLB32SetOptType(intflg, u8OptType);
+                sPreReg.byRegisterNum = 1; //write 1 byte
+                sPreReg.adwRegAdd[0] = 0x00F4;
+                // The byte just read is written back unchanged, so its set 0x20 bit is what clears
+                // exe_err_int. Every other bit goes back as it was. This happens before the erase
+                // write is sent.
+                sPreReg.adwRegVal[0] = (UInt32)u8OriByte;
+                iResult = DllDebuggerAPI.DLL_FT8215CmdPassThrough(1, ref sPreReg);
+            }
+
+            //write efuse address
+            intflg = 0x28;
+            // Switches to op type 5 with flag 0x28 and writes 0x006E to address 0. This single
+            // write is the erase command itself.
+            u8OptType = 0x05;  //wr  1w0r
+            bResult = DllDebuggerAPI.DLL_GPLB32SetOptType(intflg, u8OptType);
+            sPreReg.adwRegAdd[0] = 0x00000000;
+            sPreReg.adwRegVal[0] = (UInt32)u16Val;
+            // byRegisterNum is not set again for this write. It relies on the 1 assigned for the
+            // int_flag read, so the command carries one register.
+            iResult = DllDebuggerAPI.DLL_FT8215CmdPassThrough(1, ref sPreReg);
+            
+            // Only the result of this final write decides the outcome, because it overwrites the
+            // results of the flag read and clear. Return codes are 0 for erased, 1 when the motor
+            // could not be stopped, and 2 when the erase write failed.
+            if (iResult != 0)
+            {
+                System.Windows.MessageBox.Show("chip erase flash Fail...");
+                return 2;
+            }
+            
+            return iResult;
+        }
+
+        private void UpdateStatusBar(StatusBarInfo info)
+        {
+            // The bar is rebuilt on every update, in a fixed order: device, elapsed time, light,
+            // motor text, progress bar.
+            statusBar1.Items.Clear();
+           
+            TextBlock text1 = new TextBlock();
+            text1.Text = "Device: " + info.DeviceStatus;
+            statusBar1.Items.Add(text1);
+          
+            TextBlock text2 = new TextBlock();
+            text2.Text = "Elaps Time: " + info.Time;
+            text2.Margin = new Thickness(20, 0, 0, 0);
+            statusBar1.Items.Add(text2);
+
+            Ellipse ellip = new Ellipse();
+            ellip.Width = 12;
+            ellip.Height = 12;
+            ellip.Fill = info.StatusLight;
+            ellip.Margin = new Thickness(20, 0, 0, 0);
+            statusBar1.Items.Add(ellip);
+
+            TextBlock text3 = new TextBlock();
+            text3.Text = info.MotorStatus;
+            statusBar1.Items.Add(text3);
+            
+            Duration duration = new Duration(TimeSpan.FromSeconds(1));
+            // The progress bar is created fresh on each call, so it animates from 0 to Progress
+            // over one second.
+            DoubleAnimation doubleanimation = new DoubleAnimation(info.Progress, duration);
+
+            ToolTip progressTip = new ToolTip();
+            // For example, this reads "Erase: 50%".
+            progressTip.Content = info.DeviceStatus + ": " + info.Progress + "%";
+            ProgressBar progressBar = new ProgressBar();
+            progressBar.Width = 480;
+            progressBar.Height = 20;
+            progressBar.ToolTip = progressTip;
+            progressBar.Margin = new Thickness(20, 0, 0, 0);
+            progressBar.BeginAnimation(ProgressBar.ValueProperty, doubleanimation);
+            statusBar1.Items.Add(progressBar);
+            
+            statusBar1.Items.Refresh();
+        }
+
+        private void slider_LcpDa_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            // The slider value is truncated by the byte cast. The config field, text box and volt
+            // label all take this truncated value.
+            byte LcpDaVal = (byte)slider_LcpDa.Value;
+
+            m_sMotorParamCfg.m_sOtherParamS5Cfg.byLcpDa = LcpDaVal;
+            textBox_LcpDa.Text = System.Convert.ToString(LcpDaVal);
+            label_LcpDaCalcul.Content = Convert.ToString(CalculateLcpDaVolt(LcpDaVal)) + " V";
+
+            // Only sensor modes 2 and 0 re-derive the limit-mode buttons, and any other mode
+            // leaves them as they are. Setting IsChecked to true runs that mode's Checked handler,
+            // which rewrites the config and can move this slider again.
+            if (m_i16SensorMode == 2)
+            {
+                // In sensor mode 2, mode 3 needs a control mode other than index 3, trip recovery
+                // 1, a non-zero trip slider, trip source 0 and LcpDa at 63.
+                if (comboBox_ContrlMode.SelectedIndex != 3 && radioBtn_IripRe1.IsChecked == true &&
+                      slider_LimitITrip.Value != 0 && radioBtn_ItripSrc0.IsChecked == true && slider_LcpDa.Value == 63)
+                    radioBtn_LimitMod3.IsChecked = true;
+                else
+                    radioBtn_LimitMod3.IsChecked = false;
+
+                // Mode 4 needs control mode index 3, a non-zero speed-control mode, trip recovery
+                // 1, a non-zero trip slider, trip source 0 and LcpDa at 0.
+                if (comboBox_ContrlMode.SelectedIndex == 3 && (comboBox_SpdCtrlMD2.SelectedIndex != 0 ||
+                          comboBox_SpdCtrlMD.SelectedIndex != 0) && radioBtn_IripRe1.IsChecked == true &&
+                        slider_LimitITrip.Value != 0 && radioBtn_ItripSrc0.IsChecked == true && slider_LcpDa.Value == 0)
+                    radioBtn_LimitMod4.IsChecked = true;
+                else
+                    radioBtn_LimitMod4.IsChecked = false;
+            }
+            else if (m_i16SensorMode == 0)
+            {
+                // In sensor mode 0 the mode-3 rule differs from sensor mode 2: it needs trip
+                // source 1 and LcpDa at 0.
+                if (comboBox_ContrlMode.SelectedIndex != 3 && radioBtn_IripRe1.IsChecked == true &&
+                      slider_LimitITrip.Value != 0 && radioBtn_ItripSrc1.IsChecked == true && slider_LcpDa.Value == 0)
+                    radioBtn_LimitMod3.IsChecked = true;
+                else
+                    radioBtn_LimitMod3.IsChecked = false;
+
+                if (comboBox_ContrlMode.SelectedIndex == 3 && (comboBox_SpdCtrlMD.SelectedIndex != 0 ||
+                          comboBox_SpdCtrlMD2.SelectedIndex != 0) && radioBtn_IripRe1.IsChecked == true &&
+                        slider_LimitITrip.Value != 0 && radioBtn_ItripSrc0.IsChecked == true && slider_LcpDa.Value == 0)
+                    radioBtn_LimitMod4.IsChecked = true;
+                else
+                    radioBtn_LimitMod4.IsChecked = false;
+            }
+        }
+        private void radioBtn_LimitMod1_Checked(object sender, RoutedEventArgs e)
+        {
+            // The mode is stored before validation. It stays stored even when the else branch
+            // unchecks the button.
+            m_sMotorParamCfg.m_sOtherParamS5Cfg.byLimitMode = 1;
+
+            //reset itrip, item4
+            if (radioBtn_HallSvMdEn.IsChecked == false)
+            {
+                radioBtn_HallSvMdEn.IsChecked = true;
+            }
+            // Mode 1 requires Hall SV enabled. It forces trip recovery 0, trip source 1 and a
+            // zero, locked trip slider.
+            if (radioBtn_HallSvMdEn.IsChecked == true)
+            {
+                //arrow-slider_LimitITrip
+                radioBtn_IripRe0.IsChecked = true;
+                m_sMotorParamCfg.m_sOtherParamS5Cfg.byITripRe = 0;
+                slider_LimitITrip.Value = 0;
+                slider_LimitITrip.IsEnabled = false;
+                textBox_LimitITrip.IsEnabled = false;
+                label_LimitITripCalcul.IsEnabled = false;
+                radioBtn_ItripSrc1.IsChecked = true;
+                m_sMotorParamCfg.m_sRunCfg.byItripSrc = 1;
+
+                radioBtn_LimitMod1.IsChecked = true;
+            }
+            else
+            {
+                System.Windows.MessageBox.Show("hall__sv__md:SVPWM?", "Error", MessageBoxButton.OK, MessageBoxImage.Error,
+                    MessageBoxResult.OK, MessageBoxOptions.ServiceNotification);
+                radioBtn_LimitMod1.IsChecked = false;
+
+                //arrow-slider_LimitITrip
+                radioBtn_IripRe1.IsChecked = true;
+                m_sMotorParamCfg.m_sOtherParamS5Cfg.byITripRe = 1;
+                radioBtn_ItripSrc1.IsChecked = true;
+                m_sMotorParamCfg.m_sRunCfg.byItripSrc = 1;
+                slider_LimitITrip.IsEnabled = true;
+                textBox_LimitITrip.IsEnabled = true;
+                label_LimitITripCalcul.IsEnabled = true;
+
+                if (radioBtn_HallSvMdDis.IsChecked == true && radioBtn_IripRe1.IsChecked == true &&
+                    radioBtn_ItripSrc0.IsChecked == true && slider_LimitITrip.Value != 0 && slider_LcpDa.Value == 63)
+                    radioBtn_LimitMod3.IsChecked = true;
+                else
+                    radioBtn_LimitMod3.IsChecked = false;
+
+                //can't call slider_LimitITrip_ValueChanged(null,null);
+                if (radioBtn_HallSvMdEn.IsChecked == true && (comboBox_SpdCtrlMD.SelectedIndex == 0 ||
+                                                              comboBox_SpdCtrlMD1.SelectedIndex == 0) &&
+                    radioBtn_ItripSrc0.IsChecked == true && slider_LimitITrip.Value == 0 &&
+                    radioBtn_IripRe1.IsChecked == true)
+                    radioBtn_LimitMod2.IsChecked = true;
+                else
+                    radioBtn_LimitMod2.IsChecked = false;
+            }
+        }
+
+        private void radioBtn_LimitMod2_Checked(object sender, RoutedEventArgs e)
+        {
+            // Mode 2 requires Hall SV enabled and both speed-control combos at index 0. Any
+            // mismatch is forced before the check.
+            m_sMotorParamCfg.m_sOtherParamS5Cfg.byLimitMode = 2;
+
+            if (radioBtn_HallSvMdEn.IsChecked == false || comboBox_SpdCtrlMD1.SelectedIndex != 0 || comboBox_SpdCtrlMD.SelectedIndex != 0)
+            {
+                radioBtn_HallSvMdEn.IsChecked = true;
+                comboBox_SpdCtrlMD1.SelectedIndex = 0;
+                comboBox_SpdCtrlMD.SelectedIndex = 0;
+            }
+            if (radioBtn_HallSvMdEn.IsChecked == true && (comboBox_SpdCtrlMD1.SelectedIndex == 0 || comboBox_SpdCtrlMD.SelectedIndex == 0))
+            {
+                // Mode 2 uses trip recovery 1 with trip source 0 and a zero, locked trip slider.
+                radioBtn_IripRe1.IsChecked = true;
+                m_sMotorParamCfg.m_sOtherParamS5Cfg.byITripRe = 1;
+                radioBtn_ItripSrc0.IsChecked = true;
+                m_sMotorParamCfg.m_sRunCfg.byItripSrc = 0;
+                slider_LimitITrip.Value = 0;
+                slider_LimitITrip.IsEnabled = false;
+                textBox_LimitITrip.IsEnabled = false;
+                label_LimitITripCalcul.IsEnabled = false;
+            
+                radioBtn_LimitMod2.IsChecked = true;
+            }
+            else
+            {
+                string strWarning1 = "hall__sv__md:SVPWM?\r\n";
+                string strWarning2 = "SpdCtrlMode:Analog?\r\n";
+                System.Windows.MessageBox.Show(strWarning1 + strWarning2, "Error", MessageBoxButton.OK, MessageBoxImage.Error,
+                    MessageBoxResult.OK, MessageBoxOptions.ServiceNotification);
+
+                radioBtn_LimitMod2.IsChecked = false;
+                //arrow-slider_LimitITrip
+                radioBtn_IripRe1.IsChecked = true;
+                m_sMotorParamCfg.m_sOtherParamS5Cfg.byITripRe = 1;
+                radioBtn_ItripSrc1.IsChecked = true;
+                m_sMotorParamCfg.m_sRunCfg.byItripSrc = 1;
+                slider_LimitITrip.IsEnabled = true;
+                textBox_LimitITrip.IsEnabled = true;
+                label_LimitITripCalcul.IsEnabled = true;
+
+                if (radioBtn_HallSvMdDis.IsChecked == true && radioBtn_IripRe1.IsChecked == true &&
+                    radioBtn_ItripSrc0.IsChecked == true && slider_LimitITrip.Value != 0 && slider_LcpDa.Value == 63)
+                    radioBtn_LimitMod3.IsChecked = true;
+                else
+                    radioBtn_LimitMod3.IsChecked = false;
+
+                //can't call slider_LimitITrip_ValueChanged(null,null);
+                if (radioBtn_HallSvMdEn.IsChecked == true && radioBtn_IripRe0.IsChecked == true &&
+                    slider_LimitITrip.Value == 0 && radioBtn_ItripSrc1.IsChecked == true)
+                    radioBtn_LimitMod1.IsChecked = true;
+                else
+                    radioBtn_LimitMod1.IsChecked = false;
+            }
+        }
+
+        private void radioBtn_LimitMod3_Checked(object sender, RoutedEventArgs e)
+        {
+            m_sMotorParamCfg.m_sOtherParamS5Cfg.byLimitMode = 3;
+
+            // Sensor mode 2 needs a non-zero trip slider and a control mode other than index 3.
+            // Both are forced first: the slider to 1 and the control mode to index 1.
+            if (m_i16SensorMode == 2)
+            {
+                if (slider_LimitITrip.Value == 0 || comboBox_ContrlMode.SelectedIndex == 3)
+                {
+                    slider_LimitITrip.Value = 1;
+                    comboBox_ContrlMode.SelectedIndex = 1;
+                }
+
+                if (slider_LimitITrip.Value != 0 && comboBox_ContrlMode.SelectedIndex != 3)
+                {
+                    radioBtn_IripRe1.IsChecked = true;
+                    m_sMotorParamCfg.m_sOtherParamS5Cfg.byITripRe = 1;
+                    radioBtn_ItripSrc0.IsChecked = true;
+                    m_sMotorParamCfg.m_sRunCfg.byItripSrc = 0;
+                    label_LcpDa.IsEnabled = false;
+                    // Mode 3 pins LcpDa at 63 and locks its controls.
+                    slider_LcpDa.Value = 63;
+                    slider_LcpDa.IsEnabled = false;
+                    textBox_LcpDa.IsEnabled = false;
+                    label_LcpDaCalcul.IsEnabled = false;
+
+                    radioBtn_LimitMod3.IsChecked = true;
+                }
+                else
+                {
+                    string strWarning1 = "ControlMode:Not PowerLoop!\r\n";
+                    string strWarning2 = "Slider LimitITrip value cannot be 0!\r\n";
+                    System.Windows.MessageBox.Show(strWarning1 + strWarning2, "Error", MessageBoxButton.OK,
+                        MessageBoxImage.Error, MessageBoxResult.OK, MessageBoxOptions.ServiceNotification);
+
+                    //4选1
+                    slider_LimitITrip.Value = 1;
+                    radioBtn_LimitMod3.IsChecked = false;
+
+                    //arrow-slider_LimitITrip
+                    radioBtn_IripRe1.IsChecked = true;
+                    m_sMotorParamCfg.m_sOtherParamS5Cfg.byITripRe = 1;
+                    radioBtn_ItripSrc1.IsChecked = true;
+                    m_sMotorParamCfg.m_sRunCfg.byItripSrc = 1;
+                    label_LcpDa.IsEnabled = true;
+                    slider_LcpDa.IsEnabled = true;
+                    textBox_LcpDa.IsEnabled = true;
+                    label_LcpDaCalcul.IsEnabled = true;
+
+                    //can't call slider_LimitITrip_ValueChanged(null,null);
+                    slider_LimitITrip.Value = 0;
+                    if (comboBox_ContrlMode.SelectedIndex == 3 && (comboBox_SpdCtrlMD1.SelectedIndex != 0 ||
+                              comboBox_SpdCtrlMD.SelectedIndex != 0 ||
+                              comboBox_SpdCtrlMD2.SelectedIndex != 0) && radioBtn_IripRe1.IsChecked == true &&
+                            slider_LimitITrip.Value != 0 && radioBtn_ItripSrc0.IsChecked == true && slider_LcpDa.Value == 0)
+                        radioBtn_LimitMod4.IsChecked = true;
+                    else
+                        radioBtn_LimitMod4.IsChecked = false;
+                }
+            }
+            else
+            {
+                // Outside sensor mode 2, mode 3 needs Hall SV disabled and a non-zero trip slider.
+                // Both are forced before the check.
+                if (radioBtn_HallSvMdDis.IsChecked == false || slider_LimitITrip.Value == 0)
+                {
+                    radioBtn_HallSvMdDis.IsChecked = true;
+                    slider_LimitITrip.Value = 1;
+                }
+                
+                if (radioBtn_HallSvMdDis.IsChecked == true && slider_LimitITrip.Value != 0)
+                {
+                    radioBtn_IripRe1.IsChecked = true;
+                    m_sMotorParamCfg.m_sOtherParamS5Cfg.byITripRe = 1;
+                    radioBtn_ItripSrc0.IsChecked = true;
+                    m_sMotorParamCfg.m_sRunCfg.byItripSrc = 0;
+                    label_LcpDa.IsEnabled = false;
+                    slider_LcpDa.Value = 63;
+                    slider_LcpDa.IsEnabled = false;
+                    textBox_LcpDa.IsEnabled = false;
+                    label_LcpDaCalcul.IsEnabled = false;
+
+                    // Writing 63 to slider_LcpDa above raises slider_LcpDa_ValueChanged when the
+                    // value changes. Its sensor-mode-0 rule requires trip source 1, so it can
+                    // uncheck this button; this line selects it again.
+                    radioBtn_LimitMod3.IsChecked = true;
+                }
+                else
+                {
+                    string strWarning1 = "hall__sv__md:FOC?\r\n";
+                    string strWarning2 = "Slider LimitITrip value cannot be 0!\r\n";
+                    System.Windows.MessageBox.Show(strWarning1 + strWarning2, "Error", MessageBoxButton.OK,
+                        MessageBoxImage.Error, MessageBoxResult.OK, MessageBoxOptions.ServiceNotification);
+
+                    //4选1
+                    radioBtn_LimitMod3.IsChecked = false;
+
+                    //arrow-slider_LimitITrip
+                    radioBtn_IripRe1.IsChecked = true;
+                    m_sMotorParamCfg.m_sOtherParamS5Cfg.byITripRe = 1;
+                    radioBtn_ItripSrc1.IsChecked = true;
+                    m_sMotorParamCfg.m_sRunCfg.byItripSrc = 1;
+                    label_LcpDa.IsEnabled = true;
+                    slider_LcpDa.IsEnabled = true;
+                    textBox_LcpDa.IsEnabled = true;
+                    label_LcpDaCalcul.IsEnabled = true;
+
+                    //can't call slider_LimitITrip_ValueChanged(null,null);
+                    slider_LimitITrip.Value = 0;
+                    if (radioBtn_HallSvMdEn.IsChecked == true && radioBtn_IripRe0.IsChecked == true &&
+                        slider_LimitITrip.Value == 0 && radioBtn_ItripSrc1.IsChecked == true)
+                        radioBtn_LimitMod1.IsChecked = true;
+                    else
+                        radioBtn_LimitMod1.IsChecked = false;
+
+                    //can't call slider_LimitITrip_ValueChanged(null,null);
+                    if (radioBtn_HallSvMdEn.IsChecked == true && (comboBox_SpdCtrlMD1.SelectedIndex == 0 ||
+                                                                  comboBox_SpdCtrlMD.SelectedIndex == 0) &&
+                        radioBtn_IripRe1.IsChecked == true && radioBtn_ItripSrc0.IsChecked == true &&
+                        slider_LimitITrip.Value == 0)
+                        radioBtn_LimitMod2.IsChecked = true;
+                    else
+                        radioBtn_LimitMod2.IsChecked = false;
+                }
+            }
+            // Marks the routed Checked event handled so it goes no further up the tree.
+            e.Handled = true;
+        }
+    }
+}
