@@ -1,5 +1,5 @@
 namespace TelviLix {
-    public partial class MainWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector {
+    public partial class MainWindow : System.Windows.Window {
         /// <summary>
         /// 参数显示处理
         /// </summary>

@@ -26,6 +26,8 @@ namespace TelviLix
             eBtn_OPT_READ_ID = 1,
             eBtn_OPT_WRITE_ID = 2,
             eBtn_OPT_ON_OFF_TEST = 3,
+            eBtn_OPT_DEBUG = 4,
+            eBtn_OPT_STOP = 5,
         };
 
         /// <summary>

@@ -5,10 +5,6 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Threading;
 
-using MG8131Debugger.NativeWiFi;
-using MG8131Debugger.TCP;
-using MG8131Debugger.MotorParam;
-using MG8131Debugger.IO;
 
 
 namespace TelviLix

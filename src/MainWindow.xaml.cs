@@ -7,7 +7,6 @@ using System.Runtime.InteropServices;
 using System.ComponentModel;
 using System.Windows.Media.Animation;
 using System.Windows.Threading;
-using LOG_Class;
 
 
 
@@ -145,15 +144,6 @@ namespace TelviLix
         string m_strFilePath;
         string m_strFailRemark;
         #region UserDefine 
-        public enum E_BtnOptType
-        {
-            /// <summary>
-            /// E_BTN_FLASH_VERIFY takes the next value, 2.
-            /// </summary>
-            E_BTN_WRITE_EFUSE = 0,
-            E_BTN_REG_VERIFY = 1,
-            E_BTN_FLASH_VERIFY,
-        }
         E_BtnOptType m_eBtnOptType;
         #endregion
 
@@ -167,7 +157,7 @@ namespace TelviLix
         private ParamStructureDef m_paramStructure = new ParamStructureDef();
         #endregion
         private FileScriptParser m_fileScriptParser = new FileScriptParser();
-        private C_DlgItemSetting45 m_dlgItemSetting45 = new C_DlgItemSetting45();
+        private C_DlgItemSetting45 m_clsDlgItemSet45 = new C_DlgItemSetting45();
 
     }
 
