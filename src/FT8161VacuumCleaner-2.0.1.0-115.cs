@@ -1045,5 +1045,191 @@ namespace TelviLix {
             this.HandleSet6ParamDisplay();
             return 0;
         }
+
+        /// <summary>
+        /// UI显示更新到电机配置结构体: the reverse of HandleParamDisplay for the current chip and
+        /// sensor layout. Values whose controls store them in their own handlers are left to
+        /// those; text that does not parse keeps the old value.
+        /// </summary>
+        private int ConverUIToParam()
+        {
+            TextToValue(textBox_JiDuiShu.Text, ref m_sMotorParamCfg.m_sMotorParamHwCfg.byJiDuiShu);
+            TextToValue(textBox_DianZu.Text, ref m_sMotorParamCfg.m_sMotorParamHwCfg.fDianZu);
+            TextToValue(textBox_DianGan.Text, ref m_sMotorParamCfg.m_sMotorParamHwCfg.fDianGan);
+            TextToValue(textBox_FanDianDongShi.Text, ref m_sMotorParamCfg.m_sMotorParamHwCfg.fFanDianDongShi);
+            TextToValue(textBox_CaiYandDianZu.Text, ref m_sMotorParamCfg.m_sMotorParamHwCfg.fCaiYangDDianZu);
+            TextToValue(textBox_RV.Text, ref m_sMotorParamCfg.m_sMotorParamHwCfg.fRV);
+            RadioToValue(ref m_sMotorParamCfg.m_sMotorParamHwCfg.byVdcAdj, radioButton_VdcAdj12, radioButton_VdcAdj65);
+
+            RadioToValue(ref m_sMotorParamCfg.m_sFocParamCfg.byPllSmoEn, radioButton_PllSmo_Dis, radioButton_PllSmo_En);
+            RadioToValue(ref m_sMotorParamCfg.m_sFocParamCfg.byStaPllEn, radioButton_StaPll_Dis, radioButton_StaPll_En);
+            ComboToValue(cmb_SegEn, ref m_sMotorParamCfg.m_sFocParamCfg.bySeg7En);
+            RadioToValue(ref m_sMotorParamCfg.m_sFocParamCfg.byAtanEn, radioButton_Atan_Dis, radioButton_Atan_En);
+            RadioToValue(ref m_sMotorParamCfg.m_sFocParamCfg.byStaSin, radioButton_NewSingle_Dis, radioButton_NewSingle_En);
+            m_sMotorParamCfg.m_sFocParamCfg.wFreqBase = (ushort)slider_BaseFreq.Value;
+            TextToValue(txtBlock_SampleTime.Text, ref m_sMotorParamCfg.m_sFocParamCfg.bySampleTime);
+            TextToValue(txtBlock_SpdBw.Text, ref m_sMotorParamCfg.m_sFocParamCfg.bySpdBw);
+            TextToValue(txtBlock_EBwMode.Text, ref m_sMotorParamCfg.m_sFocParamCfg.byEbwMode);
+            TextToValue(txtBlock_LeadAngle.Text, ref m_sMotorParamCfg.m_sFocParamCfg.fLeadAngleSet);
+            TextToValue(txtBlock_EKNum.Text, ref m_sMotorParamCfg.m_sFocParamCfg.byEkNum);
+            TextToValue(txtBlock_TSMIN.Text, ref m_sMotorParamCfg.m_sFocParamCfg.byTSMIN);
+            TextToValue(txtBlock_DTSEL.Text, ref m_sMotorParamCfg.m_sFocParamCfg.fDTSEL);
+            TextToValue(txtBlock_KSILDE.Text, ref m_sMotorParamCfg.m_sFocParamCfg.byKSILDE);
+            TextToValue(textBox_EBw.Text, ref m_sMotorParamCfg.m_sFocParamCfg.wEbw);
+            TextToValue(textBox_AtoBw.Text, ref m_sMotorParamCfg.m_sFocParamCfg.fAtoBw);
+
+            m_sMotorParamCfg.m_sIpdAlignCfg.byAlignDuty = (byte)slider_AlignDuty.Value;
+            m_sMotorParamCfg.m_sIpdAlignCfg.byAlignTime = (byte)slider_AlignTime.Value;
+            RadioToValue(ref m_sMotorParamCfg.m_sIpdAlignCfg.byRPD10, radioBtn_RPD10_6us, radioBtn_RPD10_4us);
+            RadioToValue(ref m_sMotorParamCfg.m_sIpdAlignCfg.byRPD11, radioBtn_RPD11_2us, radioBtn_RPD11_4us);
+            TextToValue(textBlock_RPD12.Text, ref m_sMotorParamCfg.m_sIpdAlignCfg.byRPD123_2);
+            RadioToValue(ref m_sMotorParamCfg.m_sIpdAlignCfg.byRPD20, radioBtn_RPD20_6us, radioBtn_RPD20_4us);
+            TextToValue(textBlock_RPD21.Text, ref m_sMotorParamCfg.m_sIpdAlignCfg.byRPD21);
+
+            TextToValue(textBox_StartDuty_Setup.Text, ref m_sMotorParamCfg.m_sStartCfg.fStartDutys);
+            TextToValue(textBox_StartCurrent.Text, ref m_sMotorParamCfg.m_sStartCfg.fStartCurrent);
+            TextToValue(textBlock_EFreQAcc.Text, ref m_sMotorParamCfg.m_sStartCfg.byFocEfreqAccx);
+            TextToValue(textBlock_EFreQMin.Text, ref m_sMotorParamCfg.m_sStartCfg.fFocEfreqMinx);
+            RadioToValue(ref m_sMotorParamCfg.m_sStartCfg.byCloSpeed, radioButton_CloSpeed_1x, radioButton_CloSpeed_2x, radioButton_CloSpeed_4x, radioButton_CloSpeed_0x);
+            RadioToValue(ref m_sMotorParamCfg.m_sStartCfg.byFocEfreqHold, radioButton_EFreQHold_1x, radioButton_EFreQHold_2x, radioButton_EFreQHold_4x, radioButton_EFreQHold_8x);
+
+            RadioToValue(ref m_sMotorParamCfg.m_sRunCfg.byStaIncTime, radioButton_StaIncTime_1s, radioButton_StaIncTime_2s, radioButton_StaIncTime_4s, radioButton_StaIncTime_6s);
+            TextToValue(textBlock_StbInc.Text, ref m_sMotorParamCfg.m_sRunCfg.byStbInc);
+            TextToValue(textBlock_StaInc.Text, ref m_sMotorParamCfg.m_sRunCfg.byStaInc);
+            TextToValue(textBox_DQKp.Text, ref m_sMotorParamCfg.m_sRunCfg.fDqKp);
+            TextToValue(textBox_DQKi.Text, ref m_sMotorParamCfg.m_sRunCfg.fDqKi);
+            TextToValue(textBox_WKp.Text, ref m_sMotorParamCfg.m_sRunCfg.fWKp);
+            TextToValue(textBox_WKi.Text, ref m_sMotorParamCfg.m_sRunCfg.fWKi);
+            m_sMotorParamCfg.m_sRunCfg.byTBlock = (byte)slider_tblock.Value;
+            RadioToValue(ref m_sMotorParamCfg.m_sRunCfg.byLowSpdEn, radioBtn_LowSpdEn0, radioBtn_LowSpdEn1);
+            RadioToValue(ref m_sMotorParamCfg.m_sRunCfg.byPwmFltEn, radioBtn_PwmFltEn0, radioBtn_PwmFltEn1);
+            RadioToValue(ref m_sMotorParamCfg.m_sRunCfg.byItripSrc, radioBtn_ItripSrc0, radioBtn_ItripSrc1);
+
+            // The hysteresis buttons hold byPwmOnoffhysClk in speed control mode 3.
+            bool bHysClk = (m_sMotorParamCfg.m_sOhterCfg.bySpdCtrlMd == 3);
+            if (m_byChipType == 2 && m_i16SensorMode == 1)
+            {
+                ComboToValue(comboBox_RSDMode1, ref m_sMotorParamCfg.m_sWindHandleCfg.byRsdMode);
+                RadioToValue(ref m_sMotorParamCfg.m_sWindHandleCfg.byForwardStaSpeed, radioBtn_ForwardStaSpeed1_1x, radioBtn_ForwardStaSpeed1_2x, radioBtn_ForwardStaSpeed1_4x, radioBtn_ForwardStaSpeed1_8x);
+                ComboToValue(comboBox_SpeedVSet1, ref m_sMotorParamCfg.m_sExtendCfg.bySpeedVSet);
+                if (bHysClk)
+                    RadioToValue(ref m_sMotorParamCfg.m_sRunCfg.byPwmOnoffhysClk, radioButton_PwmOnOffhys0_1, radioButton_PwmOnOffhys1_1);
+                else
+                    RadioToValue(ref m_sMotorParamCfg.m_sRunCfg.byPwmOnoffhys, radioButton_PwmOnOffhys0_1, radioButton_PwmOnOffhys1_1);
+                RadioToValue(ref m_sMotorParamCfg.m_sOhterCfg.byQuickSta, radioBtn_QuickStaDis1, radioBtn_QuickStaEn1);
+                RadioToValue(ref m_sMotorParamCfg.m_sExtendCfg.byFgTimeSel, radioBtn1_04s, radioBtn1_08s, radioBtn1_12s, radioBtn1_16s);
+                RadioToValue(ref m_sMotorParamCfg.m_sOhterCfg.byFgIdleSet, radioBtn_FgIdleSetDis1, radioBtn_FgIdleSetEn1);
+            }
+            else
+            {
+                ComboToValue(comboBox_RSDMode, ref m_sMotorParamCfg.m_sWindHandleCfg.byRsdMode);
+                RadioToValue(ref m_sMotorParamCfg.m_sWindHandleCfg.byForwardStaSpeed, radioBtn_ForwardStaSpeed_1x, radioBtn_ForwardStaSpeed_2x, radioBtn_ForwardStaSpeed_4x, radioBtn_ForwardStaSpeed_8x);
+                m_sMotorParamCfg.m_sWindHandleCfg.byRevBrakeSpeed = (byte)slider_ReverseBrakeSpeed.Value;
+                if (m_i16SensorMode == 2 && (m_byChipType == 0 || m_byChipType == 2))
+                {
+                    ComboToValue(comboBox_SpeedVSet2, ref m_sMotorParamCfg.m_sExtendCfg.bySpeedVSet);
+                    if (bHysClk)
+                        RadioToValue(ref m_sMotorParamCfg.m_sRunCfg.byPwmOnoffhysClk, radioButton_PwmOnOffhys0_1, radioButton_PwmOnOffhys1_1);
+                    else
+                        RadioToValue(ref m_sMotorParamCfg.m_sRunCfg.byPwmOnoffhys, radioButton_PwmOnOffhys0_1, radioButton_PwmOnOffhys1_1);
+                    RadioToValue(ref m_sMotorParamCfg.m_sOhterCfg.byQuickSta, radioBtn_QuickStaDis1, radioBtn_QuickStaEn1);
+                }
+                else
+                {
+                    ComboToValue(comboBox_SpeedVSet, ref m_sMotorParamCfg.m_sExtendCfg.bySpeedVSet);
+                    if (bHysClk)
+                        RadioToValue(ref m_sMotorParamCfg.m_sRunCfg.byPwmOnoffhysClk, radioButton_PwmOnOffhys0, radioButton_PwmOnOffhys1);
+                    else
+                        RadioToValue(ref m_sMotorParamCfg.m_sRunCfg.byPwmOnoffhys, radioButton_PwmOnOffhys0, radioButton_PwmOnOffhys1);
+                    RadioToValue(ref m_sMotorParamCfg.m_sOhterCfg.byQuickSta, radioBtn_QuickStaDis, radioBtn_QuickStaEn);
+                    RadioToValue(ref m_sMotorParamCfg.m_sRunCfg.byGliBlkEn, radioBtn_GliBlkEn0, radioBtn_GliBlkEn1);
+                }
+                RadioToValue(ref m_sMotorParamCfg.m_sExtendCfg.byFgTimeSel, radioBtn_04s, radioBtn_08s, radioBtn_12s, radioBtn_16s);
+                RadioToValue(ref m_sMotorParamCfg.m_sOhterCfg.byFgIdleSet, radioBtn_FgIdleSetDis, radioBtn_FgIdleSetEn);
+            }
+            RadioToValue(ref m_sMotorParamCfg.m_sWindHandleCfg.byRSD230, radioBtn_ThresholdL, radioBtn_ThresholdH);
+
+            RadioToValue(ref m_sMotorParamCfg.m_sProtectCfg.byLock0, radioBtn_Lock0Dis, radioBtn_Lock0En);
+            RadioToValue(ref m_sMotorParamCfg.m_sProtectCfg.byLock1, radioBtn_Lock1Dis, radioBtn_Lock1En);
+            RadioToValue(ref m_sMotorParamCfg.m_sProtectCfg.byLock2, radioBtn_Lock2Dis, radioBtn_Lock2En);
+            RadioToValue(ref m_sMotorParamCfg.m_sProtectCfg.byLossPhaseEn, radioBtn_LossPhaseDis, radioBtn_LossPhaseEn);
+            TextToValue(textBox_LockMinSpeed.Text, ref m_sMotorParamCfg.m_sProtectCfg.wLockMinSpeed);
+            TextToValue(textBox_LockMaxSpeed.Text, ref m_sMotorParamCfg.m_sProtectCfg.wLocMaxSpeed);
+            TextToValue(textBox_LPNorhCur.Text, ref m_sMotorParamCfg.m_sProtectCfg.fLpNorhCurrent);
+            TextToValue(textBlock_LockEmfThd.Text, ref m_sMotorParamCfg.m_sProtectCfg.byLockEmfThd);
+            TextToValue(TextBox_LockEmf.Text, ref m_sMotorParamCfg.m_sProtectCfg.fLockEmf);
+
+            TextToValue(textBox_LimitSpeed.Text, ref m_sMotorParamCfg.m_sExtendCfg.wLimitSpeed);
+            HexTextToValue(textBox_RegBC.Text, ref m_sMotorParamCfg.m_sExtendCfg.byAddr_BC);
+            HexTextToValue(textBox_RegBD.Text, ref m_sMotorParamCfg.m_sExtendCfg.byAddr_BD);
+            m_sMotorParamCfg.m_sTargetSpdCurve.byPreCtrlMode = m_byPreCtrlMode;
+
+            TextToValue(textBox_SpdCtrl.Text, ref m_sMotorParamCfg.m_sUserStatusInfoCfg.bySpdCtrl);
+            RadioToValue(ref m_sMotorParamCfg.m_sUserStatusInfoCfg.byDbgMd, radioBtn_dbgmd0, radioBtn_dbgmd1, radioBtn_dbgmd2, radioBtn_dbgmd3);
+            RadioToValue(ref m_sMotorParamCfg.m_sUserStatusInfoCfg.byMotorDir, radioBtn_MotorDirDis, radioBtn_MotorDirEn);
+            RadioToValue(ref m_sMotorParamCfg.m_sUserStatusInfoCfg.byPwmEn, radioBtn_PwmDis, radioBtn_PwmEn);
+            HexTextToValue(textBox_UID1.Text, ref m_sMotorParamCfg.m_sUserStatusInfoCfg.UID1);
+
+            TextToValue(textBox_StartDuty.Text, ref m_sMotorParamCfg.m_sOnOffTestCfg.byStartDuty);
+            TextToValue(textBox_StartDurationTime.Text, ref m_sMotorParamCfg.m_sOnOffTestCfg.byStartDuration);
+            TextToValue(textBox_StopDuty.Text, ref m_sMotorParamCfg.m_sOnOffTestCfg.byStopDuty);
+            TextToValue(textBox_StopDurationTime.Text, ref m_sMotorParamCfg.m_sOnOffTestCfg.byStopDuration);
+            TextToValue(textBox_TotalOnOffCnt.Text, ref m_sMotorParamCfg.m_sOnOffTestCfg.wTotalSetCnt);
+            return 0;
+        }
+
+        #region 界面值转换
+        private static void TextToValue(string strText, ref byte byValue)
+        {
+            byte byTemp;
+            if (byte.TryParse(strText, out byTemp)) byValue = byTemp;
+        }
+
+        private static void TextToValue(string strText, ref ushort wValue)
+        {
+            ushort wTemp;
+            if (ushort.TryParse(strText, out wTemp)) wValue = wTemp;
+        }
+
+        private static void TextToValue(string strText, ref float fValue)
+        {
+            float fTemp;
+            if (float.TryParse(strText, out fTemp)) fValue = fTemp;
+        }
+
+        /// <summary>
+        /// Hex text such as "0A" or "0x0A", as Convert.ToByte(text, 16) reads it elsewhere.
+        /// </summary>
+        private static void HexTextToValue(string strText, ref byte byValue)
+        {
+            try
+            {
+                byValue = System.Convert.ToByte(strText, 16);
+            }
+            catch (System.Exception)
+            {
+            }
+        }
+
+        /// <summary>
+        /// The index of the checked button; none checked keeps the old value.
+        /// </summary>
+        private static void RadioToValue(ref byte byValue, params System.Windows.Controls.RadioButton[] radioBtns)
+        {
+            for (int i = 0; i < radioBtns.Length; i++)
+            {
+                if (radioBtns[i].IsChecked == true)
+                {
+                    byValue = (byte)i;
+                    return;
+                }
+            }
+        }
+
+        private static void ComboToValue(System.Windows.Controls.ComboBox comboBox, ref byte byValue)
+        {
+            if (comboBox.SelectedIndex >= 0) byValue = (byte)comboBox.SelectedIndex;
+        }
+        #endregion
     }
 }

@@ -885,6 +885,41 @@ namespace TelviLix
             TextBox textbox = sender as TextBox;
         }
 
+        private void textBox_StartCurrent_LostFocus(object sender, RoutedEventArgs e)
+        {
+            double dValue;
+            if (CheckParamTextValid(textBox_StartCurrent, 0, double.PositiveInfinity, false, m_sMotorParamCfg.m_sStartCfg.fStartCurrent.ToString(), out dValue) == 0)
+                m_sMotorParamCfg.m_sStartCfg.fStartCurrent = (float)dValue;
+        }
+
+        private void textBox_DQKp_LostFocus(object sender, RoutedEventArgs e)
+        {
+            double dValue;
+            if (CheckParamTextValid(textBox_DQKp, 0, double.PositiveInfinity, false, m_sMotorParamCfg.m_sRunCfg.fDqKp.ToString(), out dValue) == 0)
+                m_sMotorParamCfg.m_sRunCfg.fDqKp = (float)dValue;
+        }
+
+        private void textBox_DQKi_LostFocus(object sender, RoutedEventArgs e)
+        {
+            double dValue;
+            if (CheckParamTextValid(textBox_DQKi, 0, double.PositiveInfinity, false, m_sMotorParamCfg.m_sRunCfg.fDqKi.ToString(), out dValue) == 0)
+                m_sMotorParamCfg.m_sRunCfg.fDqKi = (float)dValue;
+        }
+
+        private void textBox_WKp_LostFocus(object sender, RoutedEventArgs e)
+        {
+            double dValue;
+            if (CheckParamTextValid(textBox_WKp, 0, double.PositiveInfinity, false, m_sMotorParamCfg.m_sRunCfg.fWKp.ToString(), out dValue) == 0)
+                m_sMotorParamCfg.m_sRunCfg.fWKp = (float)dValue;
+        }
+
+        private void textBox_WKi_LostFocus(object sender, RoutedEventArgs e)
+        {
+            double dValue;
+            if (CheckParamTextValid(textBox_WKi, 0, double.PositiveInfinity, false, m_sMotorParamCfg.m_sRunCfg.fWKi.ToString(), out dValue) == 0)
+                m_sMotorParamCfg.m_sRunCfg.fWKi = (float)dValue;
+        }
+
         private void radioBtn_OcpMod0_Checked(object sender, RoutedEventArgs e)
         {
             // Both OCP mode buttons run the same check, so it repeats whenever either mode becomes

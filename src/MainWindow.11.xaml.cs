@@ -1054,6 +1054,16 @@ namespace TelviLix
         }
 
         /// <summary>
+        /// Fills a list that the code selects by index and no resource names with the plain
+        /// entries "0" .. count-1.
+        /// </summary>
+        private static void AddIndexItems(ComboBox comboBox, int count)
+        {
+            for (int i = 0; i < count; i++)
+                comboBox.Items.Add(i.ToString());
+        }
+
+        /// <summary>
         /// Builds the whole window tree in code rather than from markup. Window events are wired
         /// first, then the three-row grid: menu in row 0, body in row 1, status bar in row 2. Tabs
         /// appear in the order their AddTab calls run, so moving a block reorders the tabs on
@@ -1189,6 +1199,7 @@ namespace TelviLix
             comboBox_HallFgMd = new ComboBox();
             comboBox_HallFgMd.SelectionChanged += comboBox_HallFgMd_SelectionChanged;
             group.Children.Add(comboBox_HallFgMd);
+            AddIndexItems(comboBox_HallFgMd, 3);
             group.Children.Add(radioBtn_HallForMdDis = NewRadio("HallForMd"));
             group.Children.Add(radioBtn_HallForMDEn = NewRadio("HallForMd"));
             group.Children.Add(radioBtn_HallStaMdDis = NewRadio("HallStaMd"));
@@ -1377,6 +1388,7 @@ namespace TelviLix
             cmb_SegEn = new ComboBox();
             cmb_SegEn.SelectionChanged += cmb_SegEn_SelectionChanged;
             group.Children.Add(cmb_SegEn);
+            AddIndexItems(cmb_SegEn, 3);
             group.Children.Add(label15 = new Label());
             group.Children.Add(slider_EKNum = new Slider());
             group.Children.Add(txtBlock_EKNum = new TextBlock());
@@ -1839,6 +1851,8 @@ namespace TelviLix
             com_LimitEn = new ComboBox();
             com_LimitEn.SelectionChanged += com_LimitEn_SelectionChanged;
             tab.Children.Add(com_LimitEn);
+            com_LimitEn.Items.Add((string)FindResource("Cfg_UserEnable0"));
+            com_LimitEn.Items.Add((string)FindResource("Cfg_UserEnable1"));
             tab.Children.Add(LockEmf = new Label());
             tab.Children.Add(slider_LockEmf = new Slider());
             tab.Children.Add(TextBox_LockEmf = new TextBox());
@@ -1884,6 +1898,8 @@ namespace TelviLix
             comboBox_uvlo_dis = new ComboBox();
             comboBox_uvlo_dis.SelectionChanged += comboBox_uvlo_dis_SelectionChanged;
             tab.Children.Add(comboBox_uvlo_dis);
+            comboBox_uvlo_dis.Items.Add((string)FindResource("Cfg_UserEnable0"));
+            comboBox_uvlo_dis.Items.Add((string)FindResource("Cfg_UserEnable1"));
             tab.Children.Add(label_OvpThr = new Label());
             slider_OvpThr = new Slider();
             slider_OvpThr.ValueChanged += slider_OvpThr_ValueChanged;
@@ -1910,6 +1926,7 @@ namespace TelviLix
             tab.Children.Add(comboBox_OtpAdj);
             tab.Children.Add(label_LtpSel = new Label());
             tab.Children.Add(comboBox_LtpSel = new ComboBox());
+            AddIndexItems(comboBox_LtpSel, 2);
             tab.Children.Add(label_LtpAdj = new Label());
             comboBox_LtpAdj = new ComboBox();
             comboBox_LtpAdj.SelectionChanged += comboBox_LtpAdj_SelectionChanged;
@@ -1936,6 +1953,7 @@ namespace TelviLix
             uniform_LimitMod.Children.Add(radioBtn_LimitMod4);
             tab.Children.Add(label_LcpSel = new Label());
             tab.Children.Add(comboBox_LcpSel = new ComboBox());
+            AddIndexItems(comboBox_LcpSel, 1);
             tab.Children.Add(label_IripRe = new Label());
             tab.Children.Add(uniform_IripRe = new UniformGrid());
             uniform_IripRe.Children.Add(radioBtn_IripRe0 = new RadioButton());
@@ -2008,6 +2026,7 @@ namespace TelviLix
             comboBox_CmpModeSel = new ComboBox();
             comboBox_CmpModeSel.SelectionChanged += comboBox_CmpModeSel_SelectionChanged;
             tab.Children.Add(comboBox_CmpModeSel);
+            AddIndexItems(comboBox_CmpModeSel, 14);
             tab.Children.Add(label_Cmp0Phy = new Label());
             tab.Children.Add(uniform_Cmp0Phy = new UniformGrid());
             uniform_Cmp0Phy.Children.Add(radioBtn_Cmp0Phy0 = new RadioButton());
@@ -2045,8 +2064,10 @@ namespace TelviLix
             uniform_EtcEn.Children.Add(radioBtn_EtcEn1 = new RadioButton());
             tab.Children.Add(label_LowSpdSel = new Label());
             tab.Children.Add(cmb_LowSpdSel = new ComboBox());
+            AddIndexItems(cmb_LowSpdSel, 2);
             tab.Children.Add(label_ChargeSel = new Label());
             tab.Children.Add(com_ChargeSel = new ComboBox());
+            AddIndexItems(com_ChargeSel, 4);
             tab.Children.Add(label_ThecompMd = new Label());
             tab.Children.Add(uniform_ThecompMd = new UniformGrid());
             radioBtn_ThecompMd0 = new RadioButton();
@@ -2201,6 +2222,9 @@ namespace TelviLix
             group.Children.Add(comboBox_HallMd = new ComboBox());
             group.Children.Add(comboBox_HallSwiMd = new ComboBox());
             group.Children.Add(comboBox_PwmFlgSel = new ComboBox());
+            AddIndexItems(comboBox_HallMd, 8);
+            AddIndexItems(comboBox_HallSwiMd, 2);
+            AddIndexItems(comboBox_PwmFlgSel, 2);
             group.Children.Add(label73 = new Label());
             group.Children.Add(label84 = new Label());
             group.Children.Add(textBox_A8 = new TextBox());

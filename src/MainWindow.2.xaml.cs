@@ -404,6 +404,42 @@ namespace TelviLix
 
             return true;
         }
+
+        /**
+         缺省配置，未列出的参数为 0
+        **/
+        private void Init2DefaultConfig()
+        {
+            m_sMotorParamCfg = new ParamStructureDef.S_MotorParamCfg();
+            m_paramClass = new ParamClass();
+
+            m_sMotorParamCfg.m_sMotorParamHwCfg.byJiDuiShu = 2;
+            m_sMotorParamCfg.m_sMotorParamHwCfg.fDianZu = 0.5f;
+            m_sMotorParamCfg.m_sMotorParamHwCfg.fDianGan = 0.0005f;
+            m_sMotorParamCfg.m_sMotorParamHwCfg.fFanDianDongShi = 0.005f;
+            m_sMotorParamCfg.m_sMotorParamHwCfg.fCaiYangDDianZu = 0.05f;
+            m_sMotorParamCfg.m_sMotorParamHwCfg.fRV = 11.0f;
+            m_sMotorParamCfg.m_sFocParamCfg.wFreqBase = 1000;
+            m_sMotorParamCfg.m_sExtendCfg.byVRefSel = 1;
+            m_sMotorParamCfg.m_sProtectCfg.wLocMaxSpeed = 34000;
+
+            // The same values as the Cfg_Run* and Cfg_UserCfgSlvID resources.
+            m_sMotorParamCfg.m_sTargetSpdCurve.wMinSpeed = 1000;
+            m_sMotorParamCfg.m_sTargetSpdCurve.wMaxSpeed = 10000;
+            m_sMotorParamCfg.m_sTargetSpdCurve.fMinCurrent = 0.5f;
+            m_sMotorParamCfg.m_sTargetSpdCurve.fMaxCurrent = 5.0f;
+            m_sMotorParamCfg.m_sTargetSpdCurve.fMinPower = 10.0f;
+            m_sMotorParamCfg.m_sTargetSpdCurve.fMaxPower = 100.0f;
+            m_sMotorParamCfg.m_sTargetSpdCurve.fMaxSpeedVol = 100.0f;
+            m_sMotorParamCfg.m_sTargetSpdCurve.byX_Max = 127;
+            m_sMotorParamCfg.m_sUserStatusInfoCfg.bySlaveId = 0x00;
+
+            m_sMotorParamCfg.m_sOnOffTestCfg.byStartDuty = 50;
+            m_sMotorParamCfg.m_sOnOffTestCfg.byStartDuration = 5;
+            m_sMotorParamCfg.m_sOnOffTestCfg.byStopDuration = 5;
+            m_sMotorParamCfg.m_sOnOffTestCfg.wTotalSetCnt = 100;
+        }
+
         public int SaveSpecifyConfig(string filename)
         {
             int nRet = 0;
@@ -415,6 +451,43 @@ namespace TelviLix
             nRet = commonConfigSetting.SaveConfig(filenametmp);
             if (nRet != 0) return nRet; // res fail
             return nRet;
+        }
+
+        /// <summary>
+        /// Reads a .pfd file. Its chip type, sensor mode and circuit type go into
+        /// commonConfigSetting; only when all three match the window's are its parameters taken.
+        /// Returns 0 on success, 1 on a mismatch and 2 when the file cannot be read.
+        /// </summary>
+        public int OpenSpecifyConfig(string filename)
+        {
+            CommonConfigSetting fileConfig = CommonConfigSetting.LoadConfig(filename);
+            if (fileConfig == null) return 2;
+
+            commonConfigSetting.m_byChipType = fileConfig.m_byChipType;
+            commonConfigSetting.m_i16SensorMode = fileConfig.m_i16SensorMode;
+            commonConfigSetting.m_byCircuitType = fileConfig.m_byCircuitType;
+            if (fileConfig.m_byChipType != m_byChipType || fileConfig.m_i16SensorMode != m_i16SensorMode
+                || fileConfig.m_byCircuitType != m_byCircuitType)
+                return 1;
+
+            m_sMotorParamCfg = fileConfig.m_sMotorParamCfg;
+            m_paramClass = fileConfig.m_paramClass;
+            commonConfigSetting.m_byLogEn = fileConfig.m_byLogEn;
+            return 0;
+        }
+
+        /// <summary>
+        /// Puts the window's chip type, sensor mode, circuit type and parameters into the user
+        /// config before it is saved. m_byLogEn is set by the callers.
+        /// </summary>
+        private int UpdateUIDataToUserCfg()
+        {
+            commonConfigSetting.m_byChipType = m_byChipType;
+            commonConfigSetting.m_i16SensorMode = m_i16SensorMode;
+            commonConfigSetting.m_byCircuitType = m_byCircuitType;
+            commonConfigSetting.m_sMotorParamCfg = m_sMotorParamCfg;
+            commonConfigSetting.m_paramClass = m_paramClass;
+            return 0;
         }
 
         /// <summary>

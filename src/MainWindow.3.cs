@@ -177,6 +177,48 @@ namespace TelviLix
             RecordSpeedFaultCodeCSV();
             num = ExecuteDebugOperation();
         }
+        /// <summary>
+        /// Starts the on/off test: with checkBox_EnNewOnOffTest checked the OnTimer/OffTimer pair
+        /// runs the cycles and OnOffTimer checks the link, otherwise timeThread runs them. A click
+        /// while the test runs sets m_bCanceled, which ends it.
+        /// </summary>
+        private void btn_OnOffTest_Click(object sender, RoutedEventArgs e)
+        {
+            if (this.m_sMotorParamCfg.m_sOnOffTestCfg.byOnOffTestEn == 1)
+            {
+                m_bCanceled = true;
+                return;
+            }
+            // Reads the start/stop duty, both durations (in seconds) and the total count.
+            this.ConverUIToParam();
+            this.m_sMotorParamCfg.m_sOnOffTestCfg.wExecutedCnt = 0;
+            this.m_sMotorParamCfg.m_sOnOffTestCfg.wFailCnt = 0;
+            this.textBox_DoneCnt.Text = "0";
+            this.textBox_FailCnt.Text = "0";
+            failedTimes = 0;
+            m_bCanceled = false;
+            m_byOldFaultVal = 0;
+            this.m_sMotorParamCfg.m_sOnOffTestCfg.byOnOffTestEn = 1;
+            this.m_eBtnOptType = MainWindow.E_BtnOptType.eBtn_OPT_ON_OFF_TEST;
+            // timer_Tick counts the faults from the values the polling worker reads.
+            if (!bw.IsBusy)
+            {
+                btnStartBw_Click(sender, e);
+            }
+            if (checkBox_EnNewOnOffTest.IsChecked == true)
+            {
+                OnTimer.Interval = TimeSpan.FromSeconds(this.m_sMotorParamCfg.m_sOnOffTestCfg.byStartDuration);
+                OffTimer.Interval = TimeSpan.FromSeconds(this.m_sMotorParamCfg.m_sOnOffTestCfg.byStopDuration);
+                OnOffTimer.Interval = TimeSpan.FromSeconds(1);
+                SetOnOffTestDuty(true);
+                OnTimer.Start();
+                OnOffTimer.Start();
+            }
+            else if (timeThread.ThreadState == System.Threading.ThreadState.Suspended)
+            {
+                timeThread.Resume();
+            }
+        }
         private int ExecuteDebugOperation()
         {
             int num = 0;

@@ -31,6 +31,16 @@ namespace TelviLix
         };
 
         /// <summary>
+        /// One attached debugger in m_DevList: its serial and what its worker is doing.
+        /// </summary>
+        private class CDevListItemData
+        {
+            public enum WORKER_STATE { WS_IDLE, WS_READY, WS_DOINGTASK, WS_ENDEDTASK };
+            public volatile WORKER_STATE DevWorkState;
+            public string m_strDevSN;
+        }
+
+        /// <summary>
         /// Handles both plug-in and pull-out: i32Flag 1 adds a device, 2 removes one. With flag 1
         /// only a single device is kept, and with flag 2 nothing is done when no device is
         /// recorded. Returns false as soon as any DLL step fails.
@@ -351,8 +361,8 @@ namespace TelviLix
                         if (m_byFaultStatus != 0)
                         {
                             // In the on/off test, a fault is counted once per distinct code and
-                            // not on every tick. m_byOldFaultVal is reset to 0 once the fault code
-                            // returns to 0.
+                            // not on every tick. m_byOldFaultVal holds the code last counted and
+                            // is reset to 0 once the fault code returns to 0.
                             if (m_byOldFaultVal != m_byFaultStatus)
                             {
                                 m_sMotorParamCfg.m_sOnOffTestCfg.wFailCnt++;
@@ -362,6 +372,7 @@ namespace TelviLix
                                 // counted.
                                 m_wFailRealCnt = m_sMotorParamCfg.m_sOnOffTestCfg.wExecutedCnt;
                                 OutputDebugString("old_val" + m_byOldFaultVal);
+                                m_byOldFaultVal = m_byFaultStatus;
 
                                 // Stop motor
                                 byte bySpdCtrl = 0;
@@ -444,7 +455,7 @@ namespace TelviLix
                 textBox_PWM_REAL.Text = val;
                 val = String.Format("0x{0:X4}", m_wIQFDBVal);
                 textBox_IQFDB.Text = val;
-                val = String.Format("0x{0:X4}", m_wEmfVal);
+                val = String.Format("0x{0:X4}", m_wTimArrVal);
                 textBox_tim_arr.Text = val;
                 val = String.Format("0x{0:X4}", m_wTrip);
                 textBox_ITRIP.Text = val;
@@ -460,6 +471,89 @@ namespace TelviLix
             catch (Exception ex)
             {
             }
+        }
+
+        /// <summary>
+        /// End of the start phase of an on/off cycle: the stop duty is written for the stop phase.
+        /// </summary>
+        private void OnTimer_Tick(object sender, EventArgs e)
+        {
+            OnTimer.Stop();
+            SetOnOffTestDuty(false);
+            OffTimer.Start();
+        }
+
+        /// <summary>
+        /// End of the stop phase: the cycle is counted, then the test ends at the total count or
+        /// on m_bCanceled, or the next cycle starts.
+        /// </summary>
+        private void OffTimer_Tick(object sender, EventArgs e)
+        {
+            OffTimer.Stop();
+            CountOnOffCycle();
+            if (m_bCanceled || m_sMotorParamCfg.m_sOnOffTestCfg.wExecutedCnt >= m_sMotorParamCfg.m_sOnOffTestCfg.wTotalSetCnt)
+            {
+                EndOnOffTest();
+                return;
+            }
+            SetOnOffTestDuty(true);
+            OnTimer.Start();
+        }
+
+        /// <summary>
+        /// Link check during the new on/off test. After two failed scans ScanI2CAddrDevID sets
+        /// m_bCanceled; a cancel from the button or a fault stop also ends the test here. Its
+        /// message box lets further ticks run, so the test is ended only once.
+        /// </summary>
+        private void OnOffTimer_Tick(object sender, EventArgs e)
+        {
+            SurspendReadThread();
+            ScanI2CAddrDevID();
+            RestoreReadThread();
+            if (m_bCanceled && m_sMotorParamCfg.m_sOnOffTestCfg.byOnOffTestEn == 1)
+            {
+                EndOnOffTest();
+            }
+        }
+
+        /// <summary>
+        /// Writes the start or stop duty; InitParamBeforeDebug keeps this speed while byOnOffTestEn
+        /// is 1.
+        /// </summary>
+        private void SetOnOffTestDuty(bool bStart)
+        {
+            if (bStart) m_sMotorParamCfg.m_sUserStatusInfoCfg.bySpdCtrl = m_sMotorParamCfg.m_sOnOffTestCfg.byStartDuty;
+            else m_sMotorParamCfg.m_sUserStatusInfoCfg.bySpdCtrl = m_sMotorParamCfg.m_sOnOffTestCfg.byStopDuty;
+            ExecuteDebugOperation();
+        }
+
+        /// <summary>
+        /// Counts a finished cycle. With checkBox_DirSwitch checked the next cycle runs the other
+        /// way, as InitParamBeforeDebug then keeps byMotorDir.
+        /// </summary>
+        private void CountOnOffCycle()
+        {
+            m_sMotorParamCfg.m_sOnOffTestCfg.wExecutedCnt++;
+            textBox_DoneCnt.Text = m_sMotorParamCfg.m_sOnOffTestCfg.wExecutedCnt.ToString();
+            if (checkBox_DirSwitch.IsChecked == true)
+            {
+                m_sMotorParamCfg.m_sUserStatusInfoCfg.byMotorDir ^= 1;
+            }
+        }
+
+        /// <summary>
+        /// Ends the on/off test: the timers stop, the test leaves its mode, the motor is stopped and
+        /// the status bar is reset.
+        /// </summary>
+        private void EndOnOffTest()
+        {
+            OnTimer.Stop();
+            OffTimer.Stop();
+            OnOffTimer.Stop();
+            m_sMotorParamCfg.m_sOnOffTestCfg.byOnOffTestEn = 0;
+            m_eBtnOptType = E_BtnOptType.eBtn_OPT_STOP;
+            ExecuteStopOperation();
+            ResetStatusBar();
         }
 
         /// <summary>
@@ -710,6 +804,32 @@ namespace TelviLix
 
             }// while(Loop Control)
             return i32Ret;
+        }
+
+        /// <summary>
+        /// timeThread body: the on/off test without the timers. It parks itself suspended until
+        /// btn_OnOffTest_Click or Window_Closing resumes it, and reaches the window only through
+        /// its Dispatcher. Window_Closing ends it with m_bFinishedTest.
+        /// </summary>
+        private void OnOffTestThreadProc()
+        {
+            while (!m_bFinishedTest)
+            {
+                Thread.CurrentThread.Suspend();
+                while (!m_bFinishedTest && !m_bCanceled
+                    && m_sMotorParamCfg.m_sOnOffTestCfg.wExecutedCnt < m_sMotorParamCfg.m_sOnOffTestCfg.wTotalSetCnt)
+                {
+                    Dispatcher.Invoke(new Action(() => SetOnOffTestDuty(true)));
+                    Thread.Sleep(m_sMotorParamCfg.m_sOnOffTestCfg.byStartDuration * 1000);
+                    Dispatcher.Invoke(new Action(() => SetOnOffTestDuty(false)));
+                    Thread.Sleep(m_sMotorParamCfg.m_sOnOffTestCfg.byStopDuration * 1000);
+                    Dispatcher.Invoke(new Action(CountOnOffCycle));
+                }
+                if (!m_bFinishedTest)
+                {
+                    Dispatcher.Invoke(new Action(EndOnOffTest));
+                }
+            }
         }
     }
 }

@@ -221,12 +221,177 @@ namespace TelviLix
             Array.Copy(tmp, 0, BufTmp, buffer.Length, tmp.Length);
             buffer = BufTmp;
         }
+
+        /// <summary>
+        /// Builds the register list in sPreReg (0 = done). The load mode makes no difference here.
+        /// </summary>
+        private Int32 CreateDebugOrDwnFile(byte byLoadMode)
+        {
+            return InitParamBeforeDebug();
+        }
+
+        /// <summary>
+        /// CRC-16 with POLY16, MSB first, over byBuf[byOffset .. byOffset + iCount - 1].
+        /// </summary>
+        private UInt16 crc16(byte[] byBuf, byte byOffset, int iCount, UInt16 wSeed)
+        {
+            UInt16 wCrc = wSeed;
+            for (int i = byOffset; i < byOffset + iCount; i++)
+            {
+                wCrc ^= (UInt16)(byBuf[i] << 8);
+                for (int j = 0; j < 8; j++)
+                {
+                    wCrc = ((wCrc & 0x8000) != 0) ? (UInt16)((wCrc << 1) ^ POLY16) : (UInt16)(wCrc << 1);
+                }
+            }
+            return wCrc;
+        }
+
+        /// <summary>
+        /// The MTP region from bit 128 is made of 22-bit words: 16 data bits, LSB first, then 6 ECC
+        /// bits. Register bytes 2w and 2w+1 (from register index 3) fill word w.
+        /// </summary>
+        private void ConvertRegByte2MtpBitBuf(byte byByteCnt, DllDebuggerAPI.S_PreReg sReg)
+        {
+            for (int j = 0; j < byByteCnt; j++)
+            {
+                byte byVal = (byte)sReg.adwRegVal[3 + j];
+                for (int k = 0; k < 8; k++)
+                {
+                    m_byWEfuseBitArr[128 + 22 * (j / 2) + 8 * (j % 2) + k] = (byte)((byVal >> k) & 0x1);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Extended Hamming (22,16) for each 22-bit word from bit 128: the 16 data bits take the
+        /// positions 3..21 that are not powers of two, bits 16..20 get the 5 Hamming parities and
+        /// bit 21 the overall parity.
+        /// </summary>
+        private void calcECC(byte[] byBitArr, UInt16 wBitCnt)
+        {
+            for (int w = 0; w < wBitCnt / 22; w++)
+            {
+                int iBase = 128 + 22 * w;
+                byte[] byEcc = new byte[6];
+                int iPos = 2;
+                for (int k = 0; k < 16; k++)
+                {
+                    do
+                    {
+                        iPos++;
+                    } while ((iPos & (iPos - 1)) == 0);
+                    for (int j = 0; j < 5; j++)
+                    {
+                        if (((iPos >> j) & 0x1) != 0) byEcc[j] ^= byBitArr[iBase + k];
+                    }
+                    byEcc[5] ^= byBitArr[iBase + k];
+                }
+                for (int j = 0; j < 5; j++)
+                {
+                    byEcc[5] ^= byEcc[j];
+                }
+                Array.Copy(byEcc, 0, byBitArr, iBase + 16, 6);
+            }
+        }
+
+        /// <summary>
+        /// Writes the image as is, creating its folder. On failure it shows its own message and
+        /// returns 1.
+        /// </summary>
+        private int WriteEfuse2Bin(bool bBin, byte[] byBuf, string strPath)
+        {
+            try
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(strPath));
+                File.WriteAllBytes(strPath, byBuf);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+                MessageBox.Show("write bin file failed..");
+                return 1;
+            }
+            return 0;
+        }
+
+        private void btn_Open_Click(object sender, RoutedEventArgs e)
+        {
+            Microsoft.Win32.OpenFileDialog openFileDialog = new Microsoft.Win32.OpenFileDialog();
+            openFileDialog.InitialDirectory = System.Environment.CurrentDirectory + @"\UserConfigFile";
+            openFileDialog.Filter = @"bin files(*.bin)|*.bin|All files (*.*)|*.*";
+            openFileDialog.FilterIndex = 1;
+            openFileDialog.RestoreDirectory = true;
+            if (openFileDialog.ShowDialog() != true)
+            {
+                return;
+            }
+
+            byte[] byBuf = File.ReadAllBytes(openFileDialog.FileName);
+            // The info block after the 1024 bits is stored nibble-swapped; its CRC is in 254..255.
+            byte[] tmp = new byte[256];
+            for (int i = 0; i < tmp.Length && byBuf.Length == 1024 + 256; i++)
+            {
+                tmp[i] = (byte)((byBuf[1024 + i] << 4) | (byBuf[1024 + i] >> 4));
+            }
+            if (byBuf.Length != 1024 + 256 || crc16(tmp, 0, 254, 0xffff) != (tmp[254] | (tmp[255] << 8)))
+            {
+                MessageBox.Show("invalid bin file..");
+                return;
+            }
+
+            m_byWEfuseBitArr = byBuf;
+            m_strWriteBinFile = openFileDialog.FileName;
+            textBox_CodeFile.Text = m_strWriteBinFile;
+            label_SrcCrc.Content = string.Format("0x{0:X4}", crc16(m_byWEfuseBitArr, 128, 726 + 6 + 16, 0xffff));
+            byte sCurSlaveAddr = 0;
+            for (int i = 1; i < 8; i++)
+            {
+                sCurSlaveAddr |= (byte)(m_byWEfuseBitArr[128 + i] << i);
+            }
+            label_Bin_I2CAddr.Content = string.Format("0x{0:X2}", sCurSlaveAddr >> 1);
+            m_byWriteBufSrcMode = 2;
+        }
+
+        /// <summary>
+        /// Started by Generate: one tick, which writes the new image in writing mode.
+        /// </summary>
+        private void Downloadtimer_Tick(object sender, EventArgs e)
+        {
+            Downloadtimer.Stop();
+            if (checkBox_EnableWritingMode.IsChecked == true)
+            {
+                btn_WriteEfuse_Click(sender, new RoutedEventArgs());
+            }
+        }
+
+        private void checkBox_EnableWritingMode_Click(object sender, RoutedEventArgs e)
+        {
+            btn_WriteEfuse.IsEnabled = checkBox_EnableWritingMode.IsChecked == true;
+        }
+
         private void textBox_FailedCnt_LostFocus(object sender, RoutedEventArgs e)
         {
         }
 
         private void textBox_PassedCnt_LostFocus(object sender, RoutedEventArgs e)
         {
+        }
+
+        private void textBox_FailedCnt_KeyDown(object sender, System.Windows.Input.KeyEventArgs e)
+        {
+            if (e.Key == System.Windows.Input.Key.Return)
+            {
+                textBox_FailedCnt_LostFocus(sender, e);
+            }
+        }
+
+        private void textBox_PassedCnt_KeyDown(object sender, System.Windows.Input.KeyEventArgs e)
+        {
+            if (e.Key == System.Windows.Input.Key.Return)
+            {
+                textBox_PassedCnt_LostFocus(sender, e);
+            }
         }
 
         private void slider_WOutMax_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
@@ -283,6 +448,7 @@ namespace TelviLix
                 wWOutMaxVal = (ushort)this.slider_XON0.Value;
             }
             m_sMotorParamCfg.m_sTargetSpdCurve.byXON0 = (byte)wWOutMaxVal;
+            textBox_XON0.Text = wWOutMaxVal.ToString();
             this.HandleTxtBlkCurveDisplay(textBlock_XON0, wWOutMaxVal,25,32,false);
         }
         private void slider_XON_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
@@ -291,9 +457,27 @@ namespace TelviLix
             if (slider_XON.Value < slider_XON0.Value)
             {
                 slider_XON.Value = slider_XON0.Value;
+                wWOutMaxVal = (ushort)this.slider_XON.Value;
             }
             m_sMotorParamCfg.m_sTargetSpdCurve.byX_ON = (byte)wWOutMaxVal;
+            textBox_XON.Text = wWOutMaxVal.ToString();
             this.HandleTxtBlkCurveDisplay(textBlock_XON, wWOutMaxVal,50,64,true);
+        }
+
+        private void textBox_XON_LostFocus(object sender, RoutedEventArgs e)
+        {
+            double dValue;
+            // XON lies between XON0 and XMax, the order the slider handlers keep. The slider's
+            // handler stores byX_ON and redraws the curve.
+            if (CheckParamTextValid(textBox_XON, slider_XON0.Value, slider_XMax.Value, true, m_sMotorParamCfg.m_sTargetSpdCurve.byX_ON.ToString(), out dValue) == 0)
+                slider_XON.Value = dValue;
+        }
+
+        private void textBox_XON0_LostFocus(object sender, RoutedEventArgs e)
+        {
+            double dValue;
+            if (CheckParamTextValid(textBox_XON0, slider_XON0.Minimum, slider_XON.Value, true, m_sMotorParamCfg.m_sTargetSpdCurve.byXON0.ToString(), out dValue) == 0)
+                slider_XON0.Value = dValue;
         }
 
         private int HandleTxtBlkCurveDisplay(TextBlock txbBlk, ushort wWOutMaxVal,ushort wFactor1,ushort wFactor2,bool bl)
@@ -376,6 +560,70 @@ namespace TelviLix
             m_sMotorParamCfg.m_sMotorParamHwCfg.byFanDaBeiShu = (byte)this.comboBox_FanDaBeiShu.SelectedIndex;
         }
 
+        private void textBox_JiDuiShu_LostFocus(object sender, RoutedEventArgs e)
+        {
+            double dValue;
+            // Pole pairs divide the speed base, so 0 is refused.
+            if (CheckParamTextValid(textBox_JiDuiShu, 1, byte.MaxValue, true, m_sMotorParamCfg.m_sMotorParamHwCfg.byJiDuiShu.ToString(), out dValue) == 0)
+                m_sMotorParamCfg.m_sMotorParamHwCfg.byJiDuiShu = (byte)dValue;
+        }
+
+        private void textBox_JiDuiShu_KeyDown(object sender, System.Windows.Input.KeyEventArgs e)
+        {
+            if (e.Key == System.Windows.Input.Key.Return)
+                textBox_JiDuiShu_LostFocus(sender, e);
+        }
+
+        private void textBox_DianZu_LostFocus(object sender, RoutedEventArgs e)
+        {
+            double dValue;
+            if (CheckParamTextValid(textBox_DianZu, 0, double.PositiveInfinity, false, m_sMotorParamCfg.m_sMotorParamHwCfg.fDianZu.ToString(), out dValue) == 0)
+                m_sMotorParamCfg.m_sMotorParamHwCfg.fDianZu = (float)dValue;
+        }
+
+        private void textBox_DianGan_LostFocus(object sender, RoutedEventArgs e)
+        {
+            double dValue;
+            if (CheckParamTextValid(textBox_DianGan, 0, double.PositiveInfinity, false, m_sMotorParamCfg.m_sMotorParamHwCfg.fDianGan.ToString("F07"), out dValue) == 0)
+                m_sMotorParamCfg.m_sMotorParamHwCfg.fDianGan = (float)dValue;
+        }
+
+        private void textBox_FanDianDongShi_LostFocus(object sender, RoutedEventArgs e)
+        {
+            double dValue;
+            if (CheckParamTextValid(textBox_FanDianDongShi, 0, double.PositiveInfinity, false, m_sMotorParamCfg.m_sMotorParamHwCfg.fFanDianDongShi.ToString("F07"), out dValue) == 0)
+                m_sMotorParamCfg.m_sMotorParamHwCfg.fFanDianDongShi = (float)dValue;
+        }
+
+        private void textBox_CaiYandDianZu_LostFocus(object sender, RoutedEventArgs e)
+        {
+            double dValue;
+            if (CheckParamTextValid(textBox_CaiYandDianZu, 0, double.PositiveInfinity, false, m_sMotorParamCfg.m_sMotorParamHwCfg.fCaiYangDDianZu.ToString(), out dValue) == 0)
+                m_sMotorParamCfg.m_sMotorParamHwCfg.fCaiYangDDianZu = (float)dValue;
+        }
+
+        private void textBox_RV_LostFocus(object sender, RoutedEventArgs e)
+        {
+            double dValue;
+            if (CheckParamTextValid(textBox_RV, 0, double.PositiveInfinity, false, m_sMotorParamCfg.m_sMotorParamHwCfg.fRV.ToString(), out dValue) == 0)
+            {
+                m_sMotorParamCfg.m_sMotorParamHwCfg.fRV = (float)dValue;
+                // Both thresholds are shown in volts scaled by RV.
+                ShowOvpThrText();
+                ShowUvpThrText();
+            }
+        }
+
+        private void radioButton_VdcAdj12_Checked(object sender, RoutedEventArgs e)
+        {
+            m_sMotorParamCfg.m_sMotorParamHwCfg.byVdcAdj = 0;
+        }
+
+        private void radioButton_VdcAdj65_Checked(object sender, RoutedEventArgs e)
+        {
+            m_sMotorParamCfg.m_sMotorParamHwCfg.byVdcAdj = 1;
+        }
+
         private void comboBox_SMPMode_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
         {
             byte byMode;
@@ -407,6 +655,59 @@ namespace TelviLix
             #endregion
 
 
+        }
+
+        private void slider_BaseFreq_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            m_sMotorParamCfg.m_sFocParamCfg.wFreqBase = (ushort)slider_BaseFreq.Value;
+            txtBlock_BaseFreq.Text = m_sMotorParamCfg.m_sFocParamCfg.wFreqBase.ToString();
+            // The reverse-brake speed and the static-speed slider position both follow wFreqBase.
+            DisplayReverseBrakeSpeedText();
+            UpdateStatisSpeedSliderValue(GetFreqBaseLevel(), m_sMotorParamCfg.m_sWindHandleCfg.dStaticSpeed);
+        }
+
+        private void radioButton_PllSmo_Dis_Checked(object sender, RoutedEventArgs e)
+        {
+            m_sMotorParamCfg.m_sFocParamCfg.byPllSmoEn = 0;
+        }
+
+        private void radioButton_PllSmo_En_Checked(object sender, RoutedEventArgs e)
+        {
+            m_sMotorParamCfg.m_sFocParamCfg.byPllSmoEn = 1;
+        }
+
+        private void radioBtn_MfpDis_Checked(object sender, RoutedEventArgs e)
+        {
+            m_sMotorParamCfg.m_sHallLAMfpCfg.byMfpEn = 0;
+        }
+
+        private void radioBtn_MfpEn_Checked(object sender, RoutedEventArgs e)
+        {
+            m_sMotorParamCfg.m_sHallLAMfpCfg.byMfpEn = 1;
+        }
+
+        private void radioButton_StaPll_Dis_Checked(object sender, RoutedEventArgs e)
+        {
+            m_sMotorParamCfg.m_sFocParamCfg.byStaPllEn = 0;
+        }
+
+        private void radioButton_StaPll_En_Checked(object sender, RoutedEventArgs e)
+        {
+            m_sMotorParamCfg.m_sFocParamCfg.byStaPllEn = 1;
+        }
+
+        private void textBox_EBw_LostFocus(object sender, RoutedEventArgs e)
+        {
+            double dValue;
+            if (CheckParamTextValid(textBox_EBw, 0, ushort.MaxValue, true, m_sMotorParamCfg.m_sFocParamCfg.wEbw.ToString(), out dValue) == 0)
+                m_sMotorParamCfg.m_sFocParamCfg.wEbw = (ushort)dValue;
+        }
+
+        private void textBox_AtoBw_LostFocus(object sender, RoutedEventArgs e)
+        {
+            double dValue;
+            if (CheckParamTextValid(textBox_AtoBw, 0, double.PositiveInfinity, false, m_sMotorParamCfg.m_sFocParamCfg.fAtoBw.ToString(), out dValue) == 0)
+                m_sMotorParamCfg.m_sFocParamCfg.fAtoBw = (float)dValue;
         }
         private void comboBox_ContrlMode_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
         {
@@ -455,6 +756,18 @@ namespace TelviLix
         {
             m_sMotorParamCfg.m_sIpdAlignCfg.byRpdAlignEn = (byte)this.comboBox_RPDAlign.SelectedIndex;
             this.HandleAlignDisplay(m_sMotorParamCfg.m_sIpdAlignCfg.byRpdAlignEn);
+        }
+
+        private void slider_AlignDuty_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            m_sMotorParamCfg.m_sIpdAlignCfg.byAlignDuty = (byte)slider_AlignDuty.Value;
+            this.HandleAlignDutyDisplay(m_sMotorParamCfg.m_sIpdAlignCfg.byAlignDuty);
+        }
+
+        private void slider_AlignTime_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            m_sMotorParamCfg.m_sIpdAlignCfg.byAlignTime = (byte)slider_AlignTime.Value;
+            this.HandleAlignTimeDisplay(m_sMotorParamCfg.m_sIpdAlignCfg.byAlignTime);
         }
 
         private void comboBox_FaultRestoreTimes_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
@@ -699,6 +1012,55 @@ namespace TelviLix
             }
             return true;
 
+        }
+
+        /// <summary>
+        /// Appends the fault timer_Tick has just counted in the on/off test to the .xls at
+        /// strFilePath (m_strFilePath); the first call creates it with a header row. A file error
+        /// is caught here, so the tick goes on.
+        /// </summary>
+        private void SaveAsExcel(string strFilePath)
+        {
+            try
+            {
+                HSSFWorkbook workbook;
+                ISheet sheet;
+                if (File.Exists(strFilePath))
+                {
+                    using (FileStream fsRead = new FileStream(strFilePath, FileMode.Open, FileAccess.Read))
+                    {
+                        workbook = new HSSFWorkbook(fsRead);
+                    }
+                    sheet = workbook.GetSheetAt(0);
+                }
+                else
+                {
+                    workbook = new HSSFWorkbook();
+                    sheet = workbook.CreateSheet("OnOffTest");
+                    string[] astrTitle = { "No.", "Time", "ExecutedCnt", "TotalCnt", "FaultCode", "FaultCode2", "Remark" };
+                    IRow titleRow = sheet.CreateRow(0);
+                    for (int i = 0; i < astrTitle.Length; i++)
+                    {
+                        titleRow.CreateCell(i).SetCellValue(astrTitle[i]);
+                    }
+                }
+                IRow row = sheet.CreateRow(sheet.LastRowNum + 1);
+                row.CreateCell(0).SetCellValue(m_sMotorParamCfg.m_sOnOffTestCfg.wFailCnt);
+                row.CreateCell(1).SetCellValue(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss:fff"));
+                row.CreateCell(2).SetCellValue(m_wFailRealCnt);
+                row.CreateCell(3).SetCellValue(m_sMotorParamCfg.m_sOnOffTestCfg.wTotalSetCnt);
+                row.CreateCell(4).SetCellValue(m_byFaultStatus);
+                row.CreateCell(5).SetCellValue(m_byFaultStatus2);
+                row.CreateCell(6).SetCellValue(m_strFailRemark);
+                using (FileStream fsWrite = new FileStream(strFilePath, FileMode.Create, FileAccess.Write))
+                {
+                    workbook.Write(fsWrite);
+                }
+            }
+            catch (Exception ex)
+            {
+                OutputDebugString(ex.Message);
+            }
         }
 
         private void win_SourceInitialized(object sender, EventArgs e)

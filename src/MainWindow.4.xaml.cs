@@ -192,12 +192,12 @@ namespace TelviLix
             // Slave ID goes in bits 7..1 and the UVLO-disable flag in bit 0, e.g. ID 0x2A with
             // flag 1 gives 0x55. The Byte cast drops bit 7 of the ID, so IDs above 0x7F lose their
             // top bit. ShowChipIDInfo undoes this with a right shift.
-            sGPLB32RegAll.adwRegVal[1] = (Byte)((bySlvId << 1) + (byUvloDis & 0x1));
-            sGPLB32RegAll.adwRegAdd[1] = 0x0088;  //Chip ID 0xE008
+            sGPLB32RegAll.adwRegVal[0] = (Byte)((bySlvId << 1) + (byUvloDis & 0x1));
+            sGPLB32RegAll.adwRegAdd[0] = 0x0088;  //Chip ID 0xE008
 
             // Keeps the local copy in the same slot that btn_ReadID_Click fills from register
             // 0x0088.
-            m_byREfuseArr[38] = (Byte)sGPLB32RegAll.adwRegVal[1];
+            m_byREfuseArr[38] = (Byte)sGPLB32RegAll.adwRegVal[0];
             iRet = DllDebuggerAPI.DLL_GPLB32CmdPassThrough(1, ref sGPLB32RegAll);//Write
             if (0 != iRet) return iRet; 
             return iRet;
@@ -242,7 +242,8 @@ namespace TelviLix
             return iRet;
         }
         /// <summary>
-        /// Reads through command 0x3 and stores the first returned value as m_bySlaveId. Returns 2
+        /// Reads through command 0x3 and stores the first returned value as m_bySlaveId and the
+        /// second (1 = link failed) as m_byCommunicationStatus. Returns 2
         /// when the operation type cannot be set, otherwise the pass-through result; on a non-zero
         /// result m_bySlaveId is left unchanged.
         /// </summary>
@@ -275,6 +276,7 @@ namespace TelviLix
             }
 
             this.m_bySlaveId = (Byte)sGPLB32RegAll.adwRegVal[0];
+            this.m_byCommunicationStatus = (Byte)sGPLB32RegAll.adwRegVal[1];
             
             return iRet;
         }
@@ -437,8 +439,9 @@ namespace TelviLix
             statusBar1.Items.Add(StatusBarText6);
         }
         /// <summary>
-        /// Cancels the background worker before using the link. Returns early without a message
-        /// when the operation type or the status command fails.
+        /// Cancels the background worker before using the link, then writes the ID through
+        /// WriteChipIDReg. Returns early without a message when the operation type, the status
+        /// command or the ID write fails.
         /// </summary>
         private void btn_WriteID_Click(object sender, RoutedEventArgs e)
         {
@@ -475,6 +478,9 @@ namespace TelviLix
                 MessageBox.Show(strMsgTmp);
                 return;
             }
+
+            iRet = WriteChipIDReg();
+            if (0 != iRet) return;
 
             // Shows 0xFF as the I2C address and disables Debug and Start until a later ID read
             // enables them again.
@@ -684,7 +690,7 @@ namespace TelviLix
             }
         }
         /// <summary>
-        /// Enables or disables Debug and Start together; always returns 0.
+        /// Enables or disables Debug, Start and the on/off test together; always returns 0.
         /// </summary>
         private int InitAllBtnDisplay(Boolean bParamEn)
         {
@@ -693,6 +699,7 @@ namespace TelviLix
 
             btnDebug.IsEnabled = isEnable;
             btnStartBw.IsEnabled = isEnable;
+            btn_OnOffTest.IsEnabled = isEnable;
             return 0;
         }
 

@@ -50,6 +50,115 @@ namespace TelviLix
         }
 
         /// <summary>
+        /// Draws the target curve (output against input level) into gridCLCurve and keeps its
+        /// table for ConvertToCurveY. The break points are not in the sources; the plainest shape
+        /// is used: 0 up to XON, Min at XON rising to Max at XMax, Max on to full scale. In closed
+        /// loop with PWM off enabled a sixth point keeps Min down to the stop level XON0. A
+        /// reversed PWM input mirrors the curve. Always returns 0.
+        /// </summary>
+        private int HandleCtrlModeCurveShow()
+        {
+            if (m_sMotorParamCfg == null) return 0;
+
+            ParamStructureDef.S_TargetSpdCurve sCurve = m_sMotorParamCfg.m_sTargetSpdCurve;
+            byte byCtrlMode = m_sMotorParamCfg.m_sStartCfg.byControlMode;
+            float fMin, fMax;
+            string strYUnit;
+            // Same output per mode as gridCLCurve_MouseMove: 0 duty, 1 current, 3 power, else speed.
+            if (byCtrlMode == 0)
+            {
+                fMin = sCurve.fMinSpeedVol;
+                fMax = sCurve.fMaxSpeedVol;
+                strYUnit = "%";
+            }
+            else if (byCtrlMode == 1)
+            {
+                fMin = sCurve.fMinCurrent;
+                fMax = sCurve.fMaxCurrent;
+                strYUnit = "A";
+            }
+            else if (byCtrlMode == 3)
+            {
+                fMin = sCurve.fMinPower;
+                fMax = sCurve.fMaxPower;
+                strYUnit = "W";
+            }
+            else
+            {
+                fMin = sCurve.wMinSpeed;
+                fMax = sCurve.wMaxSpeed;
+                strYUnit = "RPM";
+            }
+
+            // Input scale chosen as in HandleTxtBlkCurveDisplay: speed-control index 0 is volts,
+            // 100 % being 4.5 * 10 / 7 V. A slider step is 50/64 = 25/32 %.
+            int iSpdCtrlMd;
+            if (m_byChipType == 2 && m_i16SensorMode == 1)
+                iSpdCtrlMd = comboBox_SpdCtrlMD1.SelectedIndex;
+            else if ((m_byChipType == 2 || m_byChipType == 0) && m_i16SensorMode == 2)
+                iSpdCtrlMd = comboBox_SpdCtrlMD2.SelectedIndex;
+            else
+                iSpdCtrlMd = comboBox_SpdCtrlMD.SelectedIndex;
+            float fScale = (iSpdCtrlMd == 0) ? 4.5f * 10 / 7 / 100 : 1;
+            float fXOn = sCurve.byX_ON * 50f / 64 * fScale;
+            float fXOn0 = sCurve.byXON0 * 25f / 32 * fScale;
+            float fXMax = sCurve.byX_Max * 50f / 64 * fScale;
+            float fXFull = 100 * fScale;
+
+            float[] afX, afY;
+            if ((byCtrlMode == 0) || (m_sMotorParamCfg.m_sOhterCfg.byPwmOffDis == 1))
+            {
+                afX = new float[MAX_VOL_CNT] { 0, fXOn, fXOn, fXMax, fXFull };
+                afY = new float[MAX_VOL_CNT] { 0, 0, fMin, fMax, fMax };
+            }
+            else
+            {
+                afX = new float[MAX_SPEED_PWM_CNT] { 0, fXOn0, fXOn0, fXOn, fXMax, fXFull };
+                afY = new float[MAX_SPEED_PWM_CNT] { 0, 0, fMin, fMin, fMax, fMax };
+            }
+
+            bool bRev = (m_sMotorParamCfg.m_sOhterCfg.byPwmRevEn == 1);
+            m_fTableCurveXList.Clear();
+            m_fTableCurveYList.Clear();
+            PointCollection pointCollection = new PointCollection();
+            for (int i = 0; i < afX.Length; i++)
+            {
+                // The mirrored curve is walked backwards so that X still rises.
+                int j = bRev ? (afX.Length - 1 - i) : i;
+                float fX = bRev ? (fXFull - afX[j]) : afX[j];
+                m_fTableCurveXList.Add(fX);
+                m_fTableCurveYList.Add(afY[j]);
+                pointCollection.Add(new Point(fX, afY[j]));
+            }
+
+            DrawPolyLine plCurve = new DrawPolyLine
+            {
+                DataSource = pointCollection,
+                XUnit = (iSpdCtrlMd == 0) ? "V" : "%",
+                YUnit = strYUnit,
+                PolyPen = new Pen(Brushes.Yellow, 1),
+                DashPen = new Pen(Brushes.LightGray, 1),
+                AxisPen = new Pen(Brushes.Yellow, 1),
+                TextColor = Brushes.LightBlue,
+                Padding = new Thickness(50, 20, 20, 20),
+            };
+
+            // Only the previous curve goes: labelPWM and labelRPM live in the same grid.
+            for (int i = gridCLCurve.Children.Count - 1; i >= 0; i--)
+            {
+                if (gridCLCurve.Children[i] is DrawPolyLine)
+                    gridCLCurve.Children.RemoveAt(i);
+            }
+            gridCLCurve.Children.Add(plCurve);
+
+            // The duty-mode read-out takes its right edge (full-scale X) and top from the plot.
+            PointCollection drawPoints = plCurve.GetCurvePoints();
+            flXMax = (float)drawPoints[drawPoints.Count - 1].X;
+            flYMax = (float)plCurve.Padding.Top;
+            return 0;
+        }
+
+        /// <summary>
         /// Shows the input level and curve output under the mouse. X is taken from the pixel column
         /// and the output is read from the curve table at that X. The branch is chosen by the
         /// start-config control mode: 0 is duty, 1 current, 3 power, and anything else is speed.
@@ -712,6 +821,37 @@ namespace TelviLix
                 return 1;
             }
         }
+
+        /// <summary>
+        /// Shared check of the parameter text boxes: parses the text as a decimal integer or a
+        /// float and checks it against [dMin, dMax] with CheckValueValid (an infinite dMax means
+        /// no upper bound). A bad value shows a message, puts strOld back and returns 1; a good one
+        /// returns 0 with the number in dValue.
+        /// </summary>
+        private int CheckParamTextValid(TextBox textBox, double dMin, double dMax, bool blInteger, string strOld, out double dValue)
+        {
+            int iRet = 1;
+            dValue = 0;
+            // LostFocus also fires while the window closes; nothing is checked or stored then.
+            if (m_isWindowClosing)
+                return 1;
+            try
+            {
+                // uint.Parse rejects a sign or a fraction, float.Parse follows the current culture.
+                dValue = blInteger ? (double)uint.Parse(textBox.Text) : float.Parse(textBox.Text);
+                iRet = CheckValueValid(dMin, dMax, dValue);
+            }
+            catch (Exception)
+            {
+            }
+            if (iRet != 0)
+            {
+                MessageBox.Show("invalid value, please input " + (blInteger ? "decimal integer" : "float data")
+                    + (double.IsPositiveInfinity(dMax) ? " >= " + dMin : " between " + dMin + " and " + dMax));
+                textBox.Text = strOld;
+            }
+            return iRet;
+        }
         /// <summary>
         /// Only the Enter key triggers validation. The curve is redrawn only when the value is
         /// accepted.
@@ -915,6 +1055,13 @@ namespace TelviLix
 
             if (iRet == 0)
                 HandleCtrlModeCurveShow();
+        }
+
+        private void textBox_LimitSpeed_LostFocus(object sender, System.Windows.RoutedEventArgs e)
+        {
+            double dValue;
+            if (CheckParamTextValid(textBox_LimitSpeed, 0, ushort.MaxValue, true, m_sMotorParamCfg.m_sExtendCfg.wLimitSpeed.ToString(), out dValue) == 0)
+                m_sMotorParamCfg.m_sExtendCfg.wLimitSpeed = (ushort)dValue;
         }
 
         /// <summary>

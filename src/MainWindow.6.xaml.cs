@@ -80,6 +80,62 @@ namespace TelviLix
             m_hallLaCurveDataSource = dataSource0_100.Clone();
         }
 
+        /// <summary>
+        /// Each lead-angle slider stores its raw step, shows it in its text block and redraws the
+        /// curve.
+        /// </summary>
+        private void HandleHallLaChanged(Slider slider, TextBlock textBlock, ref byte byHallLa)
+        {
+            byHallLa = (byte)slider.Value;
+            textBlock.Text = byHallLa.ToString();
+            HandleLACurveShow();
+        }
+
+        private void slider_HallLa0_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            HandleHallLaChanged(slider_HallLa0, textBlock_HallLa0, ref m_sMotorParamCfg.m_sHallLAMfpCfg.byHallLA0);
+        }
+
+        private void slider_HallLa125_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            HandleHallLaChanged(slider_HallLa125, textBlock_HallLa125, ref m_sMotorParamCfg.m_sHallLAMfpCfg.byHallLA125);
+        }
+
+        private void slider_HallLa250_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            HandleHallLaChanged(slider_HallLa250, textBlock_HallLa250, ref m_sMotorParamCfg.m_sHallLAMfpCfg.byHallLA250);
+        }
+
+        private void slider_HallLa375_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            HandleHallLaChanged(slider_HallLa375, textBlock_HallLa375, ref m_sMotorParamCfg.m_sHallLAMfpCfg.byHallLA375);
+        }
+
+        private void slider_HallLa500_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            HandleHallLaChanged(slider_HallLa500, textBlock_HallLa500, ref m_sMotorParamCfg.m_sHallLAMfpCfg.byHallLA500);
+        }
+
+        private void slider_HallLa625_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            HandleHallLaChanged(slider_HallLa625, textBlock_HallLa625, ref m_sMotorParamCfg.m_sHallLAMfpCfg.byHallLA625);
+        }
+
+        private void slider_HallLa750_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            HandleHallLaChanged(slider_HallLa750, textBlock_HallLa750, ref m_sMotorParamCfg.m_sHallLAMfpCfg.byHallLA750);
+        }
+
+        private void slider_HallLa875_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            HandleHallLaChanged(slider_HallLa875, textBlock_HallLa875, ref m_sMotorParamCfg.m_sHallLAMfpCfg.byHallLA875);
+        }
+
+        private void slider_HallLa999_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            HandleHallLaChanged(slider_HallLa999, textBlock_HallLa999, ref m_sMotorParamCfg.m_sHallLAMfpCfg.byHallLA999);
+        }
+
         private void grid_HallLACurve_MouseMove(object sender, MouseEventArgs e)
         {
             if (m_hallLaCurveDpl == null)
@@ -116,12 +172,11 @@ namespace TelviLix
                 }
                 else if (p.X > px.X && p.X < pxN.X)
                 {
-                    // distance is the segment length in drawn units and distance2 is the same
-                    // segment in data units. Their ratio scales the pointer's horizontal offset
-                    // back into data units. This branch needs px.X < pxN.X, so distance is never
-                    // zero here.
-                    double distance = Math.Sqrt(Math.Pow(pxN.X - px.X, 2) + Math.Pow(pxN.Y - px.Y, 2));
-                    double distance2 = Math.Sqrt(Math.Pow(m_hallLaCurveDataSource[i + 1].X - m_hallLaCurveDataSource[i].X, 2) + Math.Pow(m_hallLaCurveDataSource[i + 1].Y - m_hallLaCurveDataSource[i].Y, 2));
+                    // distance is the segment's width in drawn units and distance2 the same width
+                    // in data units. Their ratio scales the pointer's horizontal offset back into
+                    // data units. This branch needs px.X < pxN.X, so distance is never zero here.
+                    double distance = pxN.X - px.X;
+                    double distance2 = m_hallLaCurveDataSource[i + 1].X - m_hallLaCurveDataSource[i].X;
 
                     dataX = ((p.X - px.X) / distance * distance2);
                     dataX += m_hallLaCurveDataSource[i].X;
@@ -267,6 +322,61 @@ namespace TelviLix
         {
             ushort theCompSel = (ushort)slider_TheCompSel.Value;
             m_sMotorParamCfg.m_sOtherParamS5Cfg.byTheCompSel = (byte)theCompSel;
+        }
+
+        /// <summary>
+        /// The speed-block boxes (LostFocus, and Return like textBox_OcpDa_KeyDown) each hold one
+        /// byte of this page's config.
+        /// </summary>
+        private void CheckSpdBlkInputValid(TextBox textBox, ref byte bySpdBlk)
+        {
+            double dValue;
+            if (CheckParamTextValid(textBox, 0, byte.MaxValue, true, bySpdBlk.ToString(), out dValue) == 0)
+                bySpdBlk = (byte)dValue;
+        }
+
+        private void textBox_SpdBlk0_LostFocus(object sender, RoutedEventArgs e)
+        {
+            CheckSpdBlkInputValid(textBox_SpdBlk0, ref m_sMotorParamCfg.m_sOtherParamS5Cfg.bySpdBlk0);
+        }
+
+        private void textBox_SpdBlk0_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.Key == Key.Return)
+                textBox_SpdBlk0_LostFocus(sender, e);
+        }
+
+        private void textBox_SpdBlk1_LostFocus(object sender, RoutedEventArgs e)
+        {
+            CheckSpdBlkInputValid(textBox_SpdBlk1, ref m_sMotorParamCfg.m_sOtherParamS5Cfg.bySpdBlk1);
+        }
+
+        private void textBox_SpdBlk1_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.Key == Key.Return)
+                textBox_SpdBlk1_LostFocus(sender, e);
+        }
+
+        private void textBox_SpdBlk2_LostFocus(object sender, RoutedEventArgs e)
+        {
+            CheckSpdBlkInputValid(textBox_SpdBlk2, ref m_sMotorParamCfg.m_sOtherParamS5Cfg.bySpdBlk2);
+        }
+
+        private void textBox_SpdBlk2_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.Key == Key.Return)
+                textBox_SpdBlk2_LostFocus(sender, e);
+        }
+
+        private void textBox_SpdBlkWid_LostFocus(object sender, RoutedEventArgs e)
+        {
+            CheckSpdBlkInputValid(textBox_SpdBlkWid, ref m_sMotorParamCfg.m_sOtherParamS5Cfg.bySpdBlkWid);
+        }
+
+        private void textBox_SpdBlkWid_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.Key == Key.Return)
+                textBox_SpdBlkWid_LostFocus(sender, e);
         }
 
         private void slider_LimitITrip_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
@@ -775,6 +885,27 @@ namespace TelviLix
             // always match the box afterwards.
             m_sMotorParamCfg.m_sOtherParamS5Cfg.byOcpDa = byOcpDaValue;
             ShowOcpDaVoltage();
+        }
+
+        private void textBox_LPNorhCur_LostFocus(object sender, RoutedEventArgs e)
+        {
+            double dValue;
+            if (CheckParamTextValid(textBox_LPNorhCur, 0, double.PositiveInfinity, false, m_sMotorParamCfg.m_sProtectCfg.fLpNorhCurrent.ToString(), out dValue) == 0)
+                m_sMotorParamCfg.m_sProtectCfg.fLpNorhCurrent = (float)dValue;
+        }
+
+        private void textBox_LockMinSpeed_LostFocus(object sender, RoutedEventArgs e)
+        {
+            double dValue;
+            if (CheckParamTextValid(textBox_LockMinSpeed, 0, ushort.MaxValue, true, m_sMotorParamCfg.m_sProtectCfg.wLockMinSpeed.ToString(), out dValue) == 0)
+                m_sMotorParamCfg.m_sProtectCfg.wLockMinSpeed = (ushort)dValue;
+        }
+
+        private void textBox_LockMaxSpeed_LostFocus(object sender, RoutedEventArgs e)
+        {
+            double dValue;
+            if (CheckParamTextValid(textBox_LockMaxSpeed, 0, ushort.MaxValue, true, m_sMotorParamCfg.m_sProtectCfg.wLocMaxSpeed.ToString(), out dValue) == 0)
+                m_sMotorParamCfg.m_sProtectCfg.wLocMaxSpeed = (ushort)dValue;
         }
     }
 }

@@ -80,6 +80,18 @@ namespace TelviLix
                 ShowLockMinSpeedValue();
         }
 
+        private void slider_HallLockSel_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            m_sMotorParamCfg.m_sHallParamCfg.byHallLockSel = (byte)slider_HallLockSel.Value;
+            textBlock_HallLockSel.Text = m_sMotorParamCfg.m_sHallParamCfg.byHallLockSel.ToString();
+        }
+
+        private void slider_HallSwiMd_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            m_sMotorParamCfg.m_sHallParamCfg.byHallSwiMd = (byte)slider_HallSwiMd.Value;
+            textBlock_HallSwiMd.Text = m_sMotorParamCfg.m_sHallParamCfg.byHallSwiMd.ToString();
+        }
+
         private void CheckBox_Checked(object sender, RoutedEventArgs e)
         {
             m_bIsFaultStop = true;
@@ -88,6 +100,16 @@ namespace TelviLix
         private void CheckBox_Unchecked(object sender, RoutedEventArgs e)
         {
             m_bIsFaultStop = false;
+        }
+
+        private void checkBox_EnNewOnOffTest_Click(object sender, RoutedEventArgs e)
+        {
+            // Nothing to store: btn_OnOffTest_Click and ScanI2CAddrDevID read IsChecked themselves.
+        }
+
+        private void checkBox_DirSwitch_Checked(object sender, RoutedEventArgs e)
+        {
+            // Nothing to store: InitParamBeforeDebug reads checkBox_DirSwitch.IsChecked itself.
         }
 
         private void HandleAbnDisDisplay()
@@ -185,8 +207,19 @@ namespace TelviLix
             m_isExitMsgBoxAuto = false;
         }
 
+        private void treeView1_SelectedItemChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
+        { }
+
         private void slider_SpdCtrl_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         { } 
+
+        private void textBox_SpdCtrl_LostFocus(object sender, RoutedEventArgs e)
+        {
+            double dValue;
+            // The range is the one HandleParamDisplay gives slider_SpdCtrl ("Cfg_UserCfgSpdCtrl").
+            if (CheckParamTextValid(textBox_SpdCtrl, slider_SpdCtrl.Minimum, slider_SpdCtrl.Maximum, true, m_sMotorParamCfg.m_sUserStatusInfoCfg.bySpdCtrl.ToString(), out dValue) == 0)
+                m_sMotorParamCfg.m_sUserStatusInfoCfg.bySpdCtrl = (byte)dValue;
+        }
 
         private void btn_Erase_Click(object sender, RoutedEventArgs e)
         {
@@ -325,6 +358,145 @@ namespace TelviLix
             }
             
             return iResult;
+        }
+
+        private void btn_WriteEfuse_Click(object sender, RoutedEventArgs e)
+        {
+            int iResult = EfuseWriteOrVerify(1);
+            // Only a write that was started is counted.
+            if (iResult < 0)
+            {
+                return;
+            }
+            int iCnt = 0;
+            int.TryParse(textBox_TotalCnt.Text, out iCnt);
+            textBox_TotalCnt.Text = (iCnt + 1).ToString();
+            TextBox textBoxCnt = (0 == iResult) ? textBox_PassedCnt : textBox_FailedCnt;
+            int.TryParse(textBoxCnt.Text, out iCnt);
+            textBoxCnt.Text = (iCnt + 1).ToString();
+        }
+
+        private void btn_Verify_Click(object sender, RoutedEventArgs e)
+        {
+            int iResult = EfuseWriteOrVerify(0);
+            if (iResult >= 0)
+            {
+                label_VerifyStatus.Content = (0 == iResult) ? "Pass" : "Fail";
+            }
+        }
+
+        /*
+     * function : write the generated or opened image to the chip's e-fuse (cmd 1), or read it back
+     *            into m_byREfuseArr and compare it with the image (cmd 0)
+     * return : 0-OK  !0-fail (3-read back differs)  -1-not started
+     */
+        private int EfuseWriteOrVerify(byte byCmd)
+        {
+            //jump out if no device is connected
+            if (btn_ReadID.IsEnabled == false)
+            {
+                System.Windows.MessageBox.Show("Please connect device.", "Warning", MessageBoxButton.OK, MessageBoxImage.Warning);
+                return -1;
+            }
+            if (m_byWriteBufSrcMode == 0)
+            {
+                System.Windows.MessageBox.Show("Please generate or open a bin file first.", "Warning", MessageBoxButton.OK, MessageBoxImage.Warning);
+                return -1;
+            }
+
+            //check ClientID
+            if (!VerifyClientID())
+            {
+                return -1;
+            }
+
+            ClearWriteEfuseStatus();
+            dtBeginTime = DateTime.Now;
+
+            SurspendReadThread();
+            int iResult = StopMotorFlow();
+            if (iResult == 0)
+            {
+                // Bits 128..875 (the 748 MTP bits) go 8 per byte, LSB first, to e-fuse addresses
+                // 16..109, the bit index / 8.
+                sPreRReg.byRegisterNum = 94;
+                for (int i = 0; i < sPreRReg.byRegisterNum; i++)
+                {
+                    sPreRReg.adwRegAdd[i] = (UInt32)(16 + i);
+                    sPreRReg.adwRegVal[i] = 0;
+                    for (int k = 0; k < 8; k++)
+                    {
+                        sPreRReg.adwRegVal[i] |= (UInt32)(m_byWEfuseBitArr[8 * (16 + i) + k] << k);
+                    }
+                }
+                // A read-back goes to its own value array, so sPreRReg keeps the image bytes.
+                DllDebuggerAPI.S_PreReg sReg = sPreRReg;
+                if (byCmd == 0)
+                {
+                    sReg.adwRegVal = new UInt32[DllDebuggerAPI.USB_GPLB32_PREREG_MAX_NUM];
+                }
+                // The e-fuse is reached under the erase command's op type (ChipErase).
+                DllDebuggerAPI.DLL_GPLB32SetOptType(0x28, 0x05);
+                iResult = DllDebuggerAPI.DLL_FT8215CmdPassThrough(byCmd, ref sReg);
+                if (byCmd == 1 && checkBox_SimulateComm.IsChecked == true)
+                {
+                    LogWriteEfuseToTxt();
+                }
+                if (byCmd == 0 && iResult == 0)
+                {
+                    byte[] byRBitArr = new byte[1024];
+                    for (int i = 0; i < sReg.byRegisterNum; i++)
+                    {
+                        m_byREfuseArr[i] = (byte)sReg.adwRegVal[i];
+                        if (m_byREfuseArr[i] != sPreRReg.adwRegVal[i])
+                        {
+                            iResult = 3;
+                        }
+                        for (int k = 0; k < 8; k++)
+                        {
+                            byRBitArr[8 * (16 + i) + k] = (byte)((m_byREfuseArr[i] >> k) & 0x1);
+                        }
+                    }
+                    label_TargetCrc.Content = string.Format("0x{0:X4}", crc16(byRBitArr, 128, 726 + 6 + 16, 0xffff));
+                    if (checkBox_SimulateComm.IsChecked == true)
+                    {
+                        LogReadEfueToTxt();
+                    }
+                }
+            }
+            RestoreReadThread();
+
+            bool bPass = (iResult == 0);
+            ellipse_Verify.Fill = bPass ? new SolidColorBrush(Color.FromRgb(0, 255, 0)) : Brushes.Red;
+            StatusBarInfo status = new StatusBarInfo()
+            {
+                DeviceStatus = (byCmd == 1) ? "Write" : "Verify",
+                Time = DateTime.Now.Subtract(dtBeginTime).ToString(),
+                StatusLight = bPass ? Brushes.Green : Brushes.Red,
+                MotorStatus = bPass ? "Success" : "Fail",
+                Progress = bPass ? 100 : 50
+            };
+            UpdateStatusBar(status);
+            return iResult;
+        }
+
+        /// <summary>
+        /// Grey LED and empty target CRC and status: no write or verify result is shown.
+        /// </summary>
+        private void ClearWriteEfuseStatus()
+        {
+            ellipse_Verify.Fill = Brushes.LightGray;
+            label_TargetCrc.Content = string.Empty;
+            label_VerifyStatus.Content = string.Empty;
+        }
+
+        private class StatusBarInfo
+        {
+            public string DeviceStatus;
+            public string Time;
+            public Brush StatusLight;
+            public string MotorStatus;
+            public double Progress;
         }
 
         private void UpdateStatusBar(StatusBarInfo info)

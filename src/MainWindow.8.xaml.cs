@@ -144,6 +144,10 @@ namespace TelviLix
         private void comboBox_RSDMode1_SelectionChanged(object sender, SelectionChangedEventArgs e)//comboBox_RSDMode_SelectionChanged
         {
             ComboBox ComboBox_Name = sender as ComboBox;
+            // Stored first, so the messages below name the mode just chosen; -1 (list cleared) is
+            // not stored.
+            if (ComboBox_Name.SelectedIndex >= 0)
+                m_sMotorParamCfg.m_sWindHandleCfg.byRsdMode = (byte)ComboBox_Name.SelectedIndex;
             UInt16 temp = (UInt16)comboBox_HallMd.SelectedIndex;
             // HallMd 1, 5 or 7 allows only RSD index 1. Setting SelectedIndex inside this handler
             // raises SelectionChanged again, so these checks run once more on the new index.
@@ -203,6 +207,23 @@ namespace TelviLix
         {
             // The (byte) cast drops the fraction, so a slider at 12.7 is stored and shown as 12.
             m_sMotorParamCfg.m_sWindHandleCfg.byRevBrakeSpeed = (byte)slider_ReverseBrakeSpeed1.Value; //反转制动转速阈值
+            DisplayReverseBrakeSpeedText();
+        }
+
+        private void comboBox_RSDMode_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            // The "1" handler works on its sender, so both RSD mode lists share its rules.
+            comboBox_RSDMode1_SelectionChanged(sender, e);
+        }
+
+        private void comboBox_RsdBrakeEn_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            m_sMotorParamCfg.m_sWindHandleCfg.byRsdBrakeEn = (byte)comboBox_RsdBrakeEn.SelectedIndex;
+        }
+
+        private void slider_ReverseBrakeSpeed_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            m_sMotorParamCfg.m_sWindHandleCfg.byRevBrakeSpeed = (byte)slider_ReverseBrakeSpeed.Value;
             DisplayReverseBrakeSpeedText();
         }
 

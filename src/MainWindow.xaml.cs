@@ -86,6 +86,39 @@ namespace TelviLix
         ushort m_wPortIndex = 0;
         uint m_dwOkFailFlag;
 
+        #region Device list and link
+        System.Collections.Generic.List<CDevListItemData> m_DevList = new System.Collections.Generic.List<CDevListItemData>();
+        System.Collections.Generic.List<string> arrDeviceSN = new System.Collections.Generic.List<string>();
+        System.Collections.Generic.List<string> arrPulloutDeviceSN = new System.Collections.Generic.List<string>();
+        // Kept in step with arrDeviceSN.
+        System.Collections.Generic.List<DllDebuggerAPI.S_DevMapInfo> arrPortMapInfo = new System.Collections.Generic.List<DllDebuggerAPI.S_DevMapInfo>();
+        int i32Flag;//0 none, 1 device added, 2 device removed
+        bool m_bFindDev, isFindDevice, isConnented;
+        byte m_byCommunicationStatus;//1 = link failed
+        byte m_bySlaveId;
+        byte m_byDebugFlag;
+        uint theRegisterDeivceID;
+        DllDebuggerAPI.StatusCallback pfnStatusCallback;
+        bool thefirstLaunch, debuggingClick;
+        int failedTimes;
+        bool m_bCanceled;
+        ushort m_wMotorFlag;
+        int i32Test;
+        DllDebuggerAPI.S_PreReg sPreReg = new DllDebuggerAPI.S_PreReg { adwRegAdd = new uint[DllDebuggerAPI.USB_GPLB32_PREREG_MAX_NUM], adwRegVal = new uint[DllDebuggerAPI.USB_GPLB32_PREREG_MAX_NUM] };
+        DllDebuggerAPI.S_PreReg sPreRReg = new DllDebuggerAPI.S_PreReg { adwRegAdd = new uint[DllDebuggerAPI.USB_GPLB32_PREREG_MAX_NUM], adwRegVal = new uint[DllDebuggerAPI.USB_GPLB32_PREREG_MAX_NUM] };
+        byte[] m_byREfuseArr = new byte[DllDebuggerAPI.USB_GPLB32_PREREG_MAX_NUM];//read-back values; [38] = 0x88, [39] = chip type
+        #endregion
+
+        #region Live status (written by ComputeFibonacci, shown by timer_Tick)
+        byte m_byMotorStatus, m_byFaultStatus, m_byFaultStatus2;
+        ushort m_wRunningSpeed, m_wTheta, m_wOmega, m_wUDCVal, m_wIPDPositionVal, m_wWOUTVal, m_wUQVal, m_wUDVal;
+        ushort m_wIA_MaxVal, m_wIB_MaxVal, m_wIC_MaxVal, m_wIA_ARefVal, m_wIB_ARefVal, m_wIC_ARefVal;
+        ushort m_wEmfVal, m_wPwmReal, m_wIQFDBVal, m_wTimArrVal, m_wTrip, m_wPower, m_wHallOmega, m_wRsv, m_wSpdCtrl;
+        byte m_byOldFaultVal, m_byFaultCnt, m_byPreFaultCode;
+        bool m_bIsFaultStop;
+        ushort m_wFailRealCnt;
+        #endregion
+
         public string FOLDER_ICON = "Images/folder.ico";
         public string TAG_ICON = "Images/leaf.ico";
         public string EDITABLE_ICON = "Images/pencil.ico";
@@ -97,9 +130,21 @@ namespace TelviLix
 
         float m_fMotorSpeedBase, m_fMotorVoltageBase, m_fMotorCurrentBase;
         byte m_byFlagEllipseStopCnt = 0, m_byIsLoadDefault = 0;
+        byte m_byPowerSel;//功率档位 0..7
+        byte m_byPreCtrlMode;//曲线调速方式 CurveCtrlIDDef
         bool m_isExitMsgBoxAuto = false;
+        bool m_isInitialized = false;//Window_Loaded 已完成
+        bool m_isWindowClosing = false;//窗口正在关闭
         System.Threading.Thread timeThread;
+        bool m_bFinishedTest;//启停测试线程退出
         DrawPolyLine m_hallLaCurveDpl;
+        System.Windows.Media.PointCollection m_hallLaCurveDataSource;   //lead-angle curve in data units
+        // Control curve table in data units, X rising, for ConvertToCurveY; flXMax/flYMax are the
+        // pixel right edge (full-scale X) and top of its plot in gridCLCurve.
+        System.Collections.Generic.List<float> m_fTableCurveXList = new System.Collections.Generic.List<float>();
+        System.Collections.Generic.List<float> m_fTableCurveYList = new System.Collections.Generic.List<float>();
+        float flXMax, flYMax;
+        byte m_byTabIndex;  //tab chosen in InitTabControl
         StreamWriter sw;
 
         SpecialSettingWindow spWindow;
@@ -132,6 +177,11 @@ namespace TelviLix
         #endregion
 
         bool m_isInCommand;//写命令时不能再读修改参数
+        byte m_byChipType;//芯片类型
+        short m_i16SensorMode;//工作模式 enMotoTypeSel
+        byte m_byCircuitType;//电路类型
+        bool m_bReload;//CircuitTypeParamDisplay 重新加载缺省配置
+        bool inOpenMode;//正在打开配置文件
         DoubleAnimation da;
         DoubleAnimation daStatusLed;
         public int i32OptVal;
@@ -140,6 +190,8 @@ namespace TelviLix
 
         string m_strWriteBinFile;
         byte m_byWriteBufSrcMode;
+        // One bit per element; after Generate or Open it also holds the 256-byte info block.
+        byte[] m_byWEfuseBitArr = new byte[1024];
         string _strCurPath;
         string m_strFilePath;
         string m_strFailRemark;
@@ -155,9 +207,78 @@ namespace TelviLix
 
         #region 参数结构类
         private ParamStructureDef m_paramStructure = new ParamStructureDef();
+        // Created here: the page handlers fire as soon as the pages are filled.
+        private ParamStructureDef.S_MotorParamCfg m_sMotorParamCfg = new ParamStructureDef.S_MotorParamCfg();
+        private ParamClass m_paramClass = new ParamClass();
+        private CommonConfigSetting commonConfigSetting = new CommonConfigSetting();
         #endregion
         private FileScriptParser m_fileScriptParser = new FileScriptParser();
         private C_DlgItemSetting45 m_clsDlgItemSet45 = new C_DlgItemSetting45();
+
+        public MainWindow()
+        {
+            InitializeComponent();
+            // SourceInitialized is raised inside Show(), so the device-change hook is wired here.
+            SourceInitialized += win_SourceInitialized;
+        }
+
+        /// <summary>
+        /// Runs once inside Show(), after App has set the chip, sensor mode and circuit type.
+        /// m_isInitialized is set last: Window_Closing saves and tears down only after it.
+        /// </summary>
+        private void Window_Loaded(object sender, RoutedEventArgs e)
+        {
+            Directory.CreateDirectory(System.Environment.CurrentDirectory + @"\log");
+            Directory.CreateDirectory(System.Environment.CurrentDirectory + @"\UserConfigFile");
+
+            timer = new DispatcherTimer();
+            timer.Interval = TimeSpan.FromMilliseconds(100);
+            timer.Tick += timer_Tick;
+            timer.Start();
+            Downloadtimer = new DispatcherTimer();
+            Downloadtimer.Tick += Downloadtimer_Tick;
+            OnTimer = new DispatcherTimer();
+            OnTimer.Tick += OnTimer_Tick;
+            OffTimer = new DispatcherTimer();
+            OffTimer.Tick += OffTimer_Tick;
+            OnOffTimer = new DispatcherTimer();
+            OnOffTimer.Tick += OnOffTimer_Tick;
+
+            bw = new BackgroundWorker();
+            bw.WorkerSupportsCancellation = true;
+            // ComputeFibonacci returns its result code, which CompleteWork reads from e.Result.
+            bw.DoWork += (s, ev) => ev.Result = ComputeFibonacci(s, ev);
+            bw.RunWorkerCompleted += CompleteWork;
+
+            // Blinking indicators while the worker runs; CompleteWork ends the blink.
+            da = new DoubleAnimation(1.0, 0.0, new Duration(TimeSpan.FromSeconds(0.5)));
+            da.AutoReverse = true;
+            da.RepeatBehavior = RepeatBehavior.Forever;
+            daStatusLed = da.Clone();
+
+            // No device is known yet.
+            InitAllBtnDisplay(false);
+            btn_ReadID.IsEnabled = false;
+            btn_WriteID.IsEnabled = false;
+            btn_OnOffTest.IsEnabled = false;
+
+            LoadDefaultConfig();
+            OpenSpecialConfigFromPFDFile();
+
+            // A debugger plugged in before start-up sends no WM_DEVICECHANGE, so look once as WndProc does.
+            if (DllDebuggerAPI.DLL_GPL32DownloaderEnumerateDevices())
+            {
+                i32Flag = DllDebuggerAPI.DLL_GPL32DownloaderGetDeviceCount() > 0 ? 1 : 2;
+                EnumDevice();
+                i32Flag = 0;
+            }
+
+            // Started last, so that Window_Closing, which stops it only once m_isInitialized is set,
+            // never leaves it running.
+            timeThread = new Thread(OnOffTestThreadProc);
+            timeThread.Start();
+            m_isInitialized = true;
+        }
 
     }
 

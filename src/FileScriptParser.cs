@@ -1,0 +1,9 @@
+namespace TelviLix
+{
+    /// <summary>
+    /// Script file parser (MainWindow.m_fileScriptParser).
+    /// </summary>
+    public class FileScriptParser
+    {
+    }
+}
