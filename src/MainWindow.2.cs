@@ -15,6 +15,50 @@ namespace TelviLix
     {
 
         /// <summary>
+        /// Sets up the parameter pages for Hall-sensor mode. The Hall tab's sliders are loaded from
+        /// the config; chip 1 (FT8161) then gets the fixed set of its circuit type
+        /// (MainFixedEnteryPoint reads m_byCircuitType) and chip 2 (FS9336AS) its Hall mode list
+        /// and its own layout.
+        /// </summary>
+        private void ParamDisplayInSensorMode(byte chiptype, byte CircuitType)
+        {
+            // The values are taken before the ticks are set, since a new range can coerce a slider
+            // and its handler stores what it then holds.
+            ParamStructureDef.S_HallLAMfpCfg sHallLA = m_sMotorParamCfg.m_sHallLAMfpCfg;
+            byte byHallSwiMd = m_sMotorParamCfg.m_sHallParamCfg.byHallSwiMd;
+            Slider[] laSliders = { slider_HallLa0, slider_HallLa125, slider_HallLa250, slider_HallLa375, slider_HallLa500,
+                slider_HallLa625, slider_HallLa750, slider_HallLa875, slider_HallLa999 };
+            byte[] laValues = { sHallLA.byHallLA0, sHallLA.byHallLA125, sHallLA.byHallLA250, sHallLA.byHallLA375, sHallLA.byHallLA500,
+                sHallLA.byHallLA625, sHallLA.byHallLA750, sHallLA.byHallLA875, sHallLA.byHallLA999 };
+            for (int i = 0; i < laSliders.Length; i++)
+            {
+                InitSliderTicks(laSliders[i], "Cfg_HallLA0");
+                laSliders[i].Value = laValues[i];
+            }
+            HandleLACurveShow();
+            InitSliderTicks(slider_HallSwiMd, "Cfg_HallSwiMd");
+            slider_HallSwiMd.Value = byHallSwiMd;
+
+            switch (chiptype)
+            {
+                case 1://FT8161
+                    MainFixedEnteryPoint();
+                    break;
+                case 2://FS9336AS
+                    // The general list: positions 0 and 1 are codes 0 and 1, and position n from 2
+                    // on is code 2n-1 (CalculationHallModelSelectedResult).
+                    comboBox_HallMode.Items.Clear();
+                    comboBox_HallMode.Items.Add(this.FindResource("Cfg_HallMode0"));
+                    comboBox_HallMode.Items.Add(this.FindResource("Cfg_HallMode1"));
+                    comboBox_HallMode.Items.Add(this.FindResource("Cfg_HallMode3"));
+                    comboBox_HallMode.Items.Add(this.FindResource("Cfg_HallMode5"));
+                    comboBox_HallMode.Items.Add(this.FindResource("Cfg_HallMode7"));
+                    FS9336AS_SensorCommom();
+                    break;
+            }
+        }
+
+        /// <summary>
         /// Sets up the parameter pages for sensorless mode. Chiptype 0 is FT8161, 1 is FT8161N, and
         /// any other value is treated as FS9336. Nothing is reset first. Controls that an earlier
         /// call collapsed, disabled, preset or moved keep that state unless the current branch sets

@@ -405,6 +405,22 @@ namespace TelviLix
             return true;
         }
 
+        /// <summary>
+        /// Empties the combo boxes that HandleParamDisplay fills, so that a reload does not list
+        /// their items twice.
+        /// </summary>
+        private void ClearUIContent()
+        {
+            ComboBox[] comboBoxes = { comboBox_FanDaBeiShu, comboBox_SMPMode, comboBox_RPDAlign, comboBox_ContrlMode,
+                comboBox_RSDMode, comboBox_RSDMode1, comboBox_RsdBrakeEn, comboBox_RsdBrakeEn1,
+                comboBox_SpdCtrlMD, comboBox_SpdCtrlMD1, comboBox_SpdCtrlMD2, comboBox_StartClk, comboBox_StartClk1, comboBox_StartClk2,
+                comboBox_SpeedVSet, comboBox_SpeedVSet1, comboBox_SpeedVSet2, comboBox_FgDiv, comboBox_FgDiv1,
+                comboBox_FgMul, comboBox_FgMul1, comboBox_FgRdMd, comboBox_FgRdMd1, comboBox_FaultRestoreTimes,
+                comboBox_OtpAdj, comboBox_LtpAdj, comboBox_SlpDis, comboBox_IdleBrakeEn, comboBox_FocDebug12, comboBox_FocDebug34 };
+            foreach (ComboBox comboBox in comboBoxes)
+                comboBox.Items.Clear();
+        }
+
         /**
          缺省配置，未列出的参数为 0
         **/
@@ -677,7 +693,12 @@ namespace TelviLix
                 MessageBox.Show("please connect device...", "Warning", MessageBoxButton.OK, MessageBoxImage.Exclamation, MessageBoxResult.OK);
             }			
             else
+            {
+                // Set as btnDebug_Click does: after Read ID or Stop the type is still STOP, and
+                // InitParamBeforeDebug would then keep speed control at 0.
+                this.m_eBtnOptType = MainWindow.E_BtnOptType.eBtn_OPT_DEBUG;
 				i = ExecuteDebugOperation();
+            }
         }
 
         /**

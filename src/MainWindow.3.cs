@@ -180,11 +180,12 @@ namespace TelviLix
         /// <summary>
         /// Starts the on/off test: with checkBox_EnNewOnOffTest checked the OnTimer/OffTimer pair
         /// runs the cycles and OnOffTimer checks the link, otherwise timeThread runs them. A click
-        /// while the test runs sets m_bCanceled, which ends it.
+        /// while the test runs sets m_bCanceled, which ends it. The running test is told by the op
+        /// type, since byOnOffTestEn is saved with the config.
         /// </summary>
         private void btn_OnOffTest_Click(object sender, RoutedEventArgs e)
         {
-            if (this.m_sMotorParamCfg.m_sOnOffTestCfg.byOnOffTestEn == 1)
+            if (this.m_eBtnOptType == MainWindow.E_BtnOptType.eBtn_OPT_ON_OFF_TEST)
             {
                 m_bCanceled = true;
                 return;
@@ -256,6 +257,56 @@ namespace TelviLix
                     LogWriteDataToTxt();
                 }
             }
+            return num;
+        }
+
+        /// <summary>
+        /// Builds the 62-entry register list through InitParamBeforeDebug and writes it with the
+        /// op type and write command StopMotor uses, polling suspended meanwhile. 0 = done, 2 = the
+        /// op type could not be set, else the InitParamBeforeDebug or pass-through result.
+        /// </summary>
+        private int ExecuteDebugOpt()
+        {
+            int num = InitParamBeforeDebug();
+            if (num != 0)
+            {
+                return num;
+            }
+            SurspendReadThread();
+            byte byTargetType = 1;
+            byte byDevType = 2;
+            if (!DllDebuggerAPI.DLL_GPLB32SetOptType(byTargetType, byDevType))
+            {
+                RestoreReadThread();
+                return 2;
+            }
+            num = DllDebuggerAPI.DLL_FT8215CmdPassThrough(0x01, ref this.sPreReg);//Write
+            RestoreReadThread();
+            return num;
+        }
+
+        /// <summary>
+        /// Stops the data upload and the motor from the host: speed control 0 goes out through the
+        /// debug write (the STOP type keeps it 0 in InitParamBeforeDebug), then the speed/fault
+        /// record is closed and polling is cancelled.
+        /// </summary>
+        private int ExecuteStopOperation()
+        {
+            this.m_eBtnOptType = MainWindow.E_BtnOptType.eBtn_OPT_STOP;
+            this.m_sMotorParamCfg.m_sUserStatusInfoCfg.bySpdCtrl = 0;
+            int num = ExecuteDebugOpt();
+            if (num == 0)
+            {
+                this.m_byDebugFlag = 0;
+            }
+            // Cleared before the close, so timer_Tick writes no row to the closed file.
+            m_blRecord = false;
+            if (sw != null)
+            {
+                sw.Close();
+                sw = null;
+            }
+            CancelBackWorker();
             return num;
         }
 
@@ -339,6 +390,32 @@ namespace TelviLix
             string RegFilePath = System.Environment.CurrentDirectory + "\\log\\logReadEfuse.txt";
             WriteArrayToTxt(s_PreReg, RegFilePath);
             return result;
+        }
+
+        /// <summary>
+        /// Opens sw, a new log\SpeedFaultCode_yyyyMMdd_HHmmss.csv with a header row, to which
+        /// timer_Tick appends a row per tick while m_blRecord is true. If it cannot be opened,
+        /// m_blRecord goes false so the tick still updates the display.
+        /// </summary>
+        private void RecordSpeedFaultCodeCSV()
+        {
+            try
+            {
+                // A second Debug click starts a new file; the previous one is closed first.
+                if (sw != null)
+                {
+                    sw.Close();
+                    sw = null;
+                }
+                string strCsvPath = string.Format("{0}\\log\\SpeedFaultCode_{1:yyyyMMdd_HHmmss}.csv", System.Environment.CurrentDirectory, DateTime.Now);
+                sw = new StreamWriter(strCsvPath);
+                sw.WriteLine("Time,MotorStatus,Speed,FaultCode,FaultCode2");
+                sw.Flush();
+            }
+            catch (Exception)
+            {
+                m_blRecord = false;
+            }
         }
 
         private bool ArrayToTxt(string[] array, string path)
@@ -597,6 +674,203 @@ namespace TelviLix
                 }
             }
             return 0;
+        }
+
+        /// <summary>
+        /// Encodes m_sMotorParamCfg and m_paramClass into m_byEfuseArr[0..61], the values
+        /// InitParamBeforeDebug sends to registers 0x85..0xBD, 4, 6, 2, 3 and 0xF2. The fields
+        /// are packed LSB first in the order of the PutEfuseBits calls, each cut to the width
+        /// given there:
+        ///   0x85       the special-register disable/select bits
+        ///   0x86       LRev, OutMap, OvpSel in bits 4..6, as btn_ReadID_Click decodes them
+        ///   0x87       UID1; 0x88 UVLO disable in bit 0 and the slave ID above it, as WriteChipIDReg
+        ///   0x89-0xBB  all other settings in struct field order (the lock enables in the bit
+        ///              order of N26[16..19], CmpModeSel 2 bits wide as N26[25:24]). A quantity
+        ///              is the high byte of its Q15 fraction of a full scale (0x80 = full scale):
+        ///              m_fMotorSpeedBase for speeds, as timer_Tick shows them; the current base
+        ///              through GetIValue; m_fMotorVoltageBase for EMFs; wFreqBase for
+        ///              frequencies; 100 for duties; 360 for angles; 16 for gains and dead time;
+        ///              the sample rate for angle steps 2*pi*f/fs. R and L go as R*Ts/L, the EMF
+        ///              constant as its EMF at wFreqBase. The curve limits and the start value
+        ///              follow byControlMode.
+        ///   0xBC, 0xBD byAddr_BC, byAddr_BD
+        ///   reg 4, 6   motor direction, PWM enable, debug mode; FOC debug selects FDS0, FDS1
+        ///   reg 2, 3   speed command bySpdCtrl / 256 as Q15, high byte first
+        ///   0xF2       1 while the speed is set over I2C
+        /// Not written: the on/off test settings (host side), byPreCtrlMode (a copy of
+        /// byControlMode), m_paramClass.UvloSel and LcpDa (copies of byUvloSel and byLcpDa).
+        /// Returns false when a quantity does not fit its field.
+        /// </summary>
+        private bool CalculateParam()
+        {
+            ParamStructureDef.S_MotorParamHwCfg sHw = this.m_sMotorParamCfg.m_sMotorParamHwCfg;
+            ParamStructureDef.S_FocParamCfg sFoc = this.m_sMotorParamCfg.m_sFocParamCfg;
+            ParamStructureDef.S_IpdAlignCfg sIpd = this.m_sMotorParamCfg.m_sIpdAlignCfg;
+            ParamStructureDef.S_StartCfg sStart = this.m_sMotorParamCfg.m_sStartCfg;
+            ParamStructureDef.S_RunCfg sRun = this.m_sMotorParamCfg.m_sRunCfg;
+            ParamStructureDef.S_WindHandleCfg sWind = this.m_sMotorParamCfg.m_sWindHandleCfg;
+            ParamStructureDef.S_OhterCfg sOther = this.m_sMotorParamCfg.m_sOhterCfg;
+            ParamStructureDef.S_ExtendCfg sExt = this.m_sMotorParamCfg.m_sExtendCfg;
+            ParamStructureDef.S_ProtectCfg sProt = this.m_sMotorParamCfg.m_sProtectCfg;
+            ParamStructureDef.S_TargetSpdCurve sCurve = this.m_sMotorParamCfg.m_sTargetSpdCurve;
+            ParamStructureDef.S_SpecialRegCfg sSpec = this.m_sMotorParamCfg.m_eSpecialRegCfg;
+            ParamStructureDef.S_UserStatusInfoCfg sUser = this.m_sMotorParamCfg.m_sUserStatusInfoCfg;
+            ParamStructureDef.S_OtherParamS5Cfg sS5 = this.m_sMotorParamCfg.m_sOtherParamS5Cfg;
+            ParamStructureDef.S_HallLAMfpCfg sLa = this.m_sMotorParamCfg.m_sHallLAMfpCfg;
+            ParamStructureDef.S_HallParamCfg sHall = this.m_sMotorParamCfg.m_sHallParamCfg;
+
+            // The bases are recomputed from the current settings, as the min/max checks do.
+            m_fMotorVoltageBase = 0;
+            m_fMotorCurrentBase = 0;
+            m_fMotorSpeedBase = 0;
+            CacluCurrenAndSpeedBase();
+
+            UInt32 uiStart = GetIValue(sStart.fStartCurrent) >> 8;
+            UInt32 uiMin = 0;
+            UInt32 uiMax = 0;
+            byte byPowerSel = 0;
+            switch (sStart.byControlMode)
+            {
+                case Voltage_LOOP:
+                    uiStart = GetBaseQ7Val(sStart.fStartDutys, 100);
+                    uiMin = GetBaseQ7Val(sCurve.fMinSpeedVol, 100);
+                    uiMax = GetBaseQ7Val(sCurve.fMaxSpeedVol, 100);
+                    break;
+                case Current_LOOP:
+                    uiMin = GetIValue(sCurve.fMinCurrent) >> 8;
+                    uiMax = GetIValue(sCurve.fMaxCurrent) >> 8;
+                    break;
+                case Speed_LOOP:
+                    uiMin = GetBaseQ7Val(sCurve.wMinSpeed, m_fMotorSpeedBase);
+                    uiMax = GetBaseQ7Val(sCurve.wMaxSpeed, m_fMotorSpeedBase);
+                    break;
+                default:
+                    // Power_LOOP: the full scale is four power steps (the maximum never exceeds
+                    // that), and the step index goes out with the limits.
+                    UInt16 wPowerVal = GetPowerExponent((UInt16)sCurve.fMaxPower);
+                    byPowerSel = m_byPowerSel;
+                    uiMin = GetBaseQ7Val(sCurve.fMinPower, 4.0 * wPowerVal);
+                    uiMax = GetBaseQ7Val(sCurve.fMaxPower, 4.0 * wPowerVal);
+                    break;
+            }
+            UInt32 uiSpdCtrl = GetQFamatVal(sUser.bySpdCtrl / 256.0, 15);
+
+            Array.Clear(m_byEfuseArr, 0, 62);
+            int iBit = 0;
+            bool bFit = true;
+            //0x85..0x88
+            PutEfuseBits(ref iBit, 1, sSpec.byDpmDis, sSpec.byUvloSel, sSpec.bySvpwmDis, sSpec.byFocDis, sSpec.byBootMod, sSpec.byOtpMod, sSpec.ItripTrgDlyDis, sSpec.AnTrgDlyDis);
+            PutEfuseBits(ref iBit, 4, 0);
+            PutEfuseBits(ref iBit, 1, sSpec.byLRev, sSpec.byOutMap, sSpec.byOvpSel, 0);
+            PutEfuseBits(ref iBit, 8, sUser.UID1);
+            PutEfuseBits(ref iBit, 1, sSpec.byUvloDis);
+            PutEfuseBits(ref iBit, 7, sUser.bySlaveId);
+            //0x89..0xBB: motor
+            PutEfuseBits(ref iBit, 4, sHw.byJiDuiShu);
+            bFit &= PutEfuseBits(ref iBit, 8, GetBaseQ7Val(sHw.fDianZu, sHw.fDianGan * cst_wSampleFreq),
+                GetBaseQ7Val(sHw.fFanDianDongShi * cst_2PI * sFoc.wFreqBase, m_fMotorVoltageBase));
+            PutEfuseBits(ref iBit, 2, sHw.byFanDaBeiShu);
+            PutEfuseBits(ref iBit, 1, sHw.byVdcAdj);
+            //FOC; the arctangent angle means the SMO method, else PLL
+            PutEfuseBits(ref iBit, 2, sFoc.bySMPMode);
+            PutEfuseBits(ref iBit, 1, sFoc.byPllSmoEn, sFoc.byStaPllEn, (sFoc.byAtanEn != 0) ? METHOD_SMO : METHOD_PLL, sFoc.byStaSin, sFoc.bySeg7En);
+            bFit &= PutEfuseBits(ref iBit, 8, GetBaseQ7Val(cst_2PI * sFoc.wFreqBase, cst_wSampleFreq));
+            PutEfuseBits(ref iBit, 4, sFoc.bySampleTime, sFoc.bySpdBw);
+            PutEfuseBits(ref iBit, 2, sFoc.byEbwMode);
+            PutEfuseBits(ref iBit, 4, sFoc.byEkNum, sFoc.byTSMIN, sFoc.byKSILDE);
+            bFit &= PutEfuseBits(ref iBit, 8, GetBaseQ7Val(sFoc.fLeadAngleSet, 360), GetBaseQ7Val(sFoc.fDTSEL, 16),
+                GetBaseQ7Val(cst_2PI * sFoc.fAtoBw, cst_wSampleFreq), GetBaseQ7Val(cst_2PI * sFoc.wEbw, cst_wSampleFreq));
+            //IPD/align
+            PutEfuseBits(ref iBit, 1, sIpd.byRpdAlignEn);
+            PutEfuseBits(ref iBit, 4, sIpd.byAlignDuty, sIpd.byAlignTime);
+            PutEfuseBits(ref iBit, 1, sIpd.byRPD10, sIpd.byRPD11, sIpd.byRPD20);
+            PutEfuseBits(ref iBit, 2, sIpd.byRPD123_2, sIpd.byRPD21);
+            PutEfuseBits(ref iBit, 1, sIpd.byRvsAlignEn);
+            //start
+            PutEfuseBits(ref iBit, 2, sStart.byControlMode);
+            bFit &= PutEfuseBits(ref iBit, 8, uiStart, GetBaseQ7Val(sStart.fFocEfreqMinx, sFoc.wFreqBase));
+            PutEfuseBits(ref iBit, 4, sStart.byFocEfreqAccx);
+            PutEfuseBits(ref iBit, 2, sStart.byCloSpeed, sStart.byFocEfreqHold);
+            //run
+            PutEfuseBits(ref iBit, 2, sRun.byStaIncTime);
+            PutEfuseBits(ref iBit, 1, sRun.byLowSpdEn, sRun.byPwmFltEn);
+            PutEfuseBits(ref iBit, 4, sRun.byStbInc, sRun.byStaInc);
+            bFit &= PutEfuseBits(ref iBit, 8, GetBaseQ7Val(sRun.fDqKp, 16), GetBaseQ7Val(sRun.fDqKi, 16), GetBaseQ7Val(sRun.fWKp, 16), GetBaseQ7Val(sRun.fWKi, 16));
+            PutEfuseBits(ref iBit, 2, sRun.byTBlock);
+            PutEfuseBits(ref iBit, 1, sRun.byItripSrc, sRun.byPwmOnoffhys, sRun.byPwmOnoffhysClk, sRun.byGliBlkEn);
+            //wind handling; the static speed in eighths of the speed base
+            PutEfuseBits(ref iBit, 2, sWind.byRsdMode);
+            bFit &= PutEfuseBits(ref iBit, 4, GetBaseQ7Val(sWind.dStaticSpeed, m_fMotorSpeedBase) >> 4);
+            PutEfuseBits(ref iBit, 1, sWind.byRsdBrakeEn);
+            PutEfuseBits(ref iBit, 2, sWind.byForwardStaSpeed);
+            PutEfuseBits(ref iBit, 1, sWind.byRSD230);
+            PutEfuseBits(ref iBit, 4, sWind.byRevBrakeSpeed);
+            //other, extend
+            PutEfuseBits(ref iBit, 2, sOther.bySpdCtrlMd, sOther.byStartClk, sOther.byFgDiv, sOther.byFgMul, sOther.byFgRdMd);
+            PutEfuseBits(ref iBit, 1, sOther.bySlpDis, sOther.byQuickSta, sOther.byFgIdleSet, sOther.byPwmOffDis, sOther.byPwmRevEn, sOther.byCurveEnSpd);
+            PutEfuseBits(ref iBit, 2, sExt.bySpeedVSet, sExt.byFgTimeSel, sExt.byVRefSel);
+            bFit &= PutEfuseBits(ref iBit, 8, GetBaseQ7Val(sExt.wLimitSpeed, m_fMotorSpeedBase));
+            //protect
+            PutEfuseBits(ref iBit, 2, sProt.byFaultRecovTimes, sProt.byOtpAdj, sProt.byLtpAdj);
+            PutEfuseBits(ref iBit, 1, sProt.byLock0, sProt.byLossPhaseEn, sProt.byLock1, sProt.byLock2);
+            bFit &= PutEfuseBits(ref iBit, 8, GetBaseQ7Val(sProt.wLockMinSpeed, m_fMotorSpeedBase), GetBaseQ7Val(sProt.wLocMaxSpeed, m_fMotorSpeedBase),
+                GetIValue(sProt.fLpNorhCurrent) >> 8, GetBaseQ7Val(sProt.fLockEmf, m_fMotorVoltageBase));
+            PutEfuseBits(ref iBit, 4, sProt.byLockEmfThd);
+            //target speed curve
+            PutEfuseBits(ref iBit, 1, sCurve.byPwmX98En);
+            PutEfuseBits(ref iBit, 7, sCurve.byX_Max, sCurve.byXON0, sCurve.byX_ON);
+            bFit &= PutEfuseBits(ref iBit, 8, uiMin, uiMax);
+            PutEfuseBits(ref iBit, 3, byPowerSel);
+            PutEfuseBits(ref iBit, 1, sSpec.byIdleBrakeEn);
+            //S5
+            PutEfuseBits(ref iBit, 3, sS5.byLimitSel, sS5.byIsdMd2Time);
+            PutEfuseBits(ref iBit, 4, sS5.byOvpThr, sS5.byUvpThr);
+            PutEfuseBits(ref iBit, 3, sS5.byTheCompSel);
+            PutEfuseBits(ref iBit, 4, sS5.byLimitITrip);
+            PutEfuseBits(ref iBit, 2, sS5.byCmp0ModSel);
+            PutEfuseBits(ref iBit, 6, sS5.byOcpDa, sS5.byLcpDa);
+            PutEfuseBits(ref iBit, 2, sS5.byLimitMode);
+            PutEfuseBits(ref iBit, 1, sS5.byITripRe, sS5.byLimitEn);
+            //Hall
+            PutEfuseBits(ref iBit, 4, sLa.byHallLA0, sLa.byHallLA125, sLa.byHallLA250, sLa.byHallLA375, sLa.byHallLA500,
+                sLa.byHallLA625, sLa.byHallLA750, sLa.byHallLA875, sLa.byHallLA999);
+            PutEfuseBits(ref iBit, 3, sHall.byHallMd);
+            PutEfuseBits(ref iBit, 2, sHall.byHallFgMd, sHall.byHallCorMd);
+            PutEfuseBits(ref iBit, 1, m_paramClass.FgMod, m_paramClass.FgPu, m_paramClass.ThecompMd, m_paramClass.OtpDis,
+                m_paramClass.VspDivSel, m_paramClass.LipHysPd, m_paramClass.LcpHys);
+            PutEfuseBits(ref iBit, 2, m_paramClass.ChargeSel);
+            //0xBC, 0xBD
+            PutEfuseBits(ref iBit, 8, sExt.byAddr_BC, sExt.byAddr_BD);
+            //reg 4, 6, 2, 3, 0xF2
+            PutEfuseBits(ref iBit, 1, sUser.byMotorDir, sUser.byPwmEn);
+            PutEfuseBits(ref iBit, 2, sUser.byDbgMd);
+            PutEfuseBits(ref iBit, 4, 0);
+            PutEfuseBits(ref iBit, 3, sUser.byFDS0, sUser.byFDS1);
+            PutEfuseBits(ref iBit, 2, 0);
+            PutEfuseBits(ref iBit, 8, uiSpdCtrl >> 8, uiSpdCtrl & 0xFF);
+            PutEfuseBits(ref iBit, 1, (sOther.bySpdCtrlMd == SpdCtrlM_I2C) ? cst_Enable : cst_Disable);
+            return bFit;
+        }
+
+        /// <summary>
+        /// Writes each value's low iWidth bits into m_byEfuseArr, LSB first from bit iBitPos, and
+        /// moves iBitPos on. Returns false when a value needs more than iWidth bits.
+        /// </summary>
+        private bool PutEfuseBits(ref int iBitPos, int iWidth, params UInt32[] auiVal)
+        {
+            bool bFit = true;
+            foreach (UInt32 uiVal in auiVal)
+            {
+                for (int i = 0; i < iWidth; i++, iBitPos++)
+                {
+                    if (((uiVal >> i) & 0x1) != 0)
+                    {
+                        m_byEfuseArr[iBitPos >> 3] |= (byte)(1 << (iBitPos & 0x7));
+                    }
+                }
+                bFit &= (uiVal >> iWidth) == 0;
+            }
+            return bFit;
         }
     }
 }

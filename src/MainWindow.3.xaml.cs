@@ -542,8 +542,8 @@ namespace TelviLix
         }
 
         /// <summary>
-        /// Ends the on/off test: the timers stop, the test leaves its mode, the motor is stopped and
-        /// the status bar is reset.
+        /// Ends the on/off test: the timers stop, byOnOffTestEn is cleared, ExecuteStopOperation
+        /// stops the motor and polling and leaves the on/off op type, and the status bar is reset.
         /// </summary>
         private void EndOnOffTest()
         {
@@ -551,7 +551,6 @@ namespace TelviLix
             OffTimer.Stop();
             OnOffTimer.Stop();
             m_sMotorParamCfg.m_sOnOffTestCfg.byOnOffTestEn = 0;
-            m_eBtnOptType = E_BtnOptType.eBtn_OPT_STOP;
             ExecuteStopOperation();
             ResetStatusBar();
         }

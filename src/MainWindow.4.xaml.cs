@@ -169,6 +169,50 @@ namespace TelviLix
             }
         }
         /// <summary>
+        /// Starts the status polling: the worker reads the chip's status, timer_Tick shows it and
+        /// flagEllipse and StatusLed blink. A click while polling runs pauses it instead.
+        /// </summary>
+        private void btnStartBw_Click(object sender, RoutedEventArgs e)
+        {
+            if (bw.IsBusy)
+            {
+                CancelBackWorker();
+                return;
+            }
+            dtBeginTime = DateTime.Now;
+            // The storyboards are built anew on each start, since CompleteWork removes and clears
+            // them; it also turns off da.AutoReverse.
+            da.AutoReverse = true;
+            myStoryboard = BeginBlink(flagEllipse, da);
+            myStaustStoryboard = BeginBlink(StatusLed, daStatusLed);
+            // Nothing else arms the status reads for the first run.
+            DllDebuggerAPI._sTotalStepCnt = 1;
+            bw.RunWorkerAsync(i32OptVal);
+            timer.Start();
+        }
+        /// <summary>
+        /// Begins daBlink on the opacity of element, controllable so that Remove can stop it.
+        /// </summary>
+        private Storyboard BeginBlink(FrameworkElement element, DoubleAnimation daBlink)
+        {
+            Storyboard.SetTargetProperty(daBlink, new PropertyPath(UIElement.OpacityProperty));
+            Storyboard sbBlink = new Storyboard();
+            sbBlink.Children.Add(daBlink);
+            sbBlink.Begin(element, true);
+            return sbBlink;
+        }
+        /// <summary>
+        /// Asks the polling worker to stop; CompleteWork reports it. It does not wait, because
+        /// CompleteWork runs on this same UI thread.
+        /// </summary>
+        private void CancelBackWorker()
+        {
+            if (bw.IsBusy)
+            {
+                bw.CancelAsync();
+            }
+        }
+        /// <summary>
         /// Writes the slave ID typed in textBox_SlvID together with the UVLO-disable bit to
         /// register 0x0088. Returns the pass-through result, 0 on success.
         /// </summary>
@@ -1013,6 +1057,19 @@ namespace TelviLix
             return uiRet;
         }
         /// <summary>
+        /// High byte of fVal / fBase in Q15, so fVal equal to fBase gives 0x80 and twice it 0x100.
+        /// A base that is not above 0 (e.g. no pole pairs yet) gives 0.
+        /// </summary>
+        private UInt32 GetBaseQ7Val(double fVal, double fBase)
+        {
+            UInt32 uiRet = 0;
+            if (fBase > 0)
+            {
+                uiRet = GetQFamatVal(fVal / fBase, 15) >> 8;
+            }
+            return uiRet;
+        }
+        /// <summary>
         /// Indexes 0 to 3 select 4.5, 5.0, 3.0 and 4.0 V; any other index falls back to 4.5 V.
         /// </summary>
         private float GetAdcRefVoltage(Byte byAdcIndex)
@@ -1057,6 +1114,23 @@ namespace TelviLix
                     break;
             }
             return fRetVal;
+        }
+        /// <summary>
+        /// Fills the hardware values GetIValue reads and the full-scale (Q15 = 1.0) bases. Speed:
+        /// wFreqBase as mechanical rpm, wFreqBase * 60 / pole pairs (timer_Tick reads the speed as
+        /// raw / 32768 * base). Current: the current whose shunt voltage times the gain reaches
+        /// the ADC reference (the inverse of GetIValue). Voltage: ADC reference times RV, as in
+        /// ShowOvpThrText.
+        /// </summary>
+        private void CacluCurrenAndSpeedBase()
+        {
+            m_fHW_ADC_REF = GetAdcRefVoltage(m_sMotorParamCfg.m_sExtendCfg.byVRefSel);
+            m_fHW_AMPGAIN = GetAmpGain(m_sMotorParamCfg.m_sMotorParamHwCfg.byFanDaBeiShu);
+            m_fHW_RSHUNT = m_sMotorParamCfg.m_sMotorParamHwCfg.fCaiYangDDianZu;
+
+            m_fMotorSpeedBase = m_sMotorParamCfg.m_sFocParamCfg.wFreqBase * 60.0f / m_sMotorParamCfg.m_sMotorParamHwCfg.byJiDuiShu;
+            m_fMotorCurrentBase = m_fHW_ADC_REF / (m_fHW_RSHUNT * m_fHW_AMPGAIN);
+            m_fMotorVoltageBase = m_fHW_ADC_REF * m_sMotorParamCfg.m_sMotorParamHwCfg.fRV;
         }
     }
 }

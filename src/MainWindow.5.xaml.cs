@@ -1225,6 +1225,28 @@ namespace TelviLix
             HandleCtrlModeCurveShow();
         }
 
+        private void EnableCurveSpdDis(bool bEnable)
+        {
+            label_CurveEn.IsEnabled = bEnable;
+            radioBtn_CurveSpdDis.IsEnabled = bEnable;
+            radioBtn_CurveSpdEn.IsEnabled = bEnable;
+        }
+
+        /// <summary>
+        /// Checks Dis for 0 and En otherwise. Setting IsChecked raises no Click, so the value is
+        /// stored and the curve redrawn here, as the Click handlers do.
+        /// </summary>
+        private void CheckedCurveSpdDis(byte byCurveEnSpd)
+        {
+            if (byCurveEnSpd == 0)
+                radioBtn_CurveSpdDis.IsChecked = true;
+            else
+                radioBtn_CurveSpdEn.IsChecked = true;
+
+            m_sMotorParamCfg.m_sOhterCfg.byCurveEnSpd = byCurveEnSpd;
+            HandleCtrlModeCurveShow();
+        }
+
         private void radioBtn_PwmRevDis_Click(object sender, System.Windows.RoutedEventArgs e)
         {
             if (radioBtn_PwmRevDis.IsChecked == true)

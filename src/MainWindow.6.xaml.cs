@@ -318,6 +318,23 @@ namespace TelviLix
             textBox_UvpThr.Text = udThrValue.ToString("0.000");
         }
 
+        /// <summary>
+        /// Loads the OVP and UVP sliders from the config and shows both thresholds. The values are
+        /// read before the ticks are set, since a new range can coerce a slider and its handler
+        /// stores what it holds. Both are 5-bit codes (the /32 of ShowOvpThrText/ShowUvpThrText).
+        /// </summary>
+        private void HandleOuvpThrDisplay()
+        {
+            byte byOvpThr = m_sMotorParamCfg.m_sOtherParamS5Cfg.byOvpThr;
+            byte byUvpThr = m_sMotorParamCfg.m_sOtherParamS5Cfg.byUvpThr;
+            InitSliderTicks(slider_OvpThr, "Cfg_S5OvpThr");
+            InitSliderTicks(slider_UvpThr, "Cfg_S5OvpThr");
+            slider_OvpThr.Value = byOvpThr;
+            slider_UvpThr.Value = byUvpThr;
+            ShowOvpThrText();
+            ShowUvpThrText();
+        }
+
         private void slider_TheCompSel_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
             ushort theCompSel = (ushort)slider_TheCompSel.Value;
@@ -885,6 +902,15 @@ namespace TelviLix
             // always match the box afterwards.
             m_sMotorParamCfg.m_sOtherParamS5Cfg.byOcpDa = byOcpDaValue;
             ShowOcpDaVoltage();
+        }
+
+        /// <summary>
+        /// The OCP threshold in volts. Its transfer is not in the sources; it uses the 6-bit DAC of
+        /// the LCP threshold (CalculateLcpDaVolt), which follows the ADC reference buttons.
+        /// </summary>
+        private void ShowOcpDaVoltage()
+        {
+            textBlock_OcpDa_Voltage.Text = Convert.ToString(CalculateLcpDaVolt(m_sMotorParamCfg.m_sOtherParamS5Cfg.byOcpDa)) + " V";
         }
 
         private void textBox_LPNorhCur_LostFocus(object sender, RoutedEventArgs e)

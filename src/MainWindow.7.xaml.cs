@@ -64,6 +64,68 @@ namespace TelviLix
             UpdateStatisSpeedTextBlock(byWindScale, (byte)slider_StaticSpeed.Value);
         }
 
+        /// <summary>
+        /// The position of wFreqBase among slider_BaseFreq's ticks (the "Cfg_FocFreqBase" list),
+        /// or 0 when it is not one of them.
+        /// </summary>
+        private byte GetFreqBaseLevel()
+        {
+            int iLevel = 0;
+            if (slider_BaseFreq.Ticks != null)
+                iLevel = slider_BaseFreq.Ticks.IndexOf(m_sMotorParamCfg.m_sFocParamCfg.wFreqBase);
+            return (byte)Math.Max(iLevel, 0);
+        }
+
+        /// <summary>
+        /// Static speed of slider step byIndex at frequency-base level byWindScale. The sources
+        /// hold no table for it; it takes the reverse-brake scale of DisplayReverseBrakeSpeedText,
+        /// (step + 1) / 16 of a quarter of that level's base frequency, in Hz.
+        /// </summary>
+        private double GetStaticSpeed(byte byWindScale, byte byIndex)
+        {
+            double dFreqBase = m_sMotorParamCfg.m_sFocParamCfg.wFreqBase;
+            if (slider_BaseFreq.Ticks != null && byWindScale < slider_BaseFreq.Ticks.Count)
+                dFreqBase = slider_BaseFreq.Ticks[byWindScale];
+            return (byIndex + 1) / 16.0 * (dFreqBase / 4.0);
+        }
+
+        private void UpdateStatisSpeedTextBlock(byte byWindScale, byte byIndex)
+        {
+            ShowStaticSpeed(GetStaticSpeed(byWindScale, byIndex));
+        }
+
+        /// <summary>
+        /// Stores and shows a static speed, in the "1" text block for chip 2 in sensor mode 1 and
+        /// in the plain one otherwise, as DisplayReverseBrakeSpeedText chooses.
+        /// </summary>
+        private void ShowStaticSpeed(double dStaticSpeed)
+        {
+            m_sMotorParamCfg.m_sWindHandleCfg.dStaticSpeed = dStaticSpeed;
+            string strSpeed = (Math.Round(dStaticSpeed, 2)).ToString() + "Hz";
+            if ((0x02 == m_byChipType) && (1 == m_i16SensorMode))
+                textBlock_StaticSpeed1.Text = strSpeed;
+            else
+                textBlock_StaticSpeed.Text = strSpeed;
+        }
+
+        /// <summary>
+        /// The inverse of UpdateStatisSpeedTextBlock: moves the static speed slider to the step
+        /// whose speed is nearest dStaticSpeed. The speed given stays the stored one, so a load or
+        /// a new frequency base does not round it; only moving the slider does.
+        /// </summary>
+        private void UpdateStatisSpeedSliderValue(byte byWindScale, double dStaticSpeed)
+        {
+            Slider slider = ((0x02 == m_byChipType) && (1 == m_i16SensorMode)) ? slider_StaticSpeed1 : slider_StaticSpeed;
+            byte byIndex = 0;
+            for (byte i = 1; i <= slider.Maximum; i++)
+            {
+                if (Math.Abs(GetStaticSpeed(byWindScale, i) - dStaticSpeed) < Math.Abs(GetStaticSpeed(byWindScale, byIndex) - dStaticSpeed))
+                    byIndex = i;
+            }
+            slider.Value = byIndex;
+            ShowStaticSpeed(dStaticSpeed);
+        }
+
         private void radioBtn_HallCorMdDis_Checked(object sender, RoutedEventArgs e)
         {
             m_sMotorParamCfg.m_sHallParamCfg.byHallCorMd = 0;
@@ -78,6 +140,15 @@ namespace TelviLix
             m_sMotorParamCfg.m_sHallParamCfg.byHallCorMd = 1;
             if (textBox_LockMinSpeed.IsEnabled == false)
                 ShowLockMinSpeedValue();
+        }
+
+        /// <summary>
+        /// Shows the lock minimum speed. The sources give no formula tying it to the Hall mode or
+        /// the correction mode, so the stored value is shown as it is.
+        /// </summary>
+        private void ShowLockMinSpeedValue()
+        {
+            textBox_LockMinSpeed.Text = m_sMotorParamCfg.m_sProtectCfg.wLockMinSpeed.ToString();
         }
 
         private void slider_HallLockSel_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
@@ -125,6 +196,16 @@ namespace TelviLix
             {
                 EnableAbnDis(true);
             }
+        }
+
+        private void CheckedAbnDis(byte byAbnDis)
+        {
+            // Nothing to check or store: the window has no AbnDis control and the config no AbnDis field.
+        }
+
+        private void EnableAbnDis(bool bEnable)
+        {
+            // Nothing to lock: the window has no AbnDis control.
         }
 
         private void radioBtn_Hall0RevDis_Checked(object sender, RoutedEventArgs e)

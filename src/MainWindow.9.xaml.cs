@@ -308,6 +308,45 @@ namespace TelviLix
         }
 
         /// <summary>
+        /// One Hall sensor, one resistor: the Hall sensor set with a Hall mode list whose position
+        /// is the code (CalculationHallModelSelectedResult, circuit 2). A single Hall has none of
+        /// the multi-Hall codes 1, 5 and 7, which leaves code 0.
+        /// </summary>
+        private void ParamFixed_1HALL_Sensor_1RES()
+        {
+            ParamFixed_3_2HALL_Sensor_1RES();
+            comboBox_HallMode.Items.Clear();
+            comboBox_HallMode.Items.Add(this.FindResource("Cfg_HallMode0"));
+            comboBox_HallMode.SelectedIndex = 0;
+        }
+
+        /// <summary>
+        /// Two Hall sensors, one resistor: the Hall sensor set with the two-Hall codes 5 and 7 only,
+        /// which CalculationHallModelSelectedResult maps from positions 0 and 1 for circuits 3 and 5.
+        /// </summary>
+        private void ParamFixed_2HALL_Sensor_1RES()
+        {
+            ParamFixed_3_2HALL_Sensor_1RES();
+            comboBox_HallMode.Items.Clear();
+            comboBox_HallMode.Items.Add(this.FindResource("Cfg_HallMode5"));
+            comboBox_HallMode.Items.Add(this.FindResource("Cfg_HallMode7"));
+            comboBox_HallMode.SelectedIndex = 0;
+        }
+
+        /// <summary>
+        /// Two Hall sensors, two resistors: the one-resistor set with what ParamFixed_3_2HALL_IC_2RES
+        /// changes against its one-resistor sibling, sample mode 1 and, in Hall differential mode,
+        /// loss phase pinned at En.
+        /// </summary>
+        private void ParamFixed_2HALL_Sensor_2RES()
+        {
+            ParamFixed_2HALL_Sensor_1RES();
+            comboBox_SMPMode.SelectedIndex = 1;
+            if (radioBtn_HallSvMdEn.IsChecked == true)
+                radioBtn_LossPhaseEn.IsChecked = true;
+        }
+
+        /// <summary>
         /// Fixes the settings for the three-resistor Hall IC setup, with the same structure as the
         /// one-resistor method. It differs in four ways: sample mode is 3, comparator mode is 0,
         /// loss phase is locked at En in differential mode, and Lock1/Lock2 are Dis in both

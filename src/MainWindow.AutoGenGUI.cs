@@ -510,5 +510,41 @@ namespace TelviLix
             this.label_GliBlkEn1.Visibility = Visibility.Visible;
             this.uniform_GliBlkEn1.Visibility = Visibility.Visible;
         }
+
+        ///<summary>
+        ///Sensorless layout shared by FT8161 and FS9336 (circuit 0). HandleParamDisplay fills the
+        ///"...2" speed-control combos and the "_1" hysteresis and quick-start buttons for sensor
+        ///mode 2 on these chips, so those are shown and the unsuffixed ones hidden.
+        ///</summary>
+        private void SensorlessCommon()
+        {
+            this.label_SpdCtrlMode2.Visibility = Visibility.Visible;
+            this.label_SpdCtrlMode2.IsEnabled = true;
+            this.comboBox_SpdCtrlMD2.Visibility = Visibility.Visible;
+            this.comboBox_SpdCtrlMD2.IsEnabled = true;
+            this.label_StartClk2.Visibility = Visibility.Visible;
+            this.label_StartClk2.IsEnabled = true;
+            this.comboBox_StartClk2.Visibility = Visibility.Visible;
+            this.comboBox_StartClk2.IsEnabled = true;
+            this.label_SpeedVSet2.Visibility = Visibility.Visible;
+            this.label_SpeedVSet2.IsEnabled = true;
+            this.comboBox_SpeedVSet2.Visibility = Visibility.Visible;
+            this.comboBox_SpeedVSet2.IsEnabled = true;
+            this.labelPwmOnOffhys1.Visibility = Visibility.Visible;
+            this.uniform_PwmOnOffhys1.Visibility = Visibility.Visible;
+            this.label_QuickSta1.Visibility = Visibility.Visible;
+            this.uniform_QuickSta1.Visibility = Visibility.Visible;
+
+            this.comboBox_SpdCtrlMD.Visibility = Visibility.Collapsed;
+            this.start_clk_label.Visibility = Visibility.Collapsed;
+            this.comboBox_StartClk.Visibility = Visibility.Collapsed;
+            this.speed_vset_label.Visibility = Visibility.Collapsed;
+            this.comboBox_SpeedVSet.Visibility = Visibility.Collapsed;
+            this.label41.Visibility = Visibility.Collapsed;
+            this.radioButton_PwmOnOffhys0.Visibility = Visibility.Collapsed;
+            this.radioButton_PwmOnOffhys1.Visibility = Visibility.Collapsed;
+            this.radioBtn_QuickStaDis.Visibility = Visibility.Collapsed;
+            this.radioBtn_QuickStaEn.Visibility = Visibility.Collapsed;
+        }
     }
 }

@@ -146,6 +146,7 @@ namespace TelviLix
         float flXMax, flYMax;
         byte m_byTabIndex;  //tab chosen in InitTabControl
         StreamWriter sw;
+        bool m_blRecord;//timer_Tick appends a row to sw while true
 
         SpecialSettingWindow spWindow;
 
@@ -192,6 +193,9 @@ namespace TelviLix
         byte m_byWriteBufSrcMode;
         // One bit per element; after Generate or Open it also holds the 256-byte info block.
         byte[] m_byWEfuseBitArr = new byte[1024];
+        // Register bytes from CalculateParam, [i] = register 0x85 + i (see InitParamBeforeDebug);
+        // Generate reuses it for its 66-byte CRC.
+        byte[] m_byEfuseArr = new byte[128];
         string _strCurPath;
         string m_strFilePath;
         string m_strFailRemark;

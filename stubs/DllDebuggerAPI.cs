@@ -51,6 +51,8 @@ namespace TelviLix
         private static readonly object s_objLock = new object();
         private static readonly byte[] s_abyDbgReg = new byte[256];
         private static readonly byte[] s_abyChipReg = new byte[256];
+        // The chip's e-fuse store, reached under op type (0x28, 0x05) at addresses other than 0.
+        private static readonly byte[] s_abyEfuse = new byte[256];
         private static int s_i32DevCount;
         private static bool s_bSelected;
         private static byte s_byOptType1, s_byOptType2;
@@ -161,7 +163,8 @@ namespace TelviLix
                 {
                     case 0x00:
                         if (!ChipAnswers()) return 1;
-                        for (int i = 0; i < i32Num; i++) sPreReg.adwRegVal[i] = s_abyChipReg[(byte)sPreReg.adwRegAdd[i]];
+                        byte[] abyMem = (s_byOptType1 == 0x28 && s_byOptType2 == 0x05) ? s_abyEfuse : s_abyChipReg;
+                        for (int i = 0; i < i32Num; i++) sPreReg.adwRegVal[i] = abyMem[(byte)sPreReg.adwRegAdd[i]];
                         return 0;
                     case 0x01:
                         if (!ChipAnswers()) return 1;
@@ -236,7 +239,7 @@ namespace TelviLix
         }
 
         // The chip type register is read-only. Under op type (0x28, 0x05) address 0 takes e-fuse
-        // commands: 0x6E erases the whole chip but its type register.
+        // commands: 0x6E erases the whole chip but its type register; other addresses are e-fuse bytes.
         private static void WriteChipReg(S_PreReg sPreReg, int i32Num)
         {
             for (int i = 0; i < i32Num; i++)
@@ -249,6 +252,11 @@ namespace TelviLix
                     byte byChipType = s_abyChipReg[CHIP_TYPE_REG];
                     Array.Clear(s_abyChipReg, 0, s_abyChipReg.Length);
                     s_abyChipReg[CHIP_TYPE_REG] = byChipType;
+                    Array.Clear(s_abyEfuse, 0, s_abyEfuse.Length);
+                }
+                else if (s_byOptType1 == 0x28 && s_byOptType2 == 0x05)
+                {
+                    s_abyEfuse[byAdd] = byVal;
                 }
                 else if (byAdd != CHIP_TYPE_REG)
                 {
