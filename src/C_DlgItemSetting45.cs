@@ -8,10 +8,8 @@ namespace TelviLix
         /// <summary>
         /// 参数显示处理. The dialog holds no items of its own, so there is nothing to refresh.
         /// </summary>
-        /// <returns>成功返回0，否则非0</returns>
-        public int HandleParamDisplay()
+        public void HandleParamDisplay()
         {
-            return 0;
         }
     }
 }

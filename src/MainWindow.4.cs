@@ -367,7 +367,7 @@ namespace TelviLix
 
         private void checkBox_EnableWritingMode_Click(object sender, RoutedEventArgs e)
         {
-            btn_WriteEfuse.IsEnabled = checkBox_EnableWritingMode.IsChecked == true;
+            // Downloadtimer_Tick reads the box itself when Generate has made a new image.
         }
 
         private void textBox_FailedCnt_LostFocus(object sender, RoutedEventArgs e)

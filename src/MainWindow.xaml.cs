@@ -264,7 +264,6 @@ namespace TelviLix
             InitAllBtnDisplay(false);
             btn_ReadID.IsEnabled = false;
             btn_WriteID.IsEnabled = false;
-            btn_OnOffTest.IsEnabled = false;
 
             LoadDefaultConfig();
             OpenSpecialConfigFromPFDFile();

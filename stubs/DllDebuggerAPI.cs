@@ -39,7 +39,7 @@ namespace TelviLix
             public char[] tszDevSN;
         }
 
-        private const string DEV_SERIAL = "Selmerel Device1";
+        private const string DEV_SERIAL = "USB Debugger 1";
         private const ushort DEV_HUB_INDEX = 1;
         private const ushort DEV_PORT_INDEX = 1;
         private const byte DBG_TARGET_ADDR_REG = 0x36;
@@ -239,7 +239,7 @@ namespace TelviLix
         }
 
         // The chip type register is read-only. Under op type (0x28, 0x05) address 0 takes e-fuse
-        // commands: 0x6E erases the whole chip but its type register; other addresses are e-fuse bytes.
+        // commands (0x6E erases the e-fuse store); other addresses are e-fuse bytes.
         private static void WriteChipReg(S_PreReg sPreReg, int i32Num)
         {
             for (int i = 0; i < i32Num; i++)
@@ -248,11 +248,7 @@ namespace TelviLix
                 byte byVal = (byte)sPreReg.adwRegVal[i];
                 if (s_byOptType1 == 0x28 && s_byOptType2 == 0x05 && byAdd == 0x00)
                 {
-                    if (byVal != 0x6E) continue;
-                    byte byChipType = s_abyChipReg[CHIP_TYPE_REG];
-                    Array.Clear(s_abyChipReg, 0, s_abyChipReg.Length);
-                    s_abyChipReg[CHIP_TYPE_REG] = byChipType;
-                    Array.Clear(s_abyEfuse, 0, s_abyEfuse.Length);
+                    if (byVal == 0x6E) Array.Clear(s_abyEfuse, 0, s_abyEfuse.Length);
                 }
                 else if (s_byOptType1 == 0x28 && s_byOptType2 == 0x05)
                 {
