@@ -841,12 +841,17 @@ namespace TelviLix
             // below. Only the success path lowers it.
             ClearUIContent();
             OutputDebugString(strPath);
-            // When no file matched, bFlag stays true. Nothing is opened, yet the cleared UI is
-            // refreshed and the method returns true. False comes only from a matched file that
-            // OpenSpecifyConfig fails to open, which is any nonzero result.
+            // When no file matched, bFlag stays true: the defaults are taken again, since each list
+            // ClearUIContent emptied had its handler store -1 (255) in the config, and the UI is
+            // refreshed from them. False comes only from a matched file that OpenSpecifyConfig
+            // fails to open, which is any nonzero result.
             if (bFindMatchConfigFile)
             {
                 bFlag = OpenSpecifyConfig(strPath) == 0 ? true : false;
+            }
+            else
+            {
+                Init2DefaultConfig();
             }
             if (bFlag)
             {

@@ -1935,6 +1935,8 @@ namespace TelviLix
             slider_LcpDa = new Slider();
             slider_LcpDa.ValueChanged += slider_LcpDa_ValueChanged;
             tab.Children.Add(slider_LcpDa);
+            // The 6-bit LcpDa code: limit mode 3 sets 63 and tests for it.
+            InitSliderTicks(slider_LcpDa, "Cfg_LcpDa");
             tab.Children.Add(textBox_LcpDa = new TextBox());
             tab.Children.Add(label_LcpDaCalcul = new Label());
             tab.Children.Add(label_LimitMod = new Label());

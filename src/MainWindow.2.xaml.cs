@@ -544,6 +544,8 @@ namespace TelviLix
                     // The UI is copied into the parameters and the user config before saving, so
                     // the close-time file holds what the window shows.
                     ConverUIToParam();
+                    // An on/off test cut short by the close is not saved as running.
+                    m_sMotorParamCfg.m_sOnOffTestCfg.byOnOffTestEn = 0;
 
                     UpdateUIDataToUserCfg();
 

@@ -307,6 +307,8 @@ namespace TelviLix
                 sw = null;
             }
             CancelBackWorker();
+            // The cancelled worker may end before it reads again, so the stop is shown here.
+            if (num == 0) ClearStatusReg();
             return num;
         }
 
@@ -813,7 +815,8 @@ namespace TelviLix
             //protect
             PutEfuseBits(ref iBit, 2, sProt.byFaultRecovTimes, sProt.byOtpAdj, sProt.byLtpAdj);
             PutEfuseBits(ref iBit, 1, sProt.byLock0, sProt.byLossPhaseEn, sProt.byLock1, sProt.byLock2);
-            bFit &= PutEfuseBits(ref iBit, 8, GetBaseQ7Val(sProt.wLockMinSpeed, m_fMotorSpeedBase), GetBaseQ7Val(sProt.wLocMaxSpeed, m_fMotorSpeedBase),
+            // The lock max speed is a fixed hidden 34000, so above twice the speed base it saturates.
+            bFit &= PutEfuseBits(ref iBit, 8, GetBaseQ7Val(sProt.wLockMinSpeed, m_fMotorSpeedBase), Math.Min(GetBaseQ7Val(sProt.wLocMaxSpeed, m_fMotorSpeedBase), 0xFFu),
                 GetIValue(sProt.fLpNorhCurrent) >> 8, GetBaseQ7Val(sProt.fLockEmf, m_fMotorVoltageBase));
             PutEfuseBits(ref iBit, 4, sProt.byLockEmfThd);
             //target speed curve

@@ -26,6 +26,8 @@ namespace TelviLix
         private void btn_Generate_Click(object sender, RoutedEventArgs e)
         {
             m_byWEfuseBitArr = new byte[1024];
+            // The old image is gone; Write and Verify wait until this one is complete.
+            m_byWriteBufSrcMode = 0;
 
             string strTime = string.Format("{0:yyyyMMdd_HHmmss}", DateTime.Now);
             {

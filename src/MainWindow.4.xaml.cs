@@ -492,6 +492,8 @@ namespace TelviLix
 
             Int32 iRet = 0;
             CancelBackWorker();
+            // Lets a status read in flight end before the new ID moves the chip off the target.
+            SurspendReadThread();
 
             DllDebuggerAPI.S_PreReg sGPLB32RegAll;
             sGPLB32RegAll = new DllDebuggerAPI.S_PreReg();
