@@ -818,6 +818,10 @@ namespace TelviLix {
             strTickLabel = "Cfg_PtLockEmf";
             this.InitSliderTicks(this.slider_LockEmf, strTickLabel);
             this.TextBox_LockEmf.Text = this.m_sMotorParamCfg.m_sProtectCfg.fLockEmf.ToString();
+            this.textBox_SpdBlk0.Text = this.m_sMotorParamCfg.m_sOtherParamS5Cfg.bySpdBlk0.ToString();
+            this.textBox_SpdBlk1.Text = this.m_sMotorParamCfg.m_sOtherParamS5Cfg.bySpdBlk1.ToString();
+            this.textBox_SpdBlk2.Text = this.m_sMotorParamCfg.m_sOtherParamS5Cfg.bySpdBlk2.ToString();
+            this.textBox_SpdBlkWid.Text = this.m_sMotorParamCfg.m_sOtherParamS5Cfg.bySpdBlkWid.ToString();
             byte byPwmOffDis = this.m_sMotorParamCfg.m_sOhterCfg.byPwmOffDis;
             
             if ((byPwmOffDis == 0)) {
@@ -950,6 +954,7 @@ namespace TelviLix {
             this.comboBox_IdleBrakeEn.Items.Add(((string)(this.FindResource("Cfg_UserEnable0"))));
             this.comboBox_IdleBrakeEn.Items.Add(((string)(this.FindResource("Cfg_UserEnable1"))));
             this.comboBox_IdleBrakeEn.SelectedIndex = this.m_sMotorParamCfg.m_eSpecialRegCfg.byIdleBrakeEn;
+            this.com_LimitEn.SelectedIndex = this.m_sMotorParamCfg.m_sOtherParamS5Cfg.byLimitEn;
             // The item-set dialog refreshes its own display from the same config at this point.
             this.m_clsDlgItemSet45.HandleParamDisplay();
             strTickLabel = "Cfg_UserCfgSpdCtrl";

@@ -841,17 +841,12 @@ namespace TelviLix
             // below. Only the success path lowers it.
             ClearUIContent();
             OutputDebugString(strPath);
-            // When no file matched, bFlag stays true: the defaults are taken again, since each list
-            // ClearUIContent emptied had its handler store -1 (255) in the config, and the UI is
-            // refreshed from them. False comes only from a matched file that OpenSpecifyConfig
-            // fails to open, which is any nonzero result.
+            // When no file matched, bFlag stays true. Nothing is opened, yet the cleared UI is
+            // refreshed and the method returns true. False comes only from a matched file that
+            // OpenSpecifyConfig fails to open, which is any nonzero result.
             if (bFindMatchConfigFile)
             {
                 bFlag = OpenSpecifyConfig(strPath) == 0 ? true : false;
-            }
-            else
-            {
-                Init2DefaultConfig();
             }
             if (bFlag)
             {
@@ -874,6 +869,9 @@ namespace TelviLix
             }
             else
             {
+                // The refused file changed nothing, so the emptied pages show the config in force again.
+                HandleParamDisplay();
+                CircuitTypeParamDisplay(m_byChipType, m_i16SensorMode, m_byCircuitType);
                 return false;
             }
 

@@ -1,6 +1,8 @@
+using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
+using System.Windows.Data;
 using System.Windows.Shapes;
 
 namespace TelviLix
@@ -1064,6 +1066,17 @@ namespace TelviLix
         }
 
         /// <summary>
+        /// Keeps a slider and the text that HandleParamDisplay writes and ConverUIToParam reads in
+        /// step both ways: text written there moves the slider, and a drag, snapped to the ticks,
+        /// writes the tick value back in the culture both of them use.
+        /// </summary>
+        private static void BindSliderText(Slider slider, FrameworkElement text)
+        {
+            slider.IsSnapToTickEnabled = true;
+            slider.SetBinding(RangeBase.ValueProperty, new Binding("Text") { Source = text, Mode = BindingMode.TwoWay, ConverterCulture = CultureInfo.CurrentCulture });
+        }
+
+        /// <summary>
         /// Builds the whole window tree in code rather than from markup. Window events are wired
         /// first, then the three-row grid: menu in row 0, body in row 1, status bar in row 2. Tabs
         /// appear in the order their AddTab calls run, so moving a block reorders the tabs on
@@ -1353,6 +1366,7 @@ namespace TelviLix
             group.Children.Add(label11 = new Label());
             group.Children.Add(slider_SampleTime = new Slider());
             group.Children.Add(txtBlock_SampleTime = new TextBlock());
+            BindSliderText(slider_SampleTime, txtBlock_SampleTime);
             group.Children.Add(label_SampleTime = new Label());
             group.Children.Add(label_AOEN = new Label());
             group.Children.Add(uniform_AOEN = new UniformGrid());
@@ -1365,6 +1379,7 @@ namespace TelviLix
             group.Children.Add(label12 = new Label());
             group.Children.Add(slider_SPDBw = new Slider());
             group.Children.Add(txtBlock_SpdBw = new TextBlock());
+            BindSliderText(slider_SPDBw, txtBlock_SpdBw);
             group.Children.Add(label_AOEK3 = new Label());
             textBox_MfpEk3 = new TextBox();
             textBox_MfpEk3.LostFocus += textBox_MfpEk3_LostFocus;
@@ -1372,6 +1387,7 @@ namespace TelviLix
             group.Children.Add(label_EBWMode = new Label());
             group.Children.Add(slider_EBWMode = new Slider());
             group.Children.Add(txtBlock_EBwMode = new TextBlock());
+            BindSliderText(slider_EBWMode, txtBlock_EBwMode);
             group.Children.Add(label5 = new Label());
             group.Children.Add(uniform_label5 = new UniformGrid());
             radioButton_StaPll_Dis = new RadioButton();
@@ -1383,6 +1399,7 @@ namespace TelviLix
             group.Children.Add(label14 = new Label());
             group.Children.Add(slider_LeadAngle = new Slider());
             group.Children.Add(txtBlock_LeadAngle = new TextBlock());
+            BindSliderText(slider_LeadAngle, txtBlock_LeadAngle);
             group.Children.Add(label_Angle = new Label());
             group.Children.Add(label6 = new Label());
             cmb_SegEn = new ComboBox();
@@ -1392,12 +1409,14 @@ namespace TelviLix
             group.Children.Add(label15 = new Label());
             group.Children.Add(slider_EKNum = new Slider());
             group.Children.Add(txtBlock_EKNum = new TextBlock());
+            BindSliderText(slider_EKNum, txtBlock_EKNum);
             group.Children.Add(label_SinAtan = new Label());
             group.Children.Add(radioButton_Atan_Dis = NewRadio("Atan"));
             group.Children.Add(radioButton_Atan_En = NewRadio("Atan"));
             group.Children.Add(label_TSMIN = new Label());
             group.Children.Add(slider_TSMIN = new Slider());
             group.Children.Add(txtBlock_TSMIN = new TextBlock());
+            BindSliderText(slider_TSMIN, txtBlock_TSMIN);
             group.Children.Add(label9 = new Label());
             group.Children.Add(uniform_label9 = new UniformGrid());
             uniform_label9.Children.Add(radioButton_NewSingle_Dis = new RadioButton());
@@ -1406,6 +1425,7 @@ namespace TelviLix
             group.Children.Add(slider_DTSEL = new Slider());
             group.Children.Add(bullet_DTSEL = new BulletDecorator());
             bullet_DTSEL.Child = txtBlock_DTSEL = new TextBlock();
+            BindSliderText(slider_DTSEL, txtBlock_DTSEL);
             group.Children.Add(label_DTSEL = new Label());
             group.Children.Add(dockpanel = new DockPanel());
             dockpanel.Children.Add(label_EBW = new Label());
@@ -1419,6 +1439,7 @@ namespace TelviLix
             dockpanel.Children.Add(label_KSILDE = new Label());
             dockpanel.Children.Add(slider_KSILDE = new Slider());
             dockpanel.Children.Add(txtBlock_KSILDE = new TextBlock());
+            BindSliderText(slider_KSILDE, txtBlock_KSILDE);
 
             group = AddGroup(tab, groupBox_StartConfig = new GroupBox());
             comboBox_ContrlMode = new ComboBox();
@@ -1432,8 +1453,10 @@ namespace TelviLix
             group.Children.Add(textBox_StartCurrent);
             group.Children.Add(slider_EFreQAcc = new Slider());
             group.Children.Add(textBlock_EFreQAcc = new TextBlock());
+            BindSliderText(slider_EFreQAcc, textBlock_EFreQAcc);
             group.Children.Add(slider_EFreQMin = new Slider());
             group.Children.Add(textBlock_EFreQMin = new TextBlock());
+            BindSliderText(slider_EFreQMin, textBlock_EFreQMin);
             group.Children.Add(radioButton_CloSpeed_0x = NewRadio("CloSpeed"));
             group.Children.Add(radioButton_CloSpeed_1x = NewRadio("CloSpeed"));
             group.Children.Add(radioButton_CloSpeed_2x = NewRadio("CloSpeed"));
@@ -1457,11 +1480,13 @@ namespace TelviLix
             group.Children.Add(textBox_DQKi);
             group.Children.Add(slider_StbInc = new Slider());
             group.Children.Add(textBlock_StbInc = new TextBlock());
+            BindSliderText(slider_StbInc, textBlock_StbInc);
             textBox_WKp = new TextBox();
             textBox_WKp.LostFocus += textBox_WKp_LostFocus;
             group.Children.Add(textBox_WKp);
             group.Children.Add(slider_StaInc = new Slider());
             group.Children.Add(textBlock_StaInc = new TextBlock());
+            BindSliderText(slider_StaInc, textBlock_StaInc);
             textBox_WKi = new TextBox();
             textBox_WKi.LostFocus += textBox_WKi_LostFocus;
             group.Children.Add(textBox_WKi);
@@ -1856,6 +1881,7 @@ namespace TelviLix
             tab.Children.Add(LockEmf = new Label());
             tab.Children.Add(slider_LockEmf = new Slider());
             tab.Children.Add(TextBox_LockEmf = new TextBox());
+            BindSliderText(slider_LockEmf, TextBox_LockEmf);
             tab.Children.Add(label_LimitITrip = new Label());
             slider_LimitITrip = new Slider();
             slider_LimitITrip.ValueChanged += slider_LimitITrip_ValueChanged;
@@ -1962,6 +1988,7 @@ namespace TelviLix
             uniform_IripRe.Children.Add(radioBtn_IripRe1 = new RadioButton());
             tab.Children.Add(slider_LockEmfThd = new Slider());
             tab.Children.Add(textBlock_LockEmfThd = new TextBlock());
+            BindSliderText(slider_LockEmfThd, textBlock_LockEmfThd);
             tab.Children.Add(radioBtn_CarrierSel0 = NewRadio("CarrierSel"));
             tab.Children.Add(radioBtn_CarrierSel1 = NewRadio("CarrierSel"));
             tab.Children.Add(radioBtn_CarrierSel2 = NewRadio("CarrierSel"));

@@ -407,10 +407,15 @@ namespace TelviLix
 
         /// <summary>
         /// Empties the combo boxes that HandleParamDisplay fills, so that a reload does not list
-        /// their items twice.
+        /// their items twice. The config is kept aside meanwhile, so that the -1 (255) that each
+        /// emptied box's handler stores lands in a throwaway and never in the config.
         /// </summary>
         private void ClearUIContent()
         {
+            ParamStructureDef.S_MotorParamCfg sKeptCfg = m_sMotorParamCfg;
+            ParamClass keptParamClass = m_paramClass;
+            m_sMotorParamCfg = new ParamStructureDef.S_MotorParamCfg();
+            m_paramClass = new ParamClass();
             ComboBox[] comboBoxes = { comboBox_FanDaBeiShu, comboBox_SMPMode, comboBox_RPDAlign, comboBox_ContrlMode,
                 comboBox_RSDMode, comboBox_RSDMode1, comboBox_RsdBrakeEn, comboBox_RsdBrakeEn1,
                 comboBox_SpdCtrlMD, comboBox_SpdCtrlMD1, comboBox_SpdCtrlMD2, comboBox_StartClk, comboBox_StartClk1, comboBox_StartClk2,
@@ -419,6 +424,8 @@ namespace TelviLix
                 comboBox_OtpAdj, comboBox_LtpAdj, comboBox_SlpDis, comboBox_IdleBrakeEn, comboBox_FocDebug12, comboBox_FocDebug34 };
             foreach (ComboBox comboBox in comboBoxes)
                 comboBox.Items.Clear();
+            m_sMotorParamCfg = sKeptCfg;
+            m_paramClass = keptParamClass;
         }
 
         /**
@@ -652,6 +659,9 @@ namespace TelviLix
                     strMsg += string.Format("Current chip type is \"{0:s}\", mode is \"{1:s}\", circuit type is \"{2:s}\".\r\n\r\n", strChipTypeCur, strSensorModeCur, strCircuitTypeCur);
                     strMsg += string.Format("But, in config file, the chip type is \"{0:s}\", mode is \"{1:s}\", circuit type is \"{2:s}\".", strChipTypeFile, strSensorModeFile, strCircuitTypeFile);
                     MessageBox.Show(strMsg, "NOT MATCH", MessageBoxButton.OK, MessageBoxImage.Asterisk);
+                    // The refused file changed nothing, so the emptied pages show the config in force again.
+                    HandleParamDisplay();
+                    CircuitTypeParamDisplay(m_byChipType, m_i16SensorMode, m_byCircuitType);
                 }
                 else
                 {
