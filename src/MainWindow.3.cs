@@ -681,8 +681,8 @@ namespace TelviLix
         /// <summary>
         /// Encodes m_sMotorParamCfg and m_paramClass into m_byEfuseArr[0..61], the values
         /// InitParamBeforeDebug sends to registers 0x85..0xBD, 4, 6, 2, 3 and 0xF2. The fields
-        /// are packed LSB first in the order of the PutEfuseBits calls, each cut to the width
-        /// given there:
+        /// are packed LSB first in the order of the PutEfuseBits calls, each saturated at the
+        /// width given there:
         ///   0x85       the special-register disable/select bits
         ///   0x86       LRev, OutMap, OvpSel in bits 4..6, as btn_ReadID_Click decodes them
         ///   0x87       UID1; 0x88 UVLO disable in bit 0 and the slave ID above it, as WriteChipIDReg
@@ -701,7 +701,8 @@ namespace TelviLix
         ///   0xF2       1 while the speed is set over I2C
         /// Not written: the on/off test settings (host side), byPreCtrlMode (a copy of
         /// byControlMode), m_paramClass.UvloSel and LcpDa (copies of byUvloSel and byLcpDa).
-        /// Returns false when a quantity does not fit its field.
+        /// Always returns true: a value beyond its field goes as the field's maximum, so every write
+        /// carries the settings and the speed command.
         /// </summary>
         private bool CalculateParam()
         {
@@ -759,7 +760,6 @@ namespace TelviLix
 
             Array.Clear(m_byEfuseArr, 0, 62);
             int iBit = 0;
-            bool bFit = true;
             //0x85..0x88
             PutEfuseBits(ref iBit, 1, sSpec.byDpmDis, sSpec.byUvloSel, sSpec.bySvpwmDis, sSpec.byFocDis, sSpec.byBootMod, sSpec.byOtpMod, sSpec.ItripTrgDlyDis, sSpec.AnTrgDlyDis);
             PutEfuseBits(ref iBit, 4, 0);
@@ -769,18 +769,19 @@ namespace TelviLix
             PutEfuseBits(ref iBit, 7, sUser.bySlaveId);
             //0x89..0xBB: motor
             PutEfuseBits(ref iBit, 4, sHw.byJiDuiShu);
-            bFit &= PutEfuseBits(ref iBit, 8, GetBaseQ7Val(sHw.fDianZu, sHw.fDianGan * cst_wSampleFreq),
+            PutEfuseBits(ref iBit, 8, GetBaseQ7Val(sHw.fDianZu, sHw.fDianGan * cst_wSampleFreq),
                 GetBaseQ7Val(sHw.fFanDianDongShi * cst_2PI * sFoc.wFreqBase, m_fMotorVoltageBase));
             PutEfuseBits(ref iBit, 2, sHw.byFanDaBeiShu);
             PutEfuseBits(ref iBit, 1, sHw.byVdcAdj);
             //FOC; the arctangent angle means the SMO method, else PLL
             PutEfuseBits(ref iBit, 2, sFoc.bySMPMode);
-            PutEfuseBits(ref iBit, 1, sFoc.byPllSmoEn, sFoc.byStaPllEn, (sFoc.byAtanEn != 0) ? METHOD_SMO : METHOD_PLL, sFoc.byStaSin, sFoc.bySeg7En);
-            bFit &= PutEfuseBits(ref iBit, 8, GetBaseQ7Val(cst_2PI * sFoc.wFreqBase, cst_wSampleFreq));
-            PutEfuseBits(ref iBit, 4, sFoc.bySampleTime, sFoc.bySpdBw);
+            PutEfuseBits(ref iBit, 1, sFoc.byPllSmoEn, sFoc.byStaPllEn, (sFoc.byAtanEn != 0) ? METHOD_SMO : METHOD_PLL, sFoc.byStaSin);
+            PutEfuseBits(ref iBit, 2, sFoc.bySeg7En);
+            PutEfuseBits(ref iBit, 8, GetBaseQ7Val(cst_2PI * sFoc.wFreqBase, cst_wSampleFreq));
+            PutEfuseBits(ref iBit, 2, sFoc.bySampleTime, sFoc.bySpdBw);
             PutEfuseBits(ref iBit, 2, sFoc.byEbwMode);
             PutEfuseBits(ref iBit, 4, sFoc.byEkNum, sFoc.byTSMIN, sFoc.byKSILDE);
-            bFit &= PutEfuseBits(ref iBit, 8, GetBaseQ7Val(sFoc.fLeadAngleSet, 360), GetBaseQ7Val(sFoc.fDTSEL, 16),
+            PutEfuseBits(ref iBit, 8, GetBaseQ7Val(sFoc.fLeadAngleSet, 360), GetBaseQ7Val(sFoc.fDTSEL, 16),
                 GetBaseQ7Val(cst_2PI * sFoc.fAtoBw, cst_wSampleFreq), GetBaseQ7Val(cst_2PI * sFoc.wEbw, cst_wSampleFreq));
             //IPD/align
             PutEfuseBits(ref iBit, 1, sIpd.byRpdAlignEn);
@@ -790,19 +791,19 @@ namespace TelviLix
             PutEfuseBits(ref iBit, 1, sIpd.byRvsAlignEn);
             //start
             PutEfuseBits(ref iBit, 2, sStart.byControlMode);
-            bFit &= PutEfuseBits(ref iBit, 8, uiStart, GetBaseQ7Val(sStart.fFocEfreqMinx, sFoc.wFreqBase));
+            PutEfuseBits(ref iBit, 8, uiStart, GetBaseQ7Val(sStart.fFocEfreqMinx, sFoc.wFreqBase));
             PutEfuseBits(ref iBit, 4, sStart.byFocEfreqAccx);
             PutEfuseBits(ref iBit, 2, sStart.byCloSpeed, sStart.byFocEfreqHold);
             //run
             PutEfuseBits(ref iBit, 2, sRun.byStaIncTime);
             PutEfuseBits(ref iBit, 1, sRun.byLowSpdEn, sRun.byPwmFltEn);
             PutEfuseBits(ref iBit, 4, sRun.byStbInc, sRun.byStaInc);
-            bFit &= PutEfuseBits(ref iBit, 8, GetBaseQ7Val(sRun.fDqKp, 16), GetBaseQ7Val(sRun.fDqKi, 16), GetBaseQ7Val(sRun.fWKp, 16), GetBaseQ7Val(sRun.fWKi, 16));
+            PutEfuseBits(ref iBit, 8, GetBaseQ7Val(sRun.fDqKp, 16), GetBaseQ7Val(sRun.fDqKi, 16), GetBaseQ7Val(sRun.fWKp, 16), GetBaseQ7Val(sRun.fWKi, 16));
             PutEfuseBits(ref iBit, 2, sRun.byTBlock);
             PutEfuseBits(ref iBit, 1, sRun.byItripSrc, sRun.byPwmOnoffhys, sRun.byPwmOnoffhysClk, sRun.byGliBlkEn);
-            //wind handling; the static speed in eighths of the speed base
+            //wind handling; the static speed is a frequency in Hz
             PutEfuseBits(ref iBit, 2, sWind.byRsdMode);
-            bFit &= PutEfuseBits(ref iBit, 4, GetBaseQ7Val(sWind.dStaticSpeed, m_fMotorSpeedBase) >> 4);
+            PutEfuseBits(ref iBit, 5, GetBaseQ7Val(sWind.dStaticSpeed, sFoc.wFreqBase));
             PutEfuseBits(ref iBit, 1, sWind.byRsdBrakeEn);
             PutEfuseBits(ref iBit, 2, sWind.byForwardStaSpeed);
             PutEfuseBits(ref iBit, 1, sWind.byRSD230);
@@ -811,23 +812,23 @@ namespace TelviLix
             PutEfuseBits(ref iBit, 2, sOther.bySpdCtrlMd, sOther.byStartClk, sOther.byFgDiv, sOther.byFgMul, sOther.byFgRdMd);
             PutEfuseBits(ref iBit, 1, sOther.bySlpDis, sOther.byQuickSta, sOther.byFgIdleSet, sOther.byPwmOffDis, sOther.byPwmRevEn, sOther.byCurveEnSpd);
             PutEfuseBits(ref iBit, 2, sExt.bySpeedVSet, sExt.byFgTimeSel, sExt.byVRefSel);
-            bFit &= PutEfuseBits(ref iBit, 8, GetBaseQ7Val(sExt.wLimitSpeed, m_fMotorSpeedBase));
+            PutEfuseBits(ref iBit, 8, GetBaseQ7Val(sExt.wLimitSpeed, m_fMotorSpeedBase));
             //protect
             PutEfuseBits(ref iBit, 2, sProt.byFaultRecovTimes, sProt.byOtpAdj, sProt.byLtpAdj);
             PutEfuseBits(ref iBit, 1, sProt.byLock0, sProt.byLossPhaseEn, sProt.byLock1, sProt.byLock2);
             // The lock max speed is a fixed hidden 34000, so above twice the speed base it saturates.
-            bFit &= PutEfuseBits(ref iBit, 8, GetBaseQ7Val(sProt.wLockMinSpeed, m_fMotorSpeedBase), Math.Min(GetBaseQ7Val(sProt.wLocMaxSpeed, m_fMotorSpeedBase), 0xFFu),
+            PutEfuseBits(ref iBit, 8, GetBaseQ7Val(sProt.wLockMinSpeed, m_fMotorSpeedBase), GetBaseQ7Val(sProt.wLocMaxSpeed, m_fMotorSpeedBase),
                 GetIValue(sProt.fLpNorhCurrent) >> 8, GetBaseQ7Val(sProt.fLockEmf, m_fMotorVoltageBase));
             PutEfuseBits(ref iBit, 4, sProt.byLockEmfThd);
             //target speed curve
             PutEfuseBits(ref iBit, 1, sCurve.byPwmX98En);
             PutEfuseBits(ref iBit, 7, sCurve.byX_Max, sCurve.byXON0, sCurve.byX_ON);
-            bFit &= PutEfuseBits(ref iBit, 8, uiMin, uiMax);
+            PutEfuseBits(ref iBit, 8, uiMin, uiMax);
             PutEfuseBits(ref iBit, 3, byPowerSel);
             PutEfuseBits(ref iBit, 1, sSpec.byIdleBrakeEn);
             //S5
             PutEfuseBits(ref iBit, 3, sS5.byLimitSel, sS5.byIsdMd2Time);
-            PutEfuseBits(ref iBit, 4, sS5.byOvpThr, sS5.byUvpThr);
+            PutEfuseBits(ref iBit, 5, sS5.byOvpThr, sS5.byUvpThr);
             PutEfuseBits(ref iBit, 3, sS5.byTheCompSel);
             PutEfuseBits(ref iBit, 4, sS5.byLimitITrip);
             PutEfuseBits(ref iBit, 2, sS5.byCmp0ModSel);
@@ -852,18 +853,18 @@ namespace TelviLix
             PutEfuseBits(ref iBit, 2, 0);
             PutEfuseBits(ref iBit, 8, uiSpdCtrl >> 8, uiSpdCtrl & 0xFF);
             PutEfuseBits(ref iBit, 1, (sOther.bySpdCtrlMd == SpdCtrlM_I2C) ? cst_Enable : cst_Disable);
-            return bFit;
+            return true;
         }
 
         /// <summary>
-        /// Writes each value's low iWidth bits into m_byEfuseArr, LSB first from bit iBitPos, and
-        /// moves iBitPos on. Returns false when a value needs more than iWidth bits.
+        /// Writes each value into iWidth bits of m_byEfuseArr, LSB first from bit iBitPos, and
+        /// moves iBitPos on. A value that needs more bits goes as the all-ones maximum.
         /// </summary>
-        private bool PutEfuseBits(ref int iBitPos, int iWidth, params UInt32[] auiVal)
+        private void PutEfuseBits(ref int iBitPos, int iWidth, params UInt32[] auiVal)
         {
-            bool bFit = true;
-            foreach (UInt32 uiVal in auiVal)
+            foreach (UInt32 uiArg in auiVal)
             {
+                UInt32 uiVal = Math.Min(uiArg, (1u << iWidth) - 1);
                 for (int i = 0; i < iWidth; i++, iBitPos++)
                 {
                     if (((uiVal >> i) & 0x1) != 0)
@@ -871,9 +872,7 @@ namespace TelviLix
                         m_byEfuseArr[iBitPos >> 3] |= (byte)(1 << (iBitPos & 0x7));
                     }
                 }
-                bFit &= (uiVal >> iWidth) == 0;
             }
-            return bFit;
         }
     }
 }

@@ -180,6 +180,9 @@ namespace TelviLix
                 return;
             }
             dtBeginTime = DateTime.Now;
+            // timer_Tick reads the indicator and message at positions 4 and 5 of this layout,
+            // which Erase, Write and Verify replace with their progress bar.
+            ResetStatusBar();
             // The storyboards are built anew on each start, since CompleteWork removes and clears
             // them; it also turns off da.AutoReverse.
             da.AutoReverse = true;
