@@ -54,9 +54,8 @@ namespace TelviLix
             try
             {
                 bool incmd = false;
-                // Proceeds only while at most two processes with this name exist, this one
-                // included.
-                if(System.Diagnostics.Process.GetProcessesByName(System.Diagnostics.Process.GetCurrentProcess().ProcessName).Length <= 2)
+                // Proceeds only while no other process with this name exists.
+                if(System.Diagnostics.Process.GetProcessesByName(System.Diagnostics.Process.GetCurrentProcess().ProcessName).Length < 2)
                 {
                     OutputDebugString(e.Args.Length.ToString());
 
@@ -64,7 +63,7 @@ namespace TelviLix
                     {
 
                         // WindowsFormsApp_Main.exe may use set "TurnOnCMD == true"
-                        for (int cmdIndex = 0; cmdIndex < e.Args.Length; cmdIndex += 2)
+                        for (int cmdIndex = 0; cmdIndex < e.Args.Length; cmdIndex++)
                         {
                             appArgsList.Add(e.Args[cmdIndex]);
 
@@ -72,7 +71,8 @@ namespace TelviLix
                             {
                                 // "-incmd true" gives incmd true and appArgsList ["-incmd",
                                 // "true"]. A value other than true/false, or a missing value,
-                                // throws and lands in the catch below, so no window opens.
+                                // throws and lands in the catch below, so no window opens and
+                                // the program ends.
                                 incmd = bool.Parse(e.Args[cmdIndex + 1]);
                                 OutputDebugString("convert result: " + incmd.ToString());
                                 appArgsList.Add(e.Args[cmdIndex + 1]);
@@ -108,20 +108,22 @@ namespace TelviLix
                     result = MessageBox.Show("OnStartUp: " + ex.ToString());
                 }
                 while (MessageBoxResult.Yes != result && MessageBoxResult.OK != result);
-
+                Shutdown();
             }
 
         }
 
         private void Application_DispatcherUnhandledException(object sender, System.Windows.Threading.DispatcherUnhandledExceptionEventArgs e)
         {
-            // The file is appended under the current directory; if the log folder is absent, the
-            // StreamWriter throws inside this handler.
+            // The file is appended under the current directory; the log folder is made first if
+            // it is absent.
             string logFilePath = System.Environment.CurrentDirectory + "\\log\\ErrInfo.log";
-            System.IO.StreamWriter sw = new System.IO.StreamWriter(logFilePath, true);
-            sw.WriteLine("Time:" + System.DateTime.Now.ToString());
-            sw.WriteLine(e.Exception.ToString());
-            sw.Close();
+            System.IO.Directory.CreateDirectory(System.Environment.CurrentDirectory + "\\log");
+            using (System.IO.StreamWriter sw = new System.IO.StreamWriter(logFilePath, true))
+            {
+                sw.WriteLine("Time:" + System.DateTime.Now.ToString());
+                sw.WriteLine(e.Exception.ToString());
+            }
 
             OutputDebugString("Exception:" + e.Exception.Message);
 

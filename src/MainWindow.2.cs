@@ -450,7 +450,7 @@ namespace TelviLix
                             //modify position of radioBtn_PwmX98Dis and radioBtn_PwmX98En in FT8161
                             label_PwmX98.Height = 28;
                             radioBtn_PwmX98Dis.Height = 25;
-                            radioBtn_PwmX98Dis.Height = 25;
+                            radioBtn_PwmX98En.Height = 25;
                             label_PwmX98.Visibility = Visibility.Visible;
                             label_PwmX98.SetValue(Grid.ColumnProperty, 0);
                             label_PwmX98.Margin = new Thickness(0, -232, 0, 200);
@@ -604,10 +604,10 @@ namespace TelviLix
                         com_ChargeSel.SetValue(Grid.RowProperty, 9);
                         com_ChargeSel.SetValue(Grid.ColumnProperty, 1);
 
-                        // Hidden keeps the label's space in row 9, the row that now also holds the
-                        // charge selection controls in columns 0 and 1.
+                        // Hidden keeps the low-speed controls' space in row 9, the row that now also
+                        // holds the charge selection controls in columns 0 and 1.
                         label_LowSpdSel.Visibility = Visibility.Hidden;
-                        label_LowSpdSel.Visibility = Visibility.Hidden;
+                        cmb_LowSpdSel.Visibility = Visibility.Hidden;
 
                         // The header text is replaced with a fixed string, and this method never
                         // puts the earlier header back.

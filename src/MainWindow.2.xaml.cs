@@ -763,6 +763,8 @@ namespace TelviLix
                 UpdateUIDataToUserCfg();
 
                 iFail = SaveSpecifyConfig(saveFileDialog.FileName.ToString());
+                if (iFail != 0)
+                    MessageBox.Show("save config file failed..");
             }
         }
 

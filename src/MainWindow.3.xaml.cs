@@ -144,7 +144,13 @@ namespace TelviLix
 
                     DllDebuggerAPI.S_DevMapInfo sDevMapInfo = new DllDebuggerAPI.S_DevMapInfo();
                     if (DllDebuggerAPI.DLL_GPDwnLibGetUSBPortInfoByIdx(i, ref sDevMapInfo) == false)
+                    {
+                        // The serial and list entry just recorded are taken back, so the lists stay
+                        // in step and the next plug-in sets the device up again.
+                        arrDeviceSN.Remove(devData.m_strDevSN);
+                        m_DevList.Remove(devData);
                         return false;
+                    }
                     arrPortMapInfo.Add(sDevMapInfo);
                     string strFlagName = new string(sDevMapInfo.tszDevSN);
 

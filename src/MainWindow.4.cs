@@ -1008,6 +1008,7 @@ namespace TelviLix
             {
                 MessageBox.Show(ex.Message);
                 MessageBox.Show("load dll failed.");
+                return false;
             }
             finally
             {

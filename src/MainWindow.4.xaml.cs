@@ -656,6 +656,7 @@ namespace TelviLix
             if (0xFF == byRegVal || 0x55 == byRegVal || 0xAA == byRegVal)
             {
                 MessageBox.Show("Invalid Device.", "Warning!", MessageBoxButton.OK, MessageBoxImage.Exclamation, MessageBoxResult.OK, MessageBoxOptions.ServiceNotification);
+                RestoreReadThread();
                 return;
             }
             // The low three bits must be all set or all clear, e.g. 0x78 gives 0 and passes, 0x61
@@ -689,6 +690,7 @@ namespace TelviLix
                 else
                 {
                     MessageBox.Show("Incompleted Chip Type!", "Error", MessageBoxButton.OK, MessageBoxImage.Hand);
+                    RestoreReadThread();
                     return;
                 }
                 m_sMotorParamCfg.m_eSpecialRegCfg.bySvpwmDis = 0;

@@ -987,7 +987,7 @@ namespace TelviLix
                 if (iRet != 0)
                 {
                     if (m_byIsLoadDefault == 1)
-                        textBox_MinSpeed.Text = m_sMotorParamCfg.m_sTargetSpdCurve.wMinSpeed.ToString("0.000");
+                        textBox_MinSpeed.Text = m_sMotorParamCfg.m_sTargetSpdCurve.wMinSpeed.ToString();
                     else
                         textBox_MinSpeed.Text = (String)FindResource("Cfg_RunMinSpeed");
                 }

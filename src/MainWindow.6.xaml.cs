@@ -602,7 +602,7 @@ namespace TelviLix
             label_LimitITripCalcul.IsEnabled = true;
             // Re-evaluates Mod3 from the current controls after the limit controls are enabled and
             // before MainFixedEnteryPoint runs.
-            if (Convert.ToBoolean(radioBtn_HallSvMdDis.IsChecked) == false || Convert.ToBoolean(radioBtn_ItripSrc1.IsChecked) == false || slider_LimitITrip.Value == 0 || Convert.ToBoolean(radioBtn_IripRe1.IsChecked) == false || slider_LcpDa.Value != 0)
+            if (Convert.ToBoolean(radioBtn_HallSvMdDis.IsChecked) == false || Convert.ToBoolean(radioBtn_ItripSrc0.IsChecked) == false || slider_LimitITrip.Value == 0 || Convert.ToBoolean(radioBtn_IripRe1.IsChecked) == false || slider_LcpDa.Value != 63)
             {
                 radioBtn_LimitMod3.IsChecked = false;
             }

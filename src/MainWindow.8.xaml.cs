@@ -160,9 +160,9 @@ namespace TelviLix
             }
             if (temp == 3 && (ComboBox_Name.SelectedIndex == 1 || ComboBox_Name.SelectedIndex == 3))	//HallMd=3, RSDMode不能是RSD0/RSD2
             {
-                string m_str = "If hall_md equals 0, RSD Mode can only choose \"RSD1\" / \"RSD2\" / \"RSD3\" selection. But now RSD Mode is \"" + ComboBox_Name.Items[m_sMotorParamCfg.m_sWindHandleCfg.byRsdMode].ToString() + "\". So change RSD Mode selection to \"RSD1\".";
+                string m_str = "If hall_md equals 3, RSD Mode cannot choose \"RSD1\" / \"RSD3\" selection. But now RSD Mode is \"" + ComboBox_Name.Items[m_sMotorParamCfg.m_sWindHandleCfg.byRsdMode].ToString() + "\". So change RSD Mode selection to \"RSD0\".";
                 System.Windows.MessageBox.Show(m_str, "Message", MessageBoxButton.OK, MessageBoxImage.Exclamation);
-                ComboBox_Name.SelectedIndex = 1;
+                ComboBox_Name.SelectedIndex = 0;
             }
             // With HallMd 0 only indices 1 to 3 pass. Any other index, including -1 when nothing
             // is selected, gets the warning and index 1.
@@ -379,8 +379,8 @@ namespace TelviLix
                             }
                             radioBtn_LimitMod1.IsChecked = false;
                             radioBtn_LimitMod2.IsChecked = false;
-                            radioBtn_LimitMod3.IsChecked = false;
-                            radioBtn_LimitMod4.IsChecked = true;
+                            radioBtn_LimitMod3.IsChecked = comboBox_ContrlMode.SelectedIndex != 3;
+                            radioBtn_LimitMod4.IsChecked = comboBox_ContrlMode.SelectedIndex == 3;
                             break;
                     }
                 }

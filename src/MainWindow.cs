@@ -103,8 +103,8 @@ namespace TelviLix
                 double currentValues = (currentTick + tickStep > maxVal) ? maxVal : currentTick;
                 tickMarks.Add(currentValues);
             }
-            slider_XMax.Minimum = minVal;
-            slider_XMax.Maximum = maxVal;
+            slider.Minimum = minVal;
+            slider.Maximum = maxVal;
             slider.Ticks = tickMarks;
             slider.Foreground = Brushes.Red;
         }
@@ -248,6 +248,8 @@ namespace TelviLix
                 m_byPreCtrlMode = (byte)CurveCtrlIDDef.FUN_USER_CFG_SPD_CTRL_SPD;
                 label_MinSpeed.Content = "MinSpeed";
                 label_MaxSpeed.Content = "MaxSpeed";
+                textBox_MinSpeed.ToolTip = null;
+                textBox_MaxSpeed.ToolTip = null;
                 textBox_MinSpeed.MaxLength = 5;
                 textBox_MaxSpeed.MaxLength = 6;
                 this.textBox_MinSpeed.Text = m_sMotorParamCfg.m_sTargetSpdCurve.wMinSpeed.ToString();
@@ -280,6 +282,8 @@ namespace TelviLix
                 m_byPreCtrlMode = (byte)CurveCtrlIDDef.FUN_USER_CFG_SPD_CTRL_PWR;
                 label_MinSpeed.Content = "MinPower";
                 label_MaxSpeed.Content = "MaxPower";
+                textBox_MinSpeed.ToolTip = null;
+                textBox_MaxSpeed.ToolTip = null;
                 textBox_MinSpeed.MaxLength = 7;
                 textBox_MaxSpeed.MaxLength = 7;
                 this.textBox_MinSpeed.Text = m_sMotorParamCfg.m_sTargetSpdCurve.fMinPower.ToString("0.000");
