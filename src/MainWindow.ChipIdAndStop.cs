@@ -991,7 +991,7 @@ namespace TelviLix
                     uiRet = (UInt32)(fVal * 32768.0);
                     break;
                 case 16:
-                    uiRet = (UInt32)(0xFFFF);
+                    uiRet = 0xFFFF;
                     break;
             }
             return uiRet;

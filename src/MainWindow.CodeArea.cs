@@ -70,7 +70,7 @@ namespace TelviLix
             // the CRC.
             for (i2 = 0; i2 < m_byEfuseArr.Length; i2++)
             {
-                m_byEfuseArr[i2] = (byte)0;
+                m_byEfuseArr[i2] = 0;
             }
 
             byte byEfuseByteTotalCnt = 54;
@@ -101,11 +101,11 @@ namespace TelviLix
             // The 748 bits are 726 data bits, 6 more bits and the 16 CRC bits. The ECC and the
             // second CRC both use this count.
             UInt16 wByteCntConsiderEcc = (726 + 6 + 16);
-            calcECC(m_byWEfuseBitArr, (UInt16)wByteCntConsiderEcc); ;
+            calcECC(m_byWEfuseBitArr, wByteCntConsiderEcc);
             UInt16 wCalCrc1 = 0;
             // This CRC covers the bit array from offset 128, after the ECC has been written. It
             // replaces the register-byte CRC as the value shown in the label.
-            wCalCrc1 = crc16(m_byWEfuseBitArr, (byte)byMtpBitBase, wByteCntConsiderEcc, wCrcIni);
+            wCalCrc1 = crc16(m_byWEfuseBitArr, byMtpBitBase, wByteCntConsiderEcc, wCrcIni);
             wCalCrc = wCalCrc1;
             string CurSrcCrc = string.Format("0x{0:X4}", wCalCrc);
             string sTmp = textBox_CodeFile.Text;
@@ -163,7 +163,7 @@ namespace TelviLix
                 tmp[12 + i] = (byte)otherinfo.ToCharArray()[i];
             }
 
-            for (int i = (int)(12 + otherinfo.Length); i < 30; i++)
+            for (int i = 12 + otherinfo.Length; i < 30; i++)
             {
                 tmp[i] = 0x00;
             }
@@ -484,7 +484,7 @@ namespace TelviLix
 
         private int HandleTxtBlkCurveDisplay(TextBlock txbBlk, ushort wWOutMaxVal,ushort wFactor1,ushort wFactor2,bool bl)
         {
-            float wFator2 = (float)wFactor2;
+            float wFator2 = wFactor2;
             // wFactor1 is divided by a float, so the ratio stays fractional. 50/64 and 25/32 both
             // give 0.78125, so a slider value of 64 shows as 50.
             float wFator1 = (float)(wFactor1 / wFator2);
@@ -632,7 +632,7 @@ namespace TelviLix
 
             byMode = (byte)this.comboBox_SMPMode.SelectedIndex;
             // Combo index 2 is stored as mode 3, so the register value 2 is never produced here.
-            if (byMode == (byte)2)
+            if (byMode == 2)
             {
                 m_sMotorParamCfg.m_sFocParamCfg.bySMPMode = (byte)(byMode + 1);
             }
@@ -969,7 +969,7 @@ namespace TelviLix
                 return;
             }
             // The disable button passes 1 and the enable button passes 0.
-            HandleSpiDebug((byte)1);
+            HandleSpiDebug(1);
         }
 
         private void radioBtn_SPIDebugEn_Checked(object sender, System.Windows.RoutedEventArgs e)
@@ -978,7 +978,7 @@ namespace TelviLix
             {
                 return;
             }
-            HandleSpiDebug((byte)0);
+            HandleSpiDebug(0);
         }
 
         private int HandleSpiDebug(byte bySpiDebug)

@@ -26,7 +26,7 @@ namespace TelviLix
             radioBtn_IripRe0.IsEnabled = false;
             radioBtn_IripRe0.Visibility = Visibility.Hidden;
             // The hidden re-trigger option still keeps option 1 selected.
-            radioBtn_IripRe1.IsChecked = new bool?(true);
+            radioBtn_IripRe1.IsChecked = true;
             radioBtn_IripRe1.IsEnabled = false;
             radioBtn_IripRe1.Visibility = Visibility.Hidden;
             //标题
@@ -128,38 +128,37 @@ namespace TelviLix
             // during shutdown.
             if (!this.m_isWindowClosing)
             {
-                int num = 0;
+                int iRet = 0;
                 string text = this.textBox_SlvID.Text;
                 try
                 {
                     // Throws on empty text, non-hex characters or values above 0xFF, and accepts a
                     // leading "0x". Values 0x80..0xFF parse but are refused below, keeping the ID
                     // to 7 bits.
-                    byte b = Convert.ToByte(text, 16);
-                    if (b > 127)
+                    byte byVal = Convert.ToByte(text, 16);
+                    if (byVal > 127)
                     {
                         MessageBox.Show("invalid value, please input hex format integer between 0x00 and 0x7F.");
-                        num = 1;
+                        iRet = 1;
                     }
                 }
                 catch (Exception)
                 {
                     MessageBox.Show("invalid value, please input hex format integer between 0x00 and 0x7F.");
-                    num = 1;
+                    iRet = 1;
                 }
-                if (num != 0)
+                if (iRet != 0)
                 {
                     // Restores the last good ID, either from the loaded configuration (e.g. 5 is
                     // shown as "0x05") or otherwise from the resource default.
                     if (this.m_byIsLoadDefault == 1)
                     {
                         byte bySlaveId = this.m_sMotorParamCfg.m_sUserStatusInfoCfg.bySlaveId;
-                        string text2 = string.Format("0x{0:X2}", bySlaveId);
-                        this.textBox_SlvID.Text = text2;
+                        this.textBox_SlvID.Text = string.Format("0x{0:X2}", bySlaveId);
                     }
                     else
                     {
-                        this.textBox_SlvID.Text = (string)base.FindResource("Cfg_UserCfgSlvID");
+                        this.textBox_SlvID.Text = (string)this.FindResource("Cfg_UserCfgSlvID");
                     }
                 }
             }
@@ -169,13 +168,13 @@ namespace TelviLix
         }
         private void btnDebug_Click(object sender, RoutedEventArgs e)
         {
-            int num = 0;
+            int iRet = 0;
             this.m_eBtnOptType = MainWindow.E_BtnOptType.eBtn_OPT_DEBUG;
             // Set before the CSV record and ExecuteDebugOperation, which checks debuggingClick.
             debuggingClick = true;
             m_blRecord = true;
             RecordSpeedFaultCodeCSV();
-            num = ExecuteDebugOperation();
+            iRet = ExecuteDebugOperation();
         }
         /// <summary>
         /// Starts the on/off test: with checkBox_EnNewOnOffTest checked the OnTimer/OffTimer pair
@@ -222,34 +221,34 @@ namespace TelviLix
         }
         private int ExecuteDebugOperation()
         {
-            int num = 0;
+            int iRet = 0;
             // The identity check runs only when this is not the first launch and the call came
             // from the Debug button. Otherwise the operation goes straight to ExecuteDebugOpt.
             if (!(this.thefirstLaunch || !this.debuggingClick))
             {
-                // Single-register read of address 134. A failed read, or a value other than
+                // Single-register read of address 0x86. A failed read, or a value other than
                 // theRegisterDeivceID, stops here before any settings are written.
                 DllDebuggerAPI.S_PreReg s_PreReg = default(DllDebuggerAPI.S_PreReg);
-                s_PreReg.adwRegAdd = new uint[384];
-                s_PreReg.adwRegVal = new uint[384];
+                s_PreReg.adwRegAdd = new uint[DllDebuggerAPI.USB_GPLB32_PREREG_MAX_NUM];
+                s_PreReg.adwRegVal = new uint[DllDebuggerAPI.USB_GPLB32_PREREG_MAX_NUM];
                 s_PreReg.byRegisterNum = 1;
-                s_PreReg.adwRegAdd[0] = 134u;
-                s_PreReg.adwRegVal[0] = 0u;
-                byte _val = 0x13;
-                byte _val2 = 0x13;
-                bool blTempFlag2 = DllDebuggerAPI.DLL_GPLB32SetOptType(_val, _val2);
-                num = DllDebuggerAPI.DLL_FT8215CmdPassThrough(0, ref s_PreReg);
-                if (num != 0 || this.theRegisterDeivceID != s_PreReg.adwRegVal[0])
+                s_PreReg.adwRegAdd[0] = 0x86;
+                s_PreReg.adwRegVal[0] = 0;
+                byte byTargetType = 0x13;
+                byte byDevType = 0x13;
+                DllDebuggerAPI.DLL_GPLB32SetOptType(byTargetType, byDevType);
+                iRet = DllDebuggerAPI.DLL_FT8215CmdPassThrough(0, ref s_PreReg);
+                if (iRet != 0 || this.theRegisterDeivceID != s_PreReg.adwRegVal[0])
                 {
                     MessageBox.Show("Devices Error", "Warning", MessageBoxButton.OK);
-                    return num;
+                    return iRet;
                 }
             }
 
             // Success sets m_byDebugFlag. The written register list is logged only when simulated
             // communication is checked.
-            num = ExecuteDebugOpt();
-            if (num == 0)
+            iRet = ExecuteDebugOpt();
+            if (iRet == 0)
             {
                 this.m_byDebugFlag = 1;
                 if (this.checkBox_SimulateComm.IsChecked == true)
@@ -257,7 +256,7 @@ namespace TelviLix
                     LogWriteDataToTxt();
                 }
             }
-            return num;
+            return iRet;
         }
 
         /// <summary>
@@ -267,10 +266,10 @@ namespace TelviLix
         /// </summary>
         private int ExecuteDebugOpt()
         {
-            int num = InitParamBeforeDebug();
-            if (num != 0)
+            int iRet = InitParamBeforeDebug();
+            if (iRet != 0)
             {
-                return num;
+                return iRet;
             }
             SurspendReadThread();
             byte byTargetType = 1;
@@ -280,9 +279,9 @@ namespace TelviLix
                 RestoreReadThread();
                 return 2;
             }
-            num = DllDebuggerAPI.DLL_FT8215CmdPassThrough(0x01, ref this.sPreReg);//Write
+            iRet = DllDebuggerAPI.DLL_FT8215CmdPassThrough(0x01, ref this.sPreReg);//Write
             RestoreReadThread();
-            return num;
+            return iRet;
         }
 
         /// <summary>
@@ -294,8 +293,8 @@ namespace TelviLix
         {
             this.m_eBtnOptType = MainWindow.E_BtnOptType.eBtn_OPT_STOP;
             this.m_sMotorParamCfg.m_sUserStatusInfoCfg.bySpdCtrl = 0;
-            int num = ExecuteDebugOpt();
-            if (num == 0)
+            int iRet = ExecuteDebugOpt();
+            if (iRet == 0)
             {
                 this.m_byDebugFlag = 0;
             }
@@ -308,8 +307,8 @@ namespace TelviLix
             }
             CancelBackWorker();
             // The cancelled worker may end before it reads again, so the stop is shown here.
-            if (num == 0) ClearStatusReg();
-            return num;
+            if (iRet == 0) ClearStatusReg();
+            return iRet;
         }
 
         private bool LogWriteDataToTxt()
@@ -318,14 +317,14 @@ namespace TelviLix
             // Copies into fresh arrays so the dump is a snapshot of sPreReg at this moment.
             // byRegisterNum must not exceed 384.
             DllDebuggerAPI.S_PreReg s_PreReg = default(DllDebuggerAPI.S_PreReg);
-            s_PreReg.adwRegAdd = new uint[384];
-            s_PreReg.adwRegVal = new uint[384];
-            int num = 0;
+            s_PreReg.adwRegAdd = new uint[DllDebuggerAPI.USB_GPLB32_PREREG_MAX_NUM];
+            s_PreReg.adwRegVal = new uint[DllDebuggerAPI.USB_GPLB32_PREREG_MAX_NUM];
+            int i = 0;
             s_PreReg.byRegisterNum = sPreReg.byRegisterNum;
-            for (num = 0; num < sPreReg.byRegisterNum; num++)
+            for (i = 0; i < sPreReg.byRegisterNum; i++)
             {
-                s_PreReg.adwRegAdd[num] = sPreReg.adwRegAdd[num];
-                s_PreReg.adwRegVal[num] = sPreReg.adwRegVal[num];
+                s_PreReg.adwRegAdd[i] = sPreReg.adwRegAdd[i];
+                s_PreReg.adwRegVal[i] = sPreReg.adwRegVal[i];
             }
 
             string RegFilePath = System.Environment.CurrentDirectory + "\\log\\logWriteReg.txt";
@@ -337,16 +336,16 @@ namespace TelviLix
         {
             bool result = true;
             DllDebuggerAPI.S_PreReg s_PreReg = default(DllDebuggerAPI.S_PreReg);
-            s_PreReg.adwRegAdd = new uint[384];
-            s_PreReg.adwRegVal = new uint[384];
-            int num = 0;
+            s_PreReg.adwRegAdd = new uint[DllDebuggerAPI.USB_GPLB32_PREREG_MAX_NUM];
+            s_PreReg.adwRegVal = new uint[DllDebuggerAPI.USB_GPLB32_PREREG_MAX_NUM];
+            int i = 0;
             s_PreReg.byRegisterNum = sPreReg.byRegisterNum;
-            for (num = 0; num < sPreReg.byRegisterNum; num++)
+            for (i = 0; i < sPreReg.byRegisterNum; i++)
             {
-                s_PreReg.adwRegAdd[num] = 0;
-                s_PreReg.adwRegVal[num] = 0;
-                s_PreReg.adwRegAdd[num] = sPreReg.adwRegAdd[num];
-                s_PreReg.adwRegVal[num] = sPreReg.adwRegVal[num];
+                s_PreReg.adwRegAdd[i] = 0;
+                s_PreReg.adwRegVal[i] = 0;
+                s_PreReg.adwRegAdd[i] = sPreReg.adwRegAdd[i];
+                s_PreReg.adwRegVal[i] = sPreReg.adwRegVal[i];
             }
 
             string RegFilePath = System.Environment.CurrentDirectory + "\\log\\logReadReg.txt";
@@ -358,14 +357,14 @@ namespace TelviLix
         {
             bool result = true;
             DllDebuggerAPI.S_PreReg s_PreReg = default(DllDebuggerAPI.S_PreReg);
-            s_PreReg.adwRegAdd = new uint[384];
-            s_PreReg.adwRegVal = new uint[384];
-            int num = 0;
+            s_PreReg.adwRegAdd = new uint[DllDebuggerAPI.USB_GPLB32_PREREG_MAX_NUM];
+            s_PreReg.adwRegVal = new uint[DllDebuggerAPI.USB_GPLB32_PREREG_MAX_NUM];
+            int i = 0;
             s_PreReg.byRegisterNum = sPreRReg.byRegisterNum;
-            for (num = 0; num < sPreRReg.byRegisterNum; num++)
+            for (i = 0; i < sPreRReg.byRegisterNum; i++)
             {
-                s_PreReg.adwRegAdd[num] = sPreRReg.adwRegAdd[num];
-                s_PreReg.adwRegVal[num] = sPreRReg.adwRegVal[num];
+                s_PreReg.adwRegAdd[i] = sPreRReg.adwRegAdd[i];
+                s_PreReg.adwRegVal[i] = sPreRReg.adwRegVal[i];
             }
 
             string RegFilePath = System.Environment.CurrentDirectory + "\\log\\logWriteEfuse.txt";
@@ -377,16 +376,16 @@ namespace TelviLix
         {
             bool result = true;
             DllDebuggerAPI.S_PreReg s_PreReg = default(DllDebuggerAPI.S_PreReg);
-            s_PreReg.adwRegAdd = new uint[384];
-            s_PreReg.adwRegVal = new uint[384];
-            int num = 0;
+            s_PreReg.adwRegAdd = new uint[DllDebuggerAPI.USB_GPLB32_PREREG_MAX_NUM];
+            s_PreReg.adwRegVal = new uint[DllDebuggerAPI.USB_GPLB32_PREREG_MAX_NUM];
+            int i = 0;
             s_PreReg.byRegisterNum = sPreRReg.byRegisterNum;
-            for (num = 0; num < sPreRReg.byRegisterNum; num++)
+            for (i = 0; i < sPreRReg.byRegisterNum; i++)
             {
-                s_PreReg.adwRegAdd[num] = sPreRReg.adwRegAdd[num];
+                s_PreReg.adwRegAdd[i] = sPreRReg.adwRegAdd[i];
                 // Addresses come from sPreRReg but values come from the efuse read-back array,
                 // index for index.
-                s_PreReg.adwRegVal[num] = m_byREfuseArr[num];
+                s_PreReg.adwRegVal[i] = m_byREfuseArr[i];
             }
 
             string RegFilePath = System.Environment.CurrentDirectory + "\\log\\logReadEfuse.txt";
@@ -432,11 +431,9 @@ namespace TelviLix
                 try
                 {
                     string text = "";
-                    string[] array2 = array;
-                    for (int i = 0; i < array2.Length; i++)
+                    for (int i = 0; i < array.Length; i++)
                     {
-                        string str = array2[i];
-                        text += str;
+                        text += array[i];
                         text += "|";
                     }
                     // Removes the trailing '|'. An empty array makes Length - 1 negative, so
@@ -474,10 +471,7 @@ namespace TelviLix
                     streamReader.Close();
                     // Inverse of ArrayToTxt. An empty file gives one empty string and a missing
                     // file gives null.
-                    result = text.Split(new char[]
-                    {
-                        '|'
-                    });
+                    result = text.Split('|');
                 }
                 catch (Exception)
                 {
@@ -498,36 +492,19 @@ namespace TelviLix
             {
                 try
                 {
-                    uint num = 0u;
-                    uint num2 = 0u;
                     string text = "";
-                    string text2 = "";
-                    string text3 = "";
-                    bool flag = true;
-                    if (flag)
+                    text += "        SelmerelTech  FT8215  Debugger    \r\n";
+                    text += "----------------------------------------------------------------\r\n";
+                    text += "      Type      Value";
+                    text += "\r\n";
+                    text += "----------------------------------------------------------------\r\n";
+                    for (int i = 0; i < sPregParm.byRegisterNum; i++)
                     {
-                        text += "        SelmerelTech  FT8215  Debugger    \r\n";
-                        text += "----------------------------------------------------------------\r\n";
-                        text += "      Type      Value";
-                        text += "\r\n";
-                        text += "----------------------------------------------------------------\r\n";
-                        flag = false;
-                    }
-                    for (int i = 0; i < (int)sPregParm.byRegisterNum; i++)
-                    {
-                        num = sPregParm.adwRegAdd[i];
-                        num2 = sPregParm.adwRegVal[i];
                         // Address and value are cut to their low byte, e.g. value 0x1A5 at address
                         // 134 is written as "   Reg[0x86] =  0xA5".
-                        byte b = (byte)num;
-                        string text4 = string.Format("   Reg[0x{0:X2}]", b);
-                        text2 = text4;
-                        b = (byte)num2;
-                        text4 = string.Format(" 0x{0:X2}", b);
-                        text3 = text4;
-                        text += text2;
+                        text += string.Format("   Reg[0x{0:X2}]", (byte)sPregParm.adwRegAdd[i]);
                         text += " = ";
-                        text += text3;
+                        text += string.Format(" 0x{0:X2}", (byte)sPregParm.adwRegVal[i]);
                         text += "\r\n";
                     }
                     // Drops the final '\n', so the file ends in '\r'. With no registers this trims
@@ -565,10 +542,7 @@ namespace TelviLix
                     StreamReader streamReader = new StreamReader(path);
                     text = streamReader.ReadToEnd();
                     streamReader.Close();
-                    result = text.Split(new char[]
-                    {
-                        '|'
-                    });
+                    result = text.Split('|');
                 }
                 catch (Exception)
                 {
@@ -583,25 +557,25 @@ namespace TelviLix
             if (this.m_i16SensorMode == 1)
             {
                 // IsChecked != false also counts an indeterminate (null) button as checked.
-                bool flag = this.radioBtn_LimitMod1.IsChecked != false
+                bool bLimitModSet = this.radioBtn_LimitMod1.IsChecked != false
                     || this.radioBtn_LimitMod2.IsChecked != false
                     || this.radioBtn_LimitMod3.IsChecked != false;
                 // Runs only when none of LimitMod1..3 is set. ITripRe is forced to 1, and ItripSrc
                 // follows the Hall sensorless enable: 1 if checked, else 0. UI and parameter are
                 // set together so they stay in step.
-                if (!flag)
+                if (!bLimitModSet)
                 {
-                    this.radioBtn_IripRe1.IsChecked = new bool?(true);
+                    this.radioBtn_IripRe1.IsChecked = true;
                     this.m_sMotorParamCfg.m_sOtherParamS5Cfg.byITripRe = 1;
                     //增加无感使能不为1，Itripsrc选1
                     if (this.radioBtn_HallSvMdEn.IsChecked == true)
                     {
-                        this.radioBtn_ItripSrc1.IsChecked = new bool?(true);
+                        this.radioBtn_ItripSrc1.IsChecked = true;
                         this.m_sMotorParamCfg.m_sRunCfg.byItripSrc = 1;
                     }
                     else
                     {
-                        this.radioBtn_ItripSrc0.IsChecked = new bool?(true);
+                        this.radioBtn_ItripSrc0.IsChecked = true;
                         this.m_sMotorParamCfg.m_sRunCfg.byItripSrc = 0;
                     }
                 }
@@ -620,19 +594,16 @@ namespace TelviLix
             {
                 this.m_sMotorParamCfg.m_sUserStatusInfoCfg.bySpdCtrl = bySpdCtrl;
                 //增加方向切换控制
-                bool? isChecked = checkBox_DirSwitch.IsChecked;
-                // Same as IsChecked == true. An indeterminate (null) box counts as unchecked, so
-                // direction is then taken from the UI.
-                if (isChecked.GetValueOrDefault() == true && isChecked.HasValue)
+                // An indeterminate (null) box counts as unchecked, so direction is then taken from
+                // the UI.
+                if (checkBox_DirSwitch.IsChecked == true)
                 {
                     this.m_sMotorParamCfg.m_sUserStatusInfoCfg.byMotorDir = byMotorDir;
                 }
             }
-            bool flag = false;
-            flag = this.CalculateParam();
             // On failure this returns 1 before touching sPreReg, so the previous register list
             // stays as it was.
-            if (!flag)
+            if (!this.CalculateParam())
             {
                 return 1;
             }
@@ -642,37 +613,37 @@ namespace TelviLix
             // m_byEfuseArr at the same index, so that array and both sPreReg arrays need at least
             // 62 slots.
             this.sPreReg.byRegisterNum = 62;
-            uint num = 0u;
-            for (i = 0; i < (int)this.sPreReg.byRegisterNum; i++)
+            uint dwRegAdd = 0;
+            for (i = 0; i < this.sPreReg.byRegisterNum; i++)
             {
                 if (i <= 56)
                 {
                     this.sPreReg.adwRegAdd[i] = (uint)(133 + i);
-                    this.sPreReg.adwRegVal[i] = (uint)this.m_byEfuseArr[i];
+                    this.sPreReg.adwRegVal[i] = this.m_byEfuseArr[i];
                 }
                 else
                 {
                     switch (i)
                     {
                         case 57:
-                            num = 4u;
+                            dwRegAdd = 4;
                             break;
                         case 58:
-                            num = 6u;
+                            dwRegAdd = 6;
                             break;
                         case 59:
-                            num = 2u;
+                            dwRegAdd = 2;
                             break;
                         case 60:
-                            num = 3u;
+                            dwRegAdd = 3;
                             break;
                         // Reached only for index 61.
                         default:
-                            num = 242u;
+                            dwRegAdd = 242;
                             break;
                     }
-                    this.sPreReg.adwRegAdd[i] = num;
-                    this.sPreReg.adwRegVal[i] = (uint)this.m_byEfuseArr[i];
+                    this.sPreReg.adwRegAdd[i] = dwRegAdd;
+                    this.sPreReg.adwRegVal[i] = this.m_byEfuseArr[i];
                 }
             }
             return 0;

@@ -18,11 +18,11 @@ namespace TelviLix
         {
             if (m_sMotorParamCfg == null) return;
 
-            int num = 9;
+            int iPointCnt = 9;
 
-            float[] speedRatio0_100 = new float[num];
-            float[] laDegree = new float[num];
-            float[] laCurveDataSource0_99 = new float[num];
+            float[] speedRatio0_100 = new float[iPointCnt];
+            float[] laDegree = new float[iPointCnt];
+            float[] laCurveDataSource0_99 = new float[iPointCnt];
             laCurveDataSource0_99[0] = m_sMotorParamCfg.m_sHallLAMfpCfg.byHallLA0;
             laCurveDataSource0_99[1] = m_sMotorParamCfg.m_sHallLAMfpCfg.byHallLA125;
             laCurveDataSource0_99[2] = m_sMotorParamCfg.m_sHallLAMfpCfg.byHallLA250;
@@ -32,7 +32,7 @@ namespace TelviLix
             laCurveDataSource0_99[6] = m_sMotorParamCfg.m_sHallLAMfpCfg.byHallLA750;
             laCurveDataSource0_99[7] = m_sMotorParamCfg.m_sHallLAMfpCfg.byHallLA875;
             laCurveDataSource0_99[8] = m_sMotorParamCfg.m_sHallLAMfpCfg.byHallLA999;
-            for (int i = 0; i < num; i++)
+            for (int i = 0; i < iPointCnt; i++)
             {
                 speedRatio0_100[i] = (float)(i * 12.5);
 
@@ -54,9 +54,9 @@ namespace TelviLix
 
 
             PointCollection dataSource0_100 = new PointCollection();
-            for (int i = 0; i < num; i++)
+            for (int i = 0; i < iPointCnt; i++)
             {
-                Point point = new Point(((double)speedRatio0_100[i]), ((double)laCurveDataSource0_99[i]));
+                Point point = new Point(speedRatio0_100[i], laCurveDataSource0_99[i]);
                 dataSource0_100.Add(point);
 
             }
@@ -275,7 +275,7 @@ namespace TelviLix
                 ADC_REF = (float)4.0;
             }
             float ovThrValue = 0;
-            if (odPfThr == 0) { ovThrValue = (float)0; }
+            if (odPfThr == 0) { ovThrValue = 0; }
             else
             {   ovThrValue = (float)(ADC_REF * (odPfThr + 1) / 32 * RV); }
 
@@ -472,7 +472,7 @@ namespace TelviLix
             double value = 0;
 
             // Percent of half scale for a 6-bit code: 63 gives 50 and 1 gives 0.79.
-            value = ((double)(byValue) / 63.0 / 2) * 100;
+            value = (byValue / 63.0 / 2) * 100;
 
             value = Math.Round(value, 2);
 
@@ -558,7 +558,7 @@ namespace TelviLix
                 }
                 else
                 {
-                    m_sMotorParamCfg.m_sHallParamCfg.byHallMd = (byte)byHallMd;
+                    m_sMotorParamCfg.m_sHallParamCfg.byHallMd = byHallMd;
                 }
             }
             byte byHallFinalMd = m_sMotorParamCfg.m_sHallParamCfg.byHallMd;

@@ -96,8 +96,8 @@ namespace TelviLix
                 UInt16 uhddata, uhddata1;
                 uhddata = (UInt16)slider_XON.Value;
                 uhddata1 = (UInt16)slider_XMax.Value;
-                HandleTxtBlkCurveDisplay(textBlock_XON, uhddata, (UInt16)0x32, (UInt16)0x40, true);
-                HandleTxtBlkCurveDisplay(textBlock_XMax, uhddata1, (UInt16)0x32, (UInt16)0x40, true);
+                HandleTxtBlkCurveDisplay(textBlock_XON, uhddata, 0x32, 0x40, true);
+                HandleTxtBlkCurveDisplay(textBlock_XMax, uhddata1, 0x32, 0x40, true);
                 label_XON_Percent.Content = "V";
                 label_XMaxUnit.Content = "V";
             }
@@ -106,8 +106,8 @@ namespace TelviLix
                 UInt16 uhddata, uhddata1;
                 uhddata = (UInt16)slider_XON.Value;
                 uhddata1 = (UInt16)slider_XMax.Value;
-                HandleTxtBlkCurveDisplay(textBlock_XON, uhddata, (UInt16)0x32, (UInt16)0x40, true);
-                HandleTxtBlkCurveDisplay(textBlock_XMax, uhddata1, (UInt16)0x32, (UInt16)0x40, true);
+                HandleTxtBlkCurveDisplay(textBlock_XON, uhddata, 0x32, 0x40, true);
+                HandleTxtBlkCurveDisplay(textBlock_XMax, uhddata1, 0x32, 0x40, true);
                 label_XON_Percent.Content = "%";
                 label_XMaxUnit.Content = "%";
             }
@@ -263,8 +263,8 @@ namespace TelviLix
                 UInt16 uhddata, uhddata1;
                 uhddata = (UInt16)slider_XON.Value;
                 uhddata1 = (UInt16)slider_XMax.Value;
-                HandleTxtBlkCurveDisplay(textBlock_XON, uhddata, (UInt16)0x32, (UInt16)0x40, true);
-                HandleTxtBlkCurveDisplay(textBlock_XMax, uhddata1, (UInt16)0x32, (UInt16)0x40, true);
+                HandleTxtBlkCurveDisplay(textBlock_XON, uhddata, 0x32, 0x40, true);
+                HandleTxtBlkCurveDisplay(textBlock_XMax, uhddata1, 0x32, 0x40, true);
                 label_XON_Percent.Content = "V";
                 label_XMaxUnit.Content = "V";
             }
@@ -273,8 +273,8 @@ namespace TelviLix
                 UInt16 uhddata, uhddata1;
                 uhddata = (UInt16)slider_XON.Value;
                 uhddata1 = (UInt16)slider_XMax.Value;
-                HandleTxtBlkCurveDisplay(textBlock_XON, uhddata, (UInt16)0x32, (UInt16)0x40, true);
-                HandleTxtBlkCurveDisplay(textBlock_XMax, uhddata1, (UInt16)0x32, (UInt16)0x40, true);
+                HandleTxtBlkCurveDisplay(textBlock_XON, uhddata, 0x32, 0x40, true);
+                HandleTxtBlkCurveDisplay(textBlock_XMax, uhddata1, 0x32, 0x40, true);
                 label_XON_Percent.Content = "%";
                 label_XMaxUnit.Content = "%";
             }

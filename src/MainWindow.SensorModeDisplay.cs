@@ -649,7 +649,7 @@ namespace TelviLix
                                 // The stored config byte is used directly as a list position, so
                                 // its values must follow the item order of comboBox_uvlo_dis. The
                                 // list shows the saved setting, not a fixed default.
-                                comboBox_uvlo_dis.SelectedIndex = (int)m_sMotorParamCfg.m_eSpecialRegCfg.byUvloDis;
+                                comboBox_uvlo_dis.SelectedIndex = m_sMotorParamCfg.m_eSpecialRegCfg.byUvloDis;
                                 label_CmpModeSel.IsEnabled = false;
                                 comboBox_CmpModeSel.SelectedIndex = 8;
                                 comboBox_CmpModeSel.IsEnabled = false;

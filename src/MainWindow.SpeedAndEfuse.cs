@@ -24,8 +24,8 @@ namespace TelviLix
         //显示反电动势退出的实际值
         private void DisplayReverseBrakeSpeedText()
         {
-            float f32ReverseBrakeSpeed = (float)m_sMotorParamCfg.m_sWindHandleCfg.byRevBrakeSpeed;
-            float f32FreqBase = (float)m_sMotorParamCfg.m_sFocParamCfg.wFreqBase;
+            float f32ReverseBrakeSpeed = m_sMotorParamCfg.m_sWindHandleCfg.byRevBrakeSpeed;
+            float f32FreqBase = m_sMotorParamCfg.m_sFocParamCfg.wFreqBase;
             // Raw values 0 to 14 give (raw + 1)/16 of a quarter of the base frequency. For
             // example, raw 7 with wFreqBase 1000 gives 8/16 × 250 = 125 Hz.
             double f32ReverseBrakeSpeed_Hz = (f32ReverseBrakeSpeed + 1) / 16.0 * (f32FreqBase / 4.0);
@@ -398,7 +398,7 @@ namespace TelviLix
             // Op type 2 with flag 0x01 reads register 0x00F4, and the byte comes back in
             // adwRegVal[0].
             sPreReg.adwRegAdd[0] = 0x00F4;
-            sPreReg.adwRegVal[0] = (UInt32)0x00; //opt read, not used here
+            sPreReg.adwRegVal[0] = 0x00; //opt read, not used here
             iResult = DllDebuggerAPI.DLL_FT8215CmdPassThrough(0, ref sPreReg);
             u8OriByte = (byte)sPreReg.adwRegVal[0];
 
@@ -413,7 +413,7 @@ namespace TelviLix
                 // The byte just read is written back unchanged, so its set 0x20 bit is what clears
                 // exe_err_int. Every other bit goes back as it was. This happens before the erase
                 // write is sent.
-                sPreReg.adwRegVal[0] = (UInt32)u8OriByte;
+                sPreReg.adwRegVal[0] = u8OriByte;
                 iResult = DllDebuggerAPI.DLL_FT8215CmdPassThrough(1, ref sPreReg);
             }
 
@@ -424,7 +424,7 @@ namespace TelviLix
             u8OptType = 0x05;  //wr  1w0r
             bResult = DllDebuggerAPI.DLL_GPLB32SetOptType(intflg, u8OptType);
             sPreReg.adwRegAdd[0] = 0x00000000;
-            sPreReg.adwRegVal[0] = (UInt32)u16Val;
+            sPreReg.adwRegVal[0] = u16Val;
             // byRegisterNum is not set again for this write. It relies on the 1 assigned for the
             // int_flag read, so the command carries one register.
             iResult = DllDebuggerAPI.DLL_FT8215CmdPassThrough(1, ref sPreReg);

@@ -226,7 +226,7 @@ namespace TelviLix
                     abyBlock[2] = (byte)(s_wTheta >> 8);
                     abyBlock[3] = (byte)s_wTheta;
                 }
-                int i32Len = (int)Math.Min(Math.Min(uiStatusBufLen, (uint)STATUS_BLOCK_LEN), (uint)sStatusBuf.byStatusBuf.Length);
+                int i32Len = (int)Math.Min(Math.Min(uiStatusBufLen, STATUS_BLOCK_LEN), (uint)sStatusBuf.byStatusBuf.Length);
                 Array.Copy(abyBlock, sStatusBuf.byStatusBuf, i32Len);
                 return 0;
             }
