@@ -566,7 +566,7 @@ namespace TelviLix
         /// returns 2 if the operation type cannot be set, -1 on cancellation, and 1 on a
         /// communication failure.
         /// </summary>
-        private int ComputeFibonacci(object sender, DoWorkEventArgs e)
+        private int PollStatus(object sender, DoWorkEventArgs e)
         {
             int i32Val = (int)e.Argument;
             int i32Ret = 0;

@@ -7,9 +7,9 @@ namespace TelviLix {
         /// 成功返回0，否则非0
         /// </returns>
         private int HandleParamDisplay() {
-            // Method header. Fills every settings control from m_sMotorParamCfg and always returns
-            // 0. It does more than display: several fields are written back into the config, so
-            // the config can differ from what was loaded once this runs.
+            // Fills every settings control from m_sMotorParamCfg and always returns 0. It does more
+            // than display: several fields are written back into the config, so the config can
+            // differ from what was loaded once this runs.
             this.textBox_JiDuiShu.Text = this.m_sMotorParamCfg.m_sMotorParamHwCfg.byJiDuiShu.ToString();
             this.textBox_DianZu.Text = this.m_sMotorParamCfg.m_sMotorParamHwCfg.fDianZu.ToString();
             this.textBox_DianGan.Text = this.m_sMotorParamCfg.m_sMotorParamHwCfg.fDianGan.ToString("F07");

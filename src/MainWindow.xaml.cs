@@ -109,7 +109,7 @@ namespace TelviLix
         byte[] m_byREfuseArr = new byte[DllDebuggerAPI.USB_GPLB32_PREREG_MAX_NUM];//read-back values; [38] = 0x88, [39] = chip type
         #endregion
 
-        #region Live status (written by ComputeFibonacci, shown by timer_Tick)
+        #region Live status (written by PollStatus, shown by timer_Tick)
         byte m_byMotorStatus, m_byFaultStatus, m_byFaultStatus2;
         ushort m_wRunningSpeed, m_wTheta, m_wOmega, m_wUDCVal, m_wIPDPositionVal, m_wWOUTVal, m_wUQVal, m_wUDVal;
         ushort m_wIA_MaxVal, m_wIB_MaxVal, m_wIC_MaxVal, m_wIA_ARefVal, m_wIB_ARefVal, m_wIC_ARefVal;
@@ -250,8 +250,8 @@ namespace TelviLix
 
             bw = new BackgroundWorker();
             bw.WorkerSupportsCancellation = true;
-            // ComputeFibonacci returns its result code, which CompleteWork reads from e.Result.
-            bw.DoWork += (s, ev) => ev.Result = ComputeFibonacci(s, ev);
+            // PollStatus returns its result code, which CompleteWork reads from e.Result.
+            bw.DoWork += (s, ev) => ev.Result = PollStatus(s, ev);
             bw.RunWorkerCompleted += CompleteWork;
 
             // Blinking indicators while the worker runs; CompleteWork ends the blink.
