@@ -733,7 +733,7 @@ namespace TelviLix
                 // Speed-control mode is held at 2 only for the stop call and put back afterwards;
                 // StopMotorFlow, for example, warns and returns unless the mode is 2.
                 Byte bySpdCtrlMdBak = m_sMotorParamCfg.m_sOhterCfg.bySpdCtrlMd;
-                m_sMotorParamCfg.m_sOhterCfg.bySpdCtrlMd = 0x2;
+                m_sMotorParamCfg.m_sOhterCfg.bySpdCtrlMd = SpdCtrlM_I2C;
                 m_eBtnOptType = E_BtnOptType.eBtn_OPT_STOP;
                 ExecuteStopOperation();
                 m_sMotorParamCfg.m_sOhterCfg.bySpdCtrlMd = bySpdCtrlMdBak;
@@ -939,7 +939,7 @@ namespace TelviLix
             else
             {
                 Byte bySpdCtrlMd = m_sMotorParamCfg.m_sOhterCfg.bySpdCtrlMd;
-                if (bySpdCtrlMd != 0x2)
+                if (bySpdCtrlMd != SpdCtrlM_I2C)
                 {
                     MessageBoxResult iRetMsg = MessageBox.Show("Please stop motor first and try again.", "Warning", MessageBoxButton.OK, MessageBoxImage.Exclamation, MessageBoxResult.OK);
                     return iRet;

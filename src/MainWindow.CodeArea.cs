@@ -82,7 +82,7 @@ namespace TelviLix
             }
 
             UInt16 wCalCrc = 0;
-            UInt16 wCrcIni = 0xffff;
+            UInt16 wCrcIni = CRC_SEED;
             // The CRC covers 66 bytes: the 54 register bytes plus 12 bytes that the clear above
             // leaves at zero. m_byEfuseArr must be at least 66 long.
             wCalCrc = crc16(m_byEfuseArr, 0, byEfuseByteTotalCnt + 12, wCrcIni);
@@ -492,7 +492,7 @@ namespace TelviLix
             float fWOutMaxVal = (float)(wFator1 * wWOutMaxVal);
             if (bl)
             {
-                if (m_byChipType == 2 && m_i16SensorMode == 1)
+                if (m_byChipType == 2 && m_i16SensorMode == (short)enMotoTypeSel.sen_hall)
                 {
                     // Speed-control mode 0 shows volts: the percent is scaled by 4.5 * 10 / 7. A
                     // slider at 128 gives 100 %, which shows as 6.43. Which combo is read depends
@@ -509,7 +509,7 @@ namespace TelviLix
                         txbBlk.Text = string.Format("{0:F2}", fWOutMaxVal);
                     }
                 }
-                else if ((m_byChipType == 2 || m_byChipType == 0) && m_i16SensorMode == 2)
+                else if ((m_byChipType == 2 || m_byChipType == 0) && m_i16SensorMode == (short)enMotoTypeSel.sen_foc)
                 {
                     if (comboBox_SpdCtrlMD2.SelectedIndex == 0)
                     {
@@ -724,18 +724,18 @@ namespace TelviLix
             byMode = (byte)this.comboBox_ContrlMode.SelectedIndex;
             m_sMotorParamCfg.m_sStartCfg.byControlMode = byMode;
             // For chip type 1 with sensor mode 1, the second entry means control mode 2, not 1.
-            if (m_byChipType == 1 && m_i16SensorMode == 1)
+            if (m_byChipType == 1 && m_i16SensorMode == (short)enMotoTypeSel.sen_hall)
             {
                 if (comboBox_ContrlMode.SelectedIndex == 1)
                 {
 
-                    m_sMotorParamCfg.m_sStartCfg.byControlMode = 2;
+                    m_sMotorParamCfg.m_sStartCfg.byControlMode = Speed_LOOP;
                 }
             }
             this.HandleSpdCtrlShow(m_sMotorParamCfg.m_sOhterCfg.bySpdCtrlMd);
             byte byUserMode = m_sMotorParamCfg.m_sStartCfg.byControlMode;
             this.HandleCurveCfgSpeedDisplay(byUserMode);
-            if (m_i16SensorMode == 2 || m_i16SensorMode == 0)
+            if (m_i16SensorMode == (short)enMotoTypeSel.sen_foc || m_i16SensorMode == (short)enMotoTypeSel.sen_bldc)
             {
                 if (inOpenMode==false)
                 {
@@ -787,7 +787,7 @@ namespace TelviLix
             ushort wFactor;
             // Both branches refresh the same text, because HandleTxtBlkCurveDisplay itself picks
             // volts or percent. Only the unit labels differ.
-            if (byTmp == 0)
+            if (byTmp == SpdCtrlM_Anolog)
             {
 
                 wWOutMaxVal = (ushort)this.slider_XON.Value;
@@ -878,11 +878,11 @@ namespace TelviLix
             string strsPWMOutFreq = "";
             string strsOutFreq = "";
             byte byTmp = m_sMotorParamCfg.m_sStartCfg.byControlMode;
-            if (bySpdCtrlMd == 0 || bySpdCtrlMd == 1)
+            if (bySpdCtrlMd == SpdCtrlM_Anolog || bySpdCtrlMd == SpdCtrlM_DIGITAL)
             {
                 // These chip type and sensor mode pairs use the "_1" set of hysteresis buttons.
                 // All other pairs use the plain set.
-                if ((m_i16SensorMode == 1 && m_byChipType == 2) || (m_i16SensorMode == 2 && m_byChipType == 2) || (m_i16SensorMode == 2 && m_byChipType == 0) )
+                if ((m_i16SensorMode == (short)enMotoTypeSel.sen_hall && m_byChipType == 2) || (m_i16SensorMode == (short)enMotoTypeSel.sen_foc && m_byChipType == 2) || (m_i16SensorMode == (short)enMotoTypeSel.sen_foc && m_byChipType == 0) )
                 {
                     radioButton_PwmOnOffhys0_1.Content = "0.8%";
                     radioButton_PwmOnOffhys1_1.Content = "1.6%";
@@ -905,7 +905,7 @@ namespace TelviLix
             // the PWM labels of 0.8 % / 0.1 % set in the else branch.
             if (bySpdCtrlMd == 3)
             {
-                if ((m_i16SensorMode == 1 && m_byChipType == 2) || (m_i16SensorMode == 2 && m_byChipType == 2) || (m_i16SensorMode == 2 && m_byChipType == 0))
+                if ((m_i16SensorMode == (short)enMotoTypeSel.sen_hall && m_byChipType == 2) || (m_i16SensorMode == (short)enMotoTypeSel.sen_foc && m_byChipType == 2) || (m_i16SensorMode == (short)enMotoTypeSel.sen_foc && m_byChipType == 0))
                 {
                     radioButton_PwmOnOffhys0_1.Content = "8 Hz";
                     radioButton_PwmOnOffhys1_1.Content = "20 Hz";
@@ -923,7 +923,7 @@ namespace TelviLix
             {
                 radioBtn_MotorDirDis.IsEnabled = true;
                 radioBtn_MotorDirEn.IsEnabled = true;                
-                if ((m_i16SensorMode == 1 && m_byChipType == 2) || (m_i16SensorMode == 2 && m_byChipType == 2) || (m_i16SensorMode == 2 && m_byChipType == 0))
+                if ((m_i16SensorMode == (short)enMotoTypeSel.sen_hall && m_byChipType == 2) || (m_i16SensorMode == (short)enMotoTypeSel.sen_foc && m_byChipType == 2) || (m_i16SensorMode == (short)enMotoTypeSel.sen_foc && m_byChipType == 0))
                 {
                     radioButton_PwmOnOffhys0_1.Content = "0.8%";
                     radioButton_PwmOnOffhys1_1.Content = "0.1%";
@@ -939,19 +939,19 @@ namespace TelviLix
 
             // Control modes 0..3 label the output as duty, current, speed or power. Any other
             // value leaves the label empty.
-            if (byTmp == 0)
+            if (byTmp == Voltage_LOOP)
             {
                 strsOutFreq = "OutDuty:";
             }
-            else if (byTmp == 1)
+            else if (byTmp == Current_LOOP)
             {
                 strsOutFreq = "CUR:";
             }
-            else if (byTmp == 2)
+            else if (byTmp == Speed_LOOP)
             {
                 strsOutFreq = "RPM:";
             }
-            else if (byTmp == 3)
+            else if (byTmp == Power_LOOP)
             {
                 strsOutFreq = "POWER:";
             }

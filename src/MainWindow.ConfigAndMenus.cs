@@ -25,7 +25,7 @@ namespace TelviLix
 
             // Only an FS9336A in sensor mode 1 keeps the loaded FgPu value, shown on the "_1"
             // buttons. Every other combination forces FgPu to 0.
-            if (m_byChipType == (byte)CircuitType.eCT_Fs9336A && m_i16SensorMode == 1)
+            if (m_byChipType == (byte)CircuitType.eCT_Fs9336A && m_i16SensorMode == (short)enMotoTypeSel.sen_hall)
             {
                 if (m_paramClass.FgPu == 0) radioBtn_FgPu0_1.IsChecked = true;
                 else radioBtn_FgPu1_1.IsChecked = true;
@@ -811,11 +811,11 @@ namespace TelviLix
             // The text comes from a resource keyed by mode and circuit number, such as
             // "SensorCircuitType3". FindResource throws if that key is missing. Mode 0 and unknown
             // modes return an empty string.
-            if (sensorMode == 1)
+            if (sensorMode == (short)enMotoTypeSel.sen_hall)
             {
                 strText = (string)this.FindResource("SensorCircuitType" + CircuitType.ToString());
             }
-            else if(sensorMode == 2)
+            else if(sensorMode == (short)enMotoTypeSel.sen_foc)
             {
                 if (ChipType == 0) // FT8161S
                     strText = (string)this.FindResource("SensorlessCircuitType" + CircuitType.ToString());
@@ -846,7 +846,7 @@ namespace TelviLix
             }
             ctype = ChipType;
             // In mode 0 every limit and protection row is shown, stacked in grid rows 6 to 18.
-            if (sensorMode == 0)
+            if (sensorMode == (short)enMotoTypeSel.sen_bldc)
             {
                 label_LimitEn.Visibility = Visibility.Visible;
                 com_LimitEn.Visibility = Visibility.Visible;
@@ -927,11 +927,11 @@ namespace TelviLix
 
                 }
             }
-            else if (sensorMode == 1)
+            else if (sensorMode == (short)enMotoTypeSel.sen_hall)
             {
                 ParamDisplayInSensorMode(ctype, CircuitType);
             }
-            else if (sensorMode == 2)
+            else if (sensorMode == (short)enMotoTypeSel.sen_foc)
             {
                 ParamDisplayInSensorlessMode(ctype, CircuitType);
             }

@@ -65,19 +65,19 @@ namespace TelviLix
             float fMin, fMax;
             string strYUnit;
             // Same output per mode as gridCLCurve_MouseMove: 0 duty, 1 current, 3 power, else speed.
-            if (byCtrlMode == 0)
+            if (byCtrlMode == Voltage_LOOP)
             {
                 fMin = sCurve.fMinSpeedVol;
                 fMax = sCurve.fMaxSpeedVol;
                 strYUnit = "%";
             }
-            else if (byCtrlMode == 1)
+            else if (byCtrlMode == Current_LOOP)
             {
                 fMin = sCurve.fMinCurrent;
                 fMax = sCurve.fMaxCurrent;
                 strYUnit = "A";
             }
-            else if (byCtrlMode == 3)
+            else if (byCtrlMode == Power_LOOP)
             {
                 fMin = sCurve.fMinPower;
                 fMax = sCurve.fMaxPower;
@@ -93,9 +93,9 @@ namespace TelviLix
             // Input scale chosen as in HandleTxtBlkCurveDisplay: speed-control index 0 is volts,
             // 100 % being 4.5 * 10 / 7 V. A slider step is 50/64 = 25/32 %.
             int iSpdCtrlMd;
-            if (m_byChipType == 2 && m_i16SensorMode == 1)
+            if (m_byChipType == 2 && m_i16SensorMode == (short)enMotoTypeSel.sen_hall)
                 iSpdCtrlMd = comboBox_SpdCtrlMD1.SelectedIndex;
-            else if ((m_byChipType == 2 || m_byChipType == 0) && m_i16SensorMode == 2)
+            else if ((m_byChipType == 2 || m_byChipType == 0) && m_i16SensorMode == (short)enMotoTypeSel.sen_foc)
                 iSpdCtrlMd = comboBox_SpdCtrlMD2.SelectedIndex;
             else
                 iSpdCtrlMd = comboBox_SpdCtrlMD.SelectedIndex;
@@ -106,7 +106,7 @@ namespace TelviLix
             float fXFull = 100 * fScale;
 
             float[] afX, afY;
-            if ((byCtrlMode == 0) || (m_sMotorParamCfg.m_sOhterCfg.byPwmOffDis == 1))
+            if ((byCtrlMode == Voltage_LOOP) || (m_sMotorParamCfg.m_sOhterCfg.byPwmOffDis == 1))
             {
                 afX = new float[MAX_VOL_CNT] { 0, fXOn, fXOn, fXMax, fXFull };
                 afY = new float[MAX_VOL_CNT] { 0, 0, fMin, fMax, fMax };
@@ -177,7 +177,7 @@ namespace TelviLix
             float flCurveWidthMax = flXMax;
             float flCurveHeightMax = flYMax;
 
-            if ((bySpdCtrlMode == 0) || (byRevEn == 1))
+            if ((bySpdCtrlMode == Voltage_LOOP) || (byRevEn == 1))
                 wCurveAxisY = 5;
             else
                 wCurveAxisY = 6;
@@ -195,7 +195,7 @@ namespace TelviLix
             string lblPwmOut = "";
             string lblCurveOut = "";
 
-            if (bySpdCtrlMode == 0)
+            if (bySpdCtrlMode == Voltage_LOOP)
             {
                 // In mode 0 the usable width follows flCurveWidthMax. The other modes use fixed
                 // right edges of 299 and 433. If flCurveWidthMax is 50, only X = 50 is accepted
@@ -208,7 +208,7 @@ namespace TelviLix
                     // chip 0 or 2 uses comboBox_SpdCtrlMD2. Everything else uses
                     // comboBox_SpdCtrlMD. Index 0 means a volt scale, any other index a percent
                     // scale.
-                    if ((m_i16SensorMode == 1) && (m_byChipType == 2))
+                    if ((m_i16SensorMode == (short)enMotoTypeSel.sen_hall) && (m_byChipType == 2))
                     {
                         if (comboBox_SpdCtrlMD1.SelectedIndex == 0)
                         {
@@ -224,7 +224,7 @@ namespace TelviLix
                             wMouseX = wMouseX * 100;
                         }
                     }
-                    else if (((m_i16SensorMode == 2) && (m_byChipType == 0)) || ((m_i16SensorMode == 2) && (m_byChipType == 2)))
+                    else if (((m_i16SensorMode == (short)enMotoTypeSel.sen_foc) && (m_byChipType == 0)) || ((m_i16SensorMode == (short)enMotoTypeSel.sen_foc) && (m_byChipType == 2)))
                     {
                         if (comboBox_SpdCtrlMD2.SelectedIndex == 0)
                         {
@@ -280,14 +280,14 @@ namespace TelviLix
                 {
                     // The unit suffix follows the same combo box choice as the X scale above: " V"
                     // for index 0, " %" otherwise.
-                    if ((m_i16SensorMode == 1) && (m_byChipType == 2))
+                    if ((m_i16SensorMode == (short)enMotoTypeSel.sen_hall) && (m_byChipType == 2))
                     {
                         if (comboBox_SpdCtrlMD1.SelectedIndex == 0)
                             lblPwmPercent = "PWM: " + lblPwmPercent + " V";
                         else
                             lblPwmPercent = "PWM: " + lblPwmPercent + " %";
                     }
-                    else if (((m_i16SensorMode == 2) && (m_byChipType == 0)) || ((m_i16SensorMode == 2) && (m_byChipType == 2)))
+                    else if (((m_i16SensorMode == (short)enMotoTypeSel.sen_foc) && (m_byChipType == 0)) || ((m_i16SensorMode == (short)enMotoTypeSel.sen_foc) && (m_byChipType == 2)))
                     {
                         if (comboBox_SpdCtrlMD2.SelectedIndex == 0)
                             lblPwmPercent = "PWM: " + lblPwmPercent + " V";
@@ -305,13 +305,13 @@ namespace TelviLix
                 // When the mouse is outside the curve this reads "OutDuty: NC %".
                 lblCurveOut = "OutDuty: " + lblYValue + " %";
             }
-            else if (bySpdCtrlMode == 1)
+            else if (bySpdCtrlMode == Current_LOOP)
             {
                 // Picks the volt scale if any clause holds. Index 0 on comboBox_SpdCtrlMD selects
                 // it on its own, whatever the sensor mode and chip type.
                 if ((comboBox_SpdCtrlMD.SelectedIndex == 0) ||
-                    ((m_i16SensorMode == 1) && (m_byChipType == 2) && (comboBox_SpdCtrlMD1.SelectedIndex == 0)) ||
-                    ((m_i16SensorMode == 2) && ((m_byChipType == 0) || (m_byChipType == 2)) && (comboBox_SpdCtrlMD2.SelectedIndex == 0))
+                    ((m_i16SensorMode == (short)enMotoTypeSel.sen_hall) && (m_byChipType == 2) && (comboBox_SpdCtrlMD1.SelectedIndex == 0)) ||
+                    ((m_i16SensorMode == (short)enMotoTypeSel.sen_foc) && ((m_byChipType == 0) || (m_byChipType == 2)) && (comboBox_SpdCtrlMD2.SelectedIndex == 0))
                    )
                 {
                     // The volt scale spans a fixed 248 pixels from X = 50. For example, X = 174
@@ -341,7 +341,7 @@ namespace TelviLix
                         lblPwmPercent = "NC";
                         lblYValue = "NC";
 
-                        if (bySpdCtrlMode == 1)
+                        if (bySpdCtrlMode == Current_LOOP)
                         {
                             lblCurveOut = "CUR: " + lblYValue;
                         }
@@ -353,14 +353,14 @@ namespace TelviLix
                     }
                     else
                     {
-                        if ((m_i16SensorMode == 1) && (m_byChipType == 2))
+                        if ((m_i16SensorMode == (short)enMotoTypeSel.sen_hall) && (m_byChipType == 2))
                         {
                             if (comboBox_SpdCtrlMD1.SelectedIndex == 0)
                                 lblPwmPercent = "PWM: " + lblPwmPercent + " V";
                             else
                                 lblPwmPercent = "PWM: " + lblPwmPercent + " %";
                         }
-                        else if (((m_i16SensorMode == 2) && (m_byChipType == 0)) || ((m_i16SensorMode == 2) && (m_byChipType == 2)))
+                        else if (((m_i16SensorMode == (short)enMotoTypeSel.sen_foc) && (m_byChipType == 0)) || ((m_i16SensorMode == (short)enMotoTypeSel.sen_foc) && (m_byChipType == 2)))
                         {
                             if (comboBox_SpdCtrlMD2.SelectedIndex == 0)
                                 lblPwmPercent = "PWM: " + lblPwmPercent + " V";
@@ -401,7 +401,7 @@ namespace TelviLix
                         lblPwmPercent = "NC";
                         lblYValue = "NC";
 
-                        if (bySpdCtrlMode == 1)
+                        if (bySpdCtrlMode == Current_LOOP)
                         {
                             lblCurveOut = "CUR: " + lblYValue;
                         }
@@ -413,14 +413,14 @@ namespace TelviLix
                     }
                     else
                     {
-                        if ((m_i16SensorMode == 1) && (m_byChipType == 2))
+                        if ((m_i16SensorMode == (short)enMotoTypeSel.sen_hall) && (m_byChipType == 2))
                         {
                             if (comboBox_SpdCtrlMD1.SelectedIndex == 0)
                                 lblPwmPercent = "PWM: " + lblPwmPercent + " V";
                             else
                                 lblPwmPercent = "PWM: " + lblPwmPercent + " %";
                         }
-                        else if (((m_i16SensorMode == 2) && (m_byChipType == 0)) || ((m_i16SensorMode == 2) && (m_byChipType == 2)))
+                        else if (((m_i16SensorMode == (short)enMotoTypeSel.sen_foc) && (m_byChipType == 0)) || ((m_i16SensorMode == (short)enMotoTypeSel.sen_foc) && (m_byChipType == 2)))
                         {
                             if (comboBox_SpdCtrlMD2.SelectedIndex == 0)
                                 lblPwmPercent = "PWM: " + lblPwmPercent + " V";
@@ -437,11 +437,11 @@ namespace TelviLix
                     }
                 }
             }
-            else if (bySpdCtrlMode == 3)
+            else if (bySpdCtrlMode == Power_LOOP)
             {
                 if ((comboBox_SpdCtrlMD.SelectedIndex == 0) ||
-                    ((m_i16SensorMode == 1) && (m_byChipType == 2) && (comboBox_SpdCtrlMD1.SelectedIndex == 0)) ||
-                    ((m_i16SensorMode == 2) && ((m_byChipType == 0) || (m_byChipType == 2)) && (comboBox_SpdCtrlMD2.SelectedIndex == 0))
+                    ((m_i16SensorMode == (short)enMotoTypeSel.sen_hall) && (m_byChipType == 2) && (comboBox_SpdCtrlMD1.SelectedIndex == 0)) ||
+                    ((m_i16SensorMode == (short)enMotoTypeSel.sen_foc) && ((m_byChipType == 0) || (m_byChipType == 2)) && (comboBox_SpdCtrlMD2.SelectedIndex == 0))
                    )
                 {
                     if ((wMouseX >= 50) && (wMouseX <= 299))
@@ -468,7 +468,7 @@ namespace TelviLix
                         lblPwmPercent = "NC";
                         lblYValue = "NC";
 
-                        if (bySpdCtrlMode == 3)
+                        if (bySpdCtrlMode == Power_LOOP)
                         {
                             // The out-of-range power label has no " W" suffix.
                             lblCurveOut = "POWER: " + lblYValue;
@@ -481,14 +481,14 @@ namespace TelviLix
                     }
                     else
                     {
-                        if ((m_i16SensorMode == 1) && (m_byChipType == 2))
+                        if ((m_i16SensorMode == (short)enMotoTypeSel.sen_hall) && (m_byChipType == 2))
                         {
                             if (comboBox_SpdCtrlMD1.SelectedIndex == 0)
                                 lblPwmPercent = "PWM: " + lblPwmPercent + " V";
                             else
                                 lblPwmPercent = "PWM: " + lblPwmPercent + " %";
                         }
-                        else if (((m_i16SensorMode == 2) && (m_byChipType == 0)) || ((m_i16SensorMode == 2) && (m_byChipType == 2)))
+                        else if (((m_i16SensorMode == (short)enMotoTypeSel.sen_foc) && (m_byChipType == 0)) || ((m_i16SensorMode == (short)enMotoTypeSel.sen_foc) && (m_byChipType == 2)))
                         {
                             if (comboBox_SpdCtrlMD2.SelectedIndex == 0)
                                 lblPwmPercent = "PWM: " + lblPwmPercent + " V";
@@ -527,7 +527,7 @@ namespace TelviLix
                         lblPwmPercent = "NC";
                         lblYValue = "NC";
 
-                        if (bySpdCtrlMode == 3)
+                        if (bySpdCtrlMode == Power_LOOP)
                         {
                             lblCurveOut = "POWER: " + lblYValue;
                         }
@@ -539,14 +539,14 @@ namespace TelviLix
                     }
                     else
                     {
-                        if ((m_i16SensorMode == 1) && (m_byChipType == 2))
+                        if ((m_i16SensorMode == (short)enMotoTypeSel.sen_hall) && (m_byChipType == 2))
                         {
                             if (comboBox_SpdCtrlMD1.SelectedIndex == 0)
                                 lblPwmPercent = "PWM: " + lblPwmPercent + " V";
                             else
                                 lblPwmPercent = "PWM: " + lblPwmPercent + " %";
                         }
-                        else if (((m_i16SensorMode == 2) && (m_byChipType == 0)) || ((m_i16SensorMode == 2) && (m_byChipType == 2)))
+                        else if (((m_i16SensorMode == (short)enMotoTypeSel.sen_foc) && (m_byChipType == 0)) || ((m_i16SensorMode == (short)enMotoTypeSel.sen_foc) && (m_byChipType == 2)))
                         {
                             if (comboBox_SpdCtrlMD2.SelectedIndex == 0)
                                 lblPwmPercent = "PWM: " + lblPwmPercent + " V";
@@ -568,8 +568,8 @@ namespace TelviLix
                 // This branch covers mode 2 and also any mode value other than 0, 1 and 3. In
                 // range it always labels the output as RPM.
                 if ((comboBox_SpdCtrlMD.SelectedIndex == 0) ||
-                    ((m_i16SensorMode == 1) && (m_byChipType == 2) && (comboBox_SpdCtrlMD1.SelectedIndex == 0)) ||
-                    ((m_i16SensorMode == 2) && ((m_byChipType == 0) || (m_byChipType == 2)) && (comboBox_SpdCtrlMD2.SelectedIndex == 0))
+                    ((m_i16SensorMode == (short)enMotoTypeSel.sen_hall) && (m_byChipType == 2) && (comboBox_SpdCtrlMD1.SelectedIndex == 0)) ||
+                    ((m_i16SensorMode == (short)enMotoTypeSel.sen_foc) && ((m_byChipType == 0) || (m_byChipType == 2)) && (comboBox_SpdCtrlMD2.SelectedIndex == 0))
                    )
                 {
                     if ((wMouseX >= 50) && (wMouseX <= 299))
@@ -597,7 +597,7 @@ namespace TelviLix
 
                         // Out of range, only mode 2 sets the RPM label. Other mode values leave
                         // the output label empty.
-                        if (bySpdCtrlMode == 2)
+                        if (bySpdCtrlMode == Speed_LOOP)
                         {
                             lblCurveOut = "RPM: " + lblYValue;
                         }
@@ -609,14 +609,14 @@ namespace TelviLix
                     }
                     else
                     {
-                        if ((m_i16SensorMode == 1) && (m_byChipType == 2))
+                        if ((m_i16SensorMode == (short)enMotoTypeSel.sen_hall) && (m_byChipType == 2))
                         {
                             if (comboBox_SpdCtrlMD1.SelectedIndex == 0)
                                 lblPwmPercent = "PWM: " + lblPwmPercent + " V";
                             else
                                 lblPwmPercent = "PWM: " + lblPwmPercent + " %";
                         }
-                        else if (((m_i16SensorMode == 2) && (m_byChipType == 0)) || ((m_i16SensorMode == 2) && (m_byChipType == 2)))
+                        else if (((m_i16SensorMode == (short)enMotoTypeSel.sen_foc) && (m_byChipType == 0)) || ((m_i16SensorMode == (short)enMotoTypeSel.sen_foc) && (m_byChipType == 2)))
                         {
                             if (comboBox_SpdCtrlMD2.SelectedIndex == 0)
                                 lblPwmPercent = "PWM: " + lblPwmPercent + " V";
@@ -655,7 +655,7 @@ namespace TelviLix
                         lblPwmPercent = "NC";
                         lblYValue = "NC";
 
-                        if (bySpdCtrlMode == 2)
+                        if (bySpdCtrlMode == Speed_LOOP)
                         {
                             lblCurveOut = "RPM: " + lblYValue;
                         }
@@ -667,14 +667,14 @@ namespace TelviLix
                     }
                     else
                     {
-                        if ((m_i16SensorMode == 1) && (m_byChipType == 2))
+                        if ((m_i16SensorMode == (short)enMotoTypeSel.sen_hall) && (m_byChipType == 2))
                         {
                             if (comboBox_SpdCtrlMD1.SelectedIndex == 0)
                                 lblPwmPercent = "PWM: " + lblPwmPercent + " V";
                             else
                                 lblPwmPercent = "PWM: " + lblPwmPercent + " %";
                         }
-                        else if (((m_i16SensorMode == 2) && (m_byChipType == 0)) || ((m_i16SensorMode == 2) && (m_byChipType == 2)))
+                        else if (((m_i16SensorMode == (short)enMotoTypeSel.sen_foc) && (m_byChipType == 0)) || ((m_i16SensorMode == (short)enMotoTypeSel.sen_foc) && (m_byChipType == 2)))
                         {
                             if (comboBox_SpdCtrlMD2.SelectedIndex == 0)
                                 lblPwmPercent = "PWM: " + lblPwmPercent + " V";
@@ -906,7 +906,7 @@ namespace TelviLix
             uint wMaxPercent = (uint)(m_fMotorSpeedBase / 2);
             String strTxt = textBox_MinSpeed.Text;
 
-            if (byClosedLoopMode == 0)
+            if (byClosedLoopMode == Voltage_LOOP)
             {
                 float fValue = 0;
                 // The duty minimum is capped at 50, against 100 for the maximum field.
@@ -941,7 +941,7 @@ namespace TelviLix
                 else
                     m_sMotorParamCfg.m_sTargetSpdCurve.fMinSpeedVol = fValue;
             }
-            else if (byClosedLoopMode == 1)
+            else if (byClosedLoopMode == Current_LOOP)
             {
                 float fValue = 0;
                 try
@@ -964,7 +964,7 @@ namespace TelviLix
                 else
                     m_sMotorParamCfg.m_sTargetSpdCurve.fMinCurrent = fValue;
             }
-            else if (byClosedLoopMode == 2)
+            else if (byClosedLoopMode == Speed_LOOP)
             {
                 uint wValue = 0;
                 try
@@ -1082,7 +1082,7 @@ namespace TelviLix
             uint wMaxPercent = (uint)m_fMotorSpeedBase;
             String strTxt = textBox_MaxSpeed.Text;
 
-            if (byClosedLoopMode == 0)
+            if (byClosedLoopMode == Voltage_LOOP)
             {
                 float fValue = 0;
                 // The duty maximum is capped at 100.
@@ -1113,7 +1113,7 @@ namespace TelviLix
                 else
                     m_sMotorParamCfg.m_sTargetSpdCurve.fMaxSpeedVol = fValue;
             }
-            else if (byClosedLoopMode == 1)
+            else if (byClosedLoopMode == Current_LOOP)
             {
                 float fValue = 0;
                 try
@@ -1136,7 +1136,7 @@ namespace TelviLix
                 else
                     m_sMotorParamCfg.m_sTargetSpdCurve.fMaxCurrent = fValue;
             }
-            else if (byClosedLoopMode == 2)
+            else if (byClosedLoopMode == Speed_LOOP)
             {
                 uint wValue = 0;
                 try

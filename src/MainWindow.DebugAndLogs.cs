@@ -554,7 +554,7 @@ namespace TelviLix
         private void LimitModEnanle()
         {
             // Applies only in sensor mode 1. Other modes leave ITripRe and ItripSrc unchanged.
-            if (this.m_i16SensorMode == 1)
+            if (this.m_i16SensorMode == (short)enMotoTypeSel.sen_hall)
             {
                 // IsChecked != false also counts an indeterminate (null) button as checked.
                 bool bLimitModSet = this.radioBtn_LimitMod1.IsChecked != false

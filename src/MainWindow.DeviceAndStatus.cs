@@ -588,8 +588,8 @@ namespace TelviLix
 
             DllDebuggerAPI.S_PreReg s_RegisterInfo;
             s_RegisterInfo = new DllDebuggerAPI.S_PreReg();
-            s_RegisterInfo.adwRegAdd = new uint[384];
-            s_RegisterInfo.adwRegVal = new uint[384];
+            s_RegisterInfo.adwRegAdd = new uint[DllDebuggerAPI.USB_GPLB32_PREREG_MAX_NUM];
+            s_RegisterInfo.adwRegVal = new uint[DllDebuggerAPI.USB_GPLB32_PREREG_MAX_NUM];
 
             ClearStatusReg();
 

@@ -413,7 +413,7 @@ namespace TelviLix
 
             label_LimitITripCalcul.Content = Convert.ToString(CalculateLimitITripVolt((byte)LimitITrip)) + " %";
 
-            if (m_i16SensorMode == 2 && radioBtn_LimitMod3.IsChecked == true)
+            if (m_i16SensorMode == (short)enMotoTypeSel.sen_foc && radioBtn_LimitMod3.IsChecked == true)
             {
                 if (com_LimitEn.SelectedIndex == 1)
                 {
@@ -428,7 +428,7 @@ namespace TelviLix
             // The limit-mode radio buttons are derived from the current control states rather than
             // stored here. Sensor mode 2 decides only Mod3 and Mod4, and other modes decide only
             // Mod1 to Mod3.
-            if (m_i16SensorMode == 2)
+            if (m_i16SensorMode == (short)enMotoTypeSel.sen_foc)
             {
                 if (comboBox_ContrlMode.SelectedIndex != 3 && Convert.ToBoolean(radioBtn_IripRe1.IsChecked) == true && slider_LimitITrip.Value != 0 && Convert.ToBoolean(radioBtn_ItripSrc0.IsChecked) == true && slider_LcpDa.Value == 63)
                 {
@@ -512,7 +512,7 @@ namespace TelviLix
 
         public void CalculationHallModelSelectedResult(byte byHallMd)
         {
-            if (m_byChipType == 1 && m_i16SensorMode == 1)
+            if (m_byChipType == 1 && m_i16SensorMode == (short)enMotoTypeSel.sen_hall)
             {
                 byte byValue = 0;
                 switch (m_byCircuitType)
@@ -869,7 +869,7 @@ namespace TelviLix
 
                 // With sensor mode 2, limit mode 3 and OCP mode 0, the range narrows to 0 to 29. A
                 // value that fails both checks shows two messages.
-                if(m_i16SensorMode == 2 && radioBtn_LimitMod3.IsChecked == true)
+                if(m_i16SensorMode == (short)enMotoTypeSel.sen_foc && radioBtn_LimitMod3.IsChecked == true)
                 {
                     if(radioBtn_OcpMod0.IsChecked == true)
                     {

@@ -586,7 +586,7 @@ namespace TelviLix
         private void HallFgMdParamFixed(byte selectedIndex)
         {
             //SMP固定恒差分时才有效
-            if (!(m_byChipType == 1 && m_i16SensorMode == 1))
+            if (!(m_byChipType == 1 && m_i16SensorMode == (short)enMotoTypeSel.sen_hall))
             {
                 return;
             }
@@ -647,8 +647,8 @@ namespace TelviLix
 
             bool boolRet;
 
-            stWriteData.adwRegAdd = new UInt32[384];
-            stWriteData.adwRegVal = new UInt32[384];
+            stWriteData.adwRegAdd = new UInt32[DllDebuggerAPI.USB_GPLB32_PREREG_MAX_NUM];
+            stWriteData.adwRegVal = new UInt32[DllDebuggerAPI.USB_GPLB32_PREREG_MAX_NUM];
 
             byte byAddLen = 0x02;//2字节有效
             byte byRzLen = 0x31;//3Byte反转
@@ -771,7 +771,7 @@ namespace TelviLix
             }
             else if (m_byChipType == (byte)EnumFunType.FunTypeB)
             {
-                if (m_i16SensorMode != 0 && m_i16SensorMode != 1)
+                if (m_i16SensorMode != (short)enMotoTypeSel.sen_bldc && m_i16SensorMode != (short)enMotoTypeSel.sen_hall)
                 {
                     // The first two circuit types are matched by enum value and the third by the
                     // literal 2. Any other circuit type leaves strPath empty.
@@ -810,7 +810,7 @@ namespace TelviLix
             {
                 // For FunTypeC, the hall file needs sensor mode 1 with circuit 1. The sensorless
                 // file needs any other nonzero mode with circuit 0.
-                if (m_i16SensorMode == 1)
+                if (m_i16SensorMode == (short)enMotoTypeSel.sen_hall)
                 {
                     if (m_byCircuitType == 1)
                     {
@@ -821,7 +821,7 @@ namespace TelviLix
                         }
                     }
                 }
-                else if (m_i16SensorMode != 0)
+                else if (m_i16SensorMode != (short)enMotoTypeSel.sen_bldc)
                 {
                     if (m_byCircuitType == 0)
                     {

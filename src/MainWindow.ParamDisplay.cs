@@ -201,7 +201,7 @@ namespace TelviLix {
             // in this list therefore means "Cfg_RunControlMode2". A stored value of 2 or more
             // falls back to index 0.
             if (((this.m_byChipType == 1) 
-                        && (this.m_i16SensorMode == 1))) {
+                        && (this.m_i16SensorMode == (short)enMotoTypeSel.sen_hall))) {
                 
                 this.comboBox_ContrlMode.Items.Add(((string)(this.FindResource("Cfg_RunControlMode0"))));
                 this.comboBox_ContrlMode.Items.Add(((string)(this.FindResource("Cfg_RunControlMode2"))));
@@ -382,7 +382,7 @@ namespace TelviLix {
             // only two entries. Every other combination uses the unsuffixed set, whose RSD mode
             // list has four entries.
             if (((this.m_byChipType == 2) 
-                        && (this.m_i16SensorMode == 1))) {
+                        && (this.m_i16SensorMode == (short)enMotoTypeSel.sen_hall))) {
                 
                 this.comboBox_RSDMode1.Items.Add(((string)(this.FindResource("Cfg_WindRSDMode0"))));
                 this.comboBox_RSDMode1.Items.Add(((string)(this.FindResource("Cfg_WindRSDMode1"))));
@@ -557,7 +557,7 @@ namespace TelviLix {
                 // Sensor mode 2 on chip type 0 or 2 fills the "...2" speed-control combos. It
                 // still sets the "_1" hysteresis and quick-start buttons shared with the
                 // chip-2/sensor-1 layout.
-                if (((this.m_i16SensorMode == 2) 
+                if (((this.m_i16SensorMode == (short)enMotoTypeSel.sen_foc) 
                             && ((this.m_byChipType == 0) 
                             || (this.m_byChipType == 2)))) {
                     
@@ -1112,7 +1112,7 @@ namespace TelviLix {
 
             // The hysteresis buttons hold byPwmOnoffhysClk in speed control mode 3.
             bool bHysClk = (m_sMotorParamCfg.m_sOhterCfg.bySpdCtrlMd == 3);
-            if (m_byChipType == 2 && m_i16SensorMode == 1)
+            if (m_byChipType == 2 && m_i16SensorMode == (short)enMotoTypeSel.sen_hall)
             {
                 ComboToValue(comboBox_RSDMode1, ref m_sMotorParamCfg.m_sWindHandleCfg.byRsdMode);
                 RadioToValue(ref m_sMotorParamCfg.m_sWindHandleCfg.byForwardStaSpeed, radioBtn_ForwardStaSpeed1_1x, radioBtn_ForwardStaSpeed1_2x, radioBtn_ForwardStaSpeed1_4x, radioBtn_ForwardStaSpeed1_8x);
@@ -1130,7 +1130,7 @@ namespace TelviLix {
                 ComboToValue(comboBox_RSDMode, ref m_sMotorParamCfg.m_sWindHandleCfg.byRsdMode);
                 RadioToValue(ref m_sMotorParamCfg.m_sWindHandleCfg.byForwardStaSpeed, radioBtn_ForwardStaSpeed_1x, radioBtn_ForwardStaSpeed_2x, radioBtn_ForwardStaSpeed_4x, radioBtn_ForwardStaSpeed_8x);
                 m_sMotorParamCfg.m_sWindHandleCfg.byRevBrakeSpeed = (byte)slider_ReverseBrakeSpeed.Value;
-                if (m_i16SensorMode == 2 && (m_byChipType == 0 || m_byChipType == 2))
+                if (m_i16SensorMode == (short)enMotoTypeSel.sen_foc && (m_byChipType == 0 || m_byChipType == 2))
                 {
                     ComboToValue(comboBox_SpeedVSet2, ref m_sMotorParamCfg.m_sExtendCfg.bySpeedVSet);
                     if (bHysClk)

@@ -35,7 +35,7 @@ namespace TelviLix
             {
                 // Chip type 0x02 in sensor mode 1 writes to the second text block, and the other
                 // block keeps its old text.
-                if((0x02 == m_byChipType)&&(1 == m_i16SensorMode))
+                if((0x02 == m_byChipType)&&((short)enMotoTypeSel.sen_hall == m_i16SensorMode))
                 {
                       textBlock_ReverseBrakeSpeed1.Text = "Brake";
                 }
@@ -46,7 +46,7 @@ namespace TelviLix
             }
             else
             {
-                if((0x02 == m_byChipType)&&(1 == m_i16SensorMode))
+                if((0x02 == m_byChipType)&&((short)enMotoTypeSel.sen_hall == m_i16SensorMode))
                 {
                     textBlock_ReverseBrakeSpeed1.Text = (Math.Round(f32ReverseBrakeSpeed_Hz, 2)).ToString() + "Hz";
                 }
@@ -102,7 +102,7 @@ namespace TelviLix
         {
             m_sMotorParamCfg.m_sWindHandleCfg.dStaticSpeed = dStaticSpeed;
             string strSpeed = (Math.Round(dStaticSpeed, 2)).ToString() + "Hz";
-            if ((0x02 == m_byChipType) && (1 == m_i16SensorMode))
+            if ((0x02 == m_byChipType) && ((short)enMotoTypeSel.sen_hall == m_i16SensorMode))
                 textBlock_StaticSpeed1.Text = strSpeed;
             else
                 textBlock_StaticSpeed.Text = strSpeed;
@@ -115,7 +115,7 @@ namespace TelviLix
         /// </summary>
         private void UpdateStatisSpeedSliderValue(byte byWindScale, double dStaticSpeed)
         {
-            Slider slider = ((0x02 == m_byChipType) && (1 == m_i16SensorMode)) ? slider_StaticSpeed1 : slider_StaticSpeed;
+            Slider slider = ((0x02 == m_byChipType) && ((short)enMotoTypeSel.sen_hall == m_i16SensorMode)) ? slider_StaticSpeed1 : slider_StaticSpeed;
             byte byIndex = 0;
             for (byte i = 1; i <= slider.Maximum; i++)
             {
@@ -388,8 +388,8 @@ namespace TelviLix
             }
 
             // Only element 0 of these arrays is used below.
-            sPreReg.adwRegAdd = new uint[384];
-            sPreReg.adwRegVal = new uint[384];
+            sPreReg.adwRegAdd = new uint[DllDebuggerAPI.USB_GPLB32_PREREG_MAX_NUM];
+            sPreReg.adwRegVal = new uint[DllDebuggerAPI.USB_GPLB32_PREREG_MAX_NUM];
             //read int_flag
             u8OptType = 0x02;
             intflg = 0x01;
@@ -638,7 +638,7 @@ namespace TelviLix
             // Only sensor modes 2 and 0 re-derive the limit-mode buttons, and any other mode
             // leaves them as they are. Setting IsChecked to true runs that mode's Checked handler,
             // which rewrites the config and can move this slider again.
-            if (m_i16SensorMode == 2)
+            if (m_i16SensorMode == (short)enMotoTypeSel.sen_foc)
             {
                 // In sensor mode 2, mode 3 needs a control mode other than index 3, trip recovery
                 // 1, a non-zero trip slider, trip source 0 and LcpDa at 63.
@@ -657,7 +657,7 @@ namespace TelviLix
                 else
                     radioBtn_LimitMod4.IsChecked = false;
             }
-            else if (m_i16SensorMode == 0)
+            else if (m_i16SensorMode == (short)enMotoTypeSel.sen_bldc)
             {
                 // In sensor mode 0 the mode-3 rule differs from sensor mode 2: it needs trip
                 // source 1 and LcpDa at 0.
@@ -798,7 +798,7 @@ namespace TelviLix
 
             // Sensor mode 2 needs a non-zero trip slider and a control mode other than index 3.
             // Both are forced first: the slider to 1 and the control mode to index 1.
-            if (m_i16SensorMode == 2)
+            if (m_i16SensorMode == (short)enMotoTypeSel.sen_foc)
             {
                 if (slider_LimitITrip.Value == 0 || comboBox_ContrlMode.SelectedIndex == 3)
                 {
