@@ -1088,9 +1088,8 @@ namespace TelviLix
                     i32Flag = 0;
                     switch (wM_CHANGETYPE)
                     {
-                        // 0x8000 is DBT_DEVICEARRIVAL. It counts as an arrival only if some
-                        // removable drive is present.
-                        case 0x8000:
+                        // It counts as an arrival only if some removable drive is present.
+                        case DBT_DEVICEARRIVAL:
                             DriveInfo[] s = DriveInfo.GetDrives();
                             foreach (DriveInfo drive in s)
                             {
@@ -1101,8 +1100,7 @@ namespace TelviLix
                                 }
                             }
                             break;
-                        // 0x8004 is DBT_DEVICEREMOVECOMPLETE.
-                        case 0x8004:
+                        case DBT_DEVICEREMOVECOMPLETE:
                             i32Flag = 2;
                             break;
                         default:
