@@ -82,7 +82,7 @@ namespace TelviLix
                     }
 
                     MainWindow window = new MainWindow();
-                    window.SetSensorModeCircuitType(1, 2, 1, incmd); 
+                    window.SetSensorModeCircuitType(1, (short)enMotoTypeSel.sen_foc, 1, incmd); 
                     window.SetReloadFlag(false);
                     
                     window.Show();

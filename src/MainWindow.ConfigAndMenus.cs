@@ -309,12 +309,12 @@ namespace TelviLix
             textBox_FaultStatus.Text = m_byFaultStatus.ToString();
             textBox_FaultStatus2.Text = m_byFaultStatus2.ToString();
 
-            StringBuilder s = new StringBuilder();
-            s.Capacity = 30;
+            StringBuilder strBuildTmp = new StringBuilder();
+            strBuildTmp.Capacity = 30;
             // The status label is decoded from 0 rather than m_byMotorStatus, so after a reset it
             // always reads "IDLE".
-            GetMotorStatusByIndex(s, 0);
-            lblMessage.Content = s.ToString();
+            GetMotorStatusByIndex(strBuildTmp, 0);
+            lblMessage.Content = strBuildTmp.ToString();
 
             textBox_TargetSpeed.Text = m_wRunningSpeed.ToString();
             string strTmp = string.Format("0x{0:X4}", m_wTheta);
@@ -470,8 +470,7 @@ namespace TelviLix
             // means success.
             if (commonConfigSetting == null) return 1;
 
-            string filenametmp = filename;
-            nRet = commonConfigSetting.SaveConfig(filenametmp);
+            nRet = commonConfigSetting.SaveConfig(filename);
             if (nRet != 0) return nRet; // res fail
             return nRet;
         }
@@ -559,7 +558,7 @@ namespace TelviLix
                     // 日志记录开关
                     commonConfigSetting.m_byLogEn = 0;
                     // The saved log flag mirrors the simulate-comm checkbox.
-                    if (checkBox_SimulateComm.IsChecked == (true))
+                    if (checkBox_SimulateComm.IsChecked == true)
                     {
                         commonConfigSetting.m_byLogEn = 1;
                     }
@@ -687,10 +686,9 @@ namespace TelviLix
         **/
         private void MenuLoadDefaultCfg_Click(object sender, RoutedEventArgs e)
         {
-            bool bRet = true;
             ClearUIContent();
 
-            bRet = LoadDefaultConfig();
+            LoadDefaultConfig();
             CircuitTypeParamDisplay(m_byChipType, m_i16SensorMode, m_byCircuitType);
         }
 
@@ -699,7 +697,6 @@ namespace TelviLix
          */
         private void MenuDebug_Click(object sender, RoutedEventArgs e)
         {
-            int i=0;
             if (!btnDebug.IsEnabled)
             {
                 MessageBox.Show("please connect device...", "Warning", MessageBoxButton.OK, MessageBoxImage.Exclamation, MessageBoxResult.OK);
@@ -708,8 +705,8 @@ namespace TelviLix
             {
                 // Set as btnDebug_Click does: after Read ID or Stop the type is still STOP, and
                 // InitParamBeforeDebug would then keep speed control at 0.
-                this.m_eBtnOptType = MainWindow.E_BtnOptType.eBtn_OPT_DEBUG;
-				i = ExecuteDebugOperation();
+                this.m_eBtnOptType = E_BtnOptType.eBtn_OPT_DEBUG;
+				ExecuteDebugOperation();
             }
         }
 
@@ -762,7 +759,7 @@ namespace TelviLix
                 // The UI is copied into the user config only after the user confirms a file name.
                 UpdateUIDataToUserCfg();
 
-                iFail = SaveSpecifyConfig(saveFileDialog.FileName.ToString());
+                iFail = SaveSpecifyConfig(saveFileDialog.FileName);
                 if (iFail != 0)
                     MessageBox.Show("save config file failed..");
             }
@@ -773,16 +770,16 @@ namespace TelviLix
         */
         public string GetChipType(byte ChipType)
         {
-            string strCircuitType = "";
+            string strChipType = "";
             // 0 gives FT8161S and 1 gives FT8161Q. Any other value, including 2, gives FS9336AS,
             // which matches the "ctype != 2" test in CircuitTypeParamDisplay.
             if (ChipType == 0)
-                strCircuitType = "FT8161S";
+                strChipType = "FT8161S";
             else if (ChipType == 1)
-                strCircuitType = "FT8161Q";
+                strChipType = "FT8161Q";
             else
-                strCircuitType = "FS9336AS";
-            return strCircuitType;
+                strChipType = "FS9336AS";
+            return strChipType;
         }
 
         /*
@@ -793,9 +790,9 @@ namespace TelviLix
             string strText = "";
             switch (sensorMode)
             {
-                case 1: strText = "Sensor"; break;
-                case 2: strText = "Sensorless"; break;
-                case 0: 
+                case (short)enMotoTypeSel.sen_hall: strText = "Sensor"; break;
+                case (short)enMotoTypeSel.sen_foc: strText = "Sensorless"; break;
+                case (short)enMotoTypeSel.sen_bldc: 
                 default: strText = "Full";break;
             }
 

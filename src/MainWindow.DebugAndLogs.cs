@@ -129,13 +129,13 @@ namespace TelviLix
             if (!this.m_isWindowClosing)
             {
                 int iRet = 0;
-                string text = this.textBox_SlvID.Text;
+                string strSlvID = this.textBox_SlvID.Text;
                 try
                 {
                     // Throws on empty text, non-hex characters or values above 0xFF, and accepts a
                     // leading "0x". Values 0x80..0xFF parse but are refused below, keeping the ID
                     // to 7 bits.
-                    byte byVal = Convert.ToByte(text, 16);
+                    byte byVal = Convert.ToByte(strSlvID, 16);
                     if (byVal > 127)
                     {
                         MessageBox.Show("invalid value, please input hex format integer between 0x00 and 0x7F.");
@@ -168,13 +168,12 @@ namespace TelviLix
         }
         private void btnDebug_Click(object sender, RoutedEventArgs e)
         {
-            int iRet = 0;
-            this.m_eBtnOptType = MainWindow.E_BtnOptType.eBtn_OPT_DEBUG;
+            this.m_eBtnOptType = E_BtnOptType.eBtn_OPT_DEBUG;
             // Set before the CSV record and ExecuteDebugOperation, which checks debuggingClick.
             debuggingClick = true;
             m_blRecord = true;
             RecordSpeedFaultCodeCSV();
-            iRet = ExecuteDebugOperation();
+            ExecuteDebugOperation();
         }
         /// <summary>
         /// Starts the on/off test: with checkBox_EnNewOnOffTest checked the OnTimer/OffTimer pair
@@ -184,7 +183,7 @@ namespace TelviLix
         /// </summary>
         private void btn_OnOffTest_Click(object sender, RoutedEventArgs e)
         {
-            if (this.m_eBtnOptType == MainWindow.E_BtnOptType.eBtn_OPT_ON_OFF_TEST)
+            if (this.m_eBtnOptType == E_BtnOptType.eBtn_OPT_ON_OFF_TEST)
             {
                 m_bCanceled = true;
                 return;
@@ -199,7 +198,7 @@ namespace TelviLix
             m_bCanceled = false;
             m_byOldFaultVal = 0;
             this.m_sMotorParamCfg.m_sOnOffTestCfg.byOnOffTestEn = 1;
-            this.m_eBtnOptType = MainWindow.E_BtnOptType.eBtn_OPT_ON_OFF_TEST;
+            this.m_eBtnOptType = E_BtnOptType.eBtn_OPT_ON_OFF_TEST;
             // timer_Tick counts the faults from the values the polling worker reads.
             if (!bw.IsBusy)
             {
@@ -224,11 +223,11 @@ namespace TelviLix
             int iRet = 0;
             // The identity check runs only when this is not the first launch and the call came
             // from the Debug button. Otherwise the operation goes straight to ExecuteDebugOpt.
-            if (!(this.thefirstLaunch || !this.debuggingClick))
+            if (!this.thefirstLaunch && this.debuggingClick)
             {
                 // Single-register read of address 0x86. A failed read, or a value other than
                 // theRegisterDeivceID, stops here before any settings are written.
-                DllDebuggerAPI.S_PreReg s_PreReg = default(DllDebuggerAPI.S_PreReg);
+                DllDebuggerAPI.S_PreReg s_PreReg = new DllDebuggerAPI.S_PreReg();
                 s_PreReg.adwRegAdd = new uint[DllDebuggerAPI.USB_GPLB32_PREREG_MAX_NUM];
                 s_PreReg.adwRegVal = new uint[DllDebuggerAPI.USB_GPLB32_PREREG_MAX_NUM];
                 s_PreReg.byRegisterNum = 1;
@@ -291,7 +290,7 @@ namespace TelviLix
         /// </summary>
         private int ExecuteStopOperation()
         {
-            this.m_eBtnOptType = MainWindow.E_BtnOptType.eBtn_OPT_STOP;
+            this.m_eBtnOptType = E_BtnOptType.eBtn_OPT_STOP;
             this.m_sMotorParamCfg.m_sUserStatusInfoCfg.bySpdCtrl = 0;
             int iRet = ExecuteDebugOpt();
             if (iRet == 0)
@@ -316,7 +315,7 @@ namespace TelviLix
             bool result = true;
             // Copies into fresh arrays so the dump is a snapshot of sPreReg at this moment.
             // byRegisterNum must not exceed 384.
-            DllDebuggerAPI.S_PreReg s_PreReg = default(DllDebuggerAPI.S_PreReg);
+            DllDebuggerAPI.S_PreReg s_PreReg = new DllDebuggerAPI.S_PreReg();
             s_PreReg.adwRegAdd = new uint[DllDebuggerAPI.USB_GPLB32_PREREG_MAX_NUM];
             s_PreReg.adwRegVal = new uint[DllDebuggerAPI.USB_GPLB32_PREREG_MAX_NUM];
             int i = 0;
@@ -335,7 +334,7 @@ namespace TelviLix
         public bool LogReadDataToTxt()
         {
             bool result = true;
-            DllDebuggerAPI.S_PreReg s_PreReg = default(DllDebuggerAPI.S_PreReg);
+            DllDebuggerAPI.S_PreReg s_PreReg = new DllDebuggerAPI.S_PreReg();
             s_PreReg.adwRegAdd = new uint[DllDebuggerAPI.USB_GPLB32_PREREG_MAX_NUM];
             s_PreReg.adwRegVal = new uint[DllDebuggerAPI.USB_GPLB32_PREREG_MAX_NUM];
             int i = 0;
@@ -356,7 +355,7 @@ namespace TelviLix
         private bool LogWriteEfuseToTxt()
         {
             bool result = true;
-            DllDebuggerAPI.S_PreReg s_PreReg = default(DllDebuggerAPI.S_PreReg);
+            DllDebuggerAPI.S_PreReg s_PreReg = new DllDebuggerAPI.S_PreReg();
             s_PreReg.adwRegAdd = new uint[DllDebuggerAPI.USB_GPLB32_PREREG_MAX_NUM];
             s_PreReg.adwRegVal = new uint[DllDebuggerAPI.USB_GPLB32_PREREG_MAX_NUM];
             int i = 0;
@@ -375,7 +374,7 @@ namespace TelviLix
         private bool LogReadEfueToTxt()
         {
             bool result = true;
-            DllDebuggerAPI.S_PreReg s_PreReg = default(DllDebuggerAPI.S_PreReg);
+            DllDebuggerAPI.S_PreReg s_PreReg = new DllDebuggerAPI.S_PreReg();
             s_PreReg.adwRegAdd = new uint[DllDebuggerAPI.USB_GPLB32_PREREG_MAX_NUM];
             s_PreReg.adwRegVal = new uint[DllDebuggerAPI.USB_GPLB32_PREREG_MAX_NUM];
             int i = 0;
@@ -590,7 +589,7 @@ namespace TelviLix
             this.ConverUIToParam();
             // This holds when the on/off test is enabled or the button is Stop. Speed control then
             // keeps its value from before ConverUIToParam instead of the UI value.
-            if (!(this.m_sMotorParamCfg.m_sOnOffTestCfg.byOnOffTestEn != 1 && this.m_eBtnOptType != MainWindow.E_BtnOptType.eBtn_OPT_STOP))
+            if (this.m_sMotorParamCfg.m_sOnOffTestCfg.byOnOffTestEn == 1 || this.m_eBtnOptType == E_BtnOptType.eBtn_OPT_STOP)
             {
                 this.m_sMotorParamCfg.m_sUserStatusInfoCfg.bySpdCtrl = bySpdCtrl;
                 //增加方向切换控制
@@ -608,8 +607,8 @@ namespace TelviLix
                 return 1;
             }
             int i = 0;
-            // Layout of the 62 entries: index 0..56 maps to addresses 133..189 (index 10 goes to
-            // 143), and index 57..61 maps to addresses 4, 6, 2, 3 and 242. Each value comes from
+            // Layout of the 62 entries: index 0..56 maps to addresses 0x85..0xBD (index 10 goes to
+            // 0x8F), and index 57..61 maps to addresses 4, 6, 2, 3 and 0xF2. Each value comes from
             // m_byEfuseArr at the same index, so that array and both sPreReg arrays need at least
             // 62 slots.
             this.sPreReg.byRegisterNum = 62;
@@ -618,7 +617,7 @@ namespace TelviLix
             {
                 if (i <= 56)
                 {
-                    this.sPreReg.adwRegAdd[i] = (uint)(133 + i);
+                    this.sPreReg.adwRegAdd[i] = (uint)(0x85 + i);
                     this.sPreReg.adwRegVal[i] = this.m_byEfuseArr[i];
                 }
                 else
@@ -639,7 +638,7 @@ namespace TelviLix
                             break;
                         // Reached only for index 61.
                         default:
-                            dwRegAdd = 242;
+                            dwRegAdd = 0xF2;
                             break;
                     }
                     this.sPreReg.adwRegAdd[i] = dwRegAdd;
