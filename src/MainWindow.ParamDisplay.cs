@@ -178,9 +178,9 @@ namespace TelviLix {
                 this.radioBtn_RPD20_4us.IsChecked = true;
             }
             
-            byRpd = this.m_sMotorParamCfg.m_sIpdAlignCfg.byRvsAlignEn;
+            byte byRvsAlignEn = this.m_sMotorParamCfg.m_sIpdAlignCfg.byRvsAlignEn;
             
-            if ((byRpd == 0)) {
+            if ((byRvsAlignEn == 0)) {
                 
                 this.radioBtn_RvsAlignEn0.IsChecked = true;
             }
@@ -228,23 +228,22 @@ namespace TelviLix {
             strTickLabel = "Cfg_StartEfreqMin";
             this.InitSliderTicks(this.slider_EFreQMin, strTickLabel);
             this.textBlock_EFreQMin.Text = this.m_sMotorParamCfg.m_sStartCfg.fFocEfreqMinx.ToString();
-            // The local name says EfreqHold, but this first use reads byCloSpeed. Values 0, 1 and
-            // 2 select 1x, 2x and 4x; any other value selects 0x.
-            byte byFocEfreqHold = this.m_sMotorParamCfg.m_sStartCfg.byCloSpeed;
+            // Values 0, 1 and 2 select 1x, 2x and 4x; any other value selects 0x.
+            byte byCloSpeed = this.m_sMotorParamCfg.m_sStartCfg.byCloSpeed;
             
-            if ((byFocEfreqHold == 0)) {
+            if ((byCloSpeed == 0)) {
                 
                 this.radioButton_CloSpeed_1x.IsChecked = true;
             }
             else {
                 
-                if ((byFocEfreqHold == 1)) {
+                if ((byCloSpeed == 1)) {
                     
                     this.radioButton_CloSpeed_2x.IsChecked = true;
                 }
                 else {
                     
-                    if ((byFocEfreqHold == 2)) {
+                    if ((byCloSpeed == 2)) {
                         
                         this.radioButton_CloSpeed_4x.IsChecked = true;
                     }
@@ -256,7 +255,7 @@ namespace TelviLix {
             }
             
             // Values 0, 1 and 2 select 1x, 2x and 4x; 3 or anything higher selects 8x.
-            byFocEfreqHold = this.m_sMotorParamCfg.m_sStartCfg.byFocEfreqHold;
+            byte byFocEfreqHold = this.m_sMotorParamCfg.m_sStartCfg.byFocEfreqHold;
             
             if ((byFocEfreqHold == 0)) {
                 
@@ -354,10 +353,9 @@ namespace TelviLix {
                 this.radioBtn_PwmFltEn1.IsChecked = true;
             }
             
-            // byPwmFltEn is reused as a scratch variable here; it now holds byItripSrc.
-            byPwmFltEn = this.m_sMotorParamCfg.m_sRunCfg.byItripSrc;
+            byte byItripSrc = this.m_sMotorParamCfg.m_sRunCfg.byItripSrc;
             
-            if ((byPwmFltEn == 0)) {
+            if ((byItripSrc == 0)) {
                 
                 this.radioBtn_ItripSrc0.IsChecked = true;
             }
@@ -377,7 +375,6 @@ namespace TelviLix {
             doubleCollection.Add(5);
             doubleCollection.Add(6);
             doubleCollection.Add(7);
-            System.Windows.Media.DoubleCollection myDoubleCollection = doubleCollection;
             // Chip type 2 with sensor mode 1 uses the "...1" control set, whose RSD mode list has
             // only two entries. Every other combination uses the unsuffixed set, whose RSD mode
             // list has four entries.
@@ -387,12 +384,11 @@ namespace TelviLix {
                 this.comboBox_RSDMode1.Items.Add(((string)(this.FindResource("Cfg_WindRSDMode0"))));
                 this.comboBox_RSDMode1.Items.Add(((string)(this.FindResource("Cfg_WindRSDMode1"))));
                 this.comboBox_RSDMode1.SelectedIndex = this.m_sMotorParamCfg.m_sWindHandleCfg.byRsdMode;
-                this.InitSliderTicks(this.slider_StaticSpeed1, myDoubleCollection);
+                this.InitSliderTicks(this.slider_StaticSpeed1, doubleCollection);
                 this.textBlock_StaticSpeed1.Text = this.m_sMotorParamCfg.m_sWindHandleCfg.dStaticSpeed.ToString();
                 // The static speed slider position depends on the base-frequency level, so the
                 // same dStaticSpeed can give a different slider value after wFreqBase changes.
-                int freqBaseLevel = this.GetFreqBaseLevel();
-                this.UpdateStatisSpeedSliderValue(((byte)(freqBaseLevel)), this.m_sMotorParamCfg.m_sWindHandleCfg.dStaticSpeed);
+                this.UpdateStatisSpeedSliderValue(this.GetFreqBaseLevel(), this.m_sMotorParamCfg.m_sWindHandleCfg.dStaticSpeed);
                 this.comboBox_RsdBrakeEn1.Items.Add(((string)(this.FindResource("Cfg_UserEnable0"))));
                 this.comboBox_RsdBrakeEn1.Items.Add(((string)(this.FindResource("Cfg_UserEnable1"))));
                 this.comboBox_RsdBrakeEn1.SelectedIndex = this.m_sMotorParamCfg.m_sWindHandleCfg.byRsdBrakeEn;
@@ -443,11 +439,11 @@ namespace TelviLix {
                 this.comboBox_SpeedVSet1.Items.Add(((string)(this.FindResource("Cfg_ExtendCfgSpeedVSet2"))));
                 this.comboBox_SpeedVSet1.Items.Add(((string)(this.FindResource("Cfg_ExtendCfgSpeedVSet3"))));
                 this.comboBox_SpeedVSet1.SelectedIndex = this.m_sMotorParamCfg.m_sExtendCfg.bySpeedVSet;
-                byte bySpdCtrlMd1 = this.m_sMotorParamCfg.m_sOhterCfg.bySpdCtrlMd;
+                byte bySpdCtrlMd = this.m_sMotorParamCfg.m_sOhterCfg.bySpdCtrlMd;
                 
                 // When speed control mode is 3, the hysteresis button reflects byPwmOnoffhysClk;
                 // for any other mode it reflects byPwmOnoffhys.
-                if ((bySpdCtrlMd1 == 3)) {
+                if ((bySpdCtrlMd == 3)) {
                     
                     byTemp = this.m_sMotorParamCfg.m_sRunCfg.byPwmOnoffhysClk;
                 }
@@ -521,10 +517,9 @@ namespace TelviLix {
                     }
                 }
                 
-                // byFgTimeSel is reused here to hold byFgIdleSet.
-                byFgTimeSel = this.m_sMotorParamCfg.m_sOhterCfg.byFgIdleSet;
+                byte byFgIdleSet = this.m_sMotorParamCfg.m_sOhterCfg.byFgIdleSet;
                 
-                if ((byFgTimeSel == 0)) {
+                if ((byFgIdleSet == 0)) {
                     
                     this.radioBtn_FgIdleSetDis1.IsChecked = true;
                 }
@@ -540,10 +535,9 @@ namespace TelviLix {
                 this.comboBox_RSDMode.Items.Add(((string)(this.FindResource("Cfg_WindRSDMode2"))));
                 this.comboBox_RSDMode.Items.Add(((string)(this.FindResource("Cfg_WindRSDMode3"))));
                 this.comboBox_RSDMode.SelectedIndex = this.m_sMotorParamCfg.m_sWindHandleCfg.byRsdMode;
-                this.InitSliderTicks(this.slider_StaticSpeed, myDoubleCollection);
+                this.InitSliderTicks(this.slider_StaticSpeed, doubleCollection);
                 this.textBlock_StaticSpeed.Text = this.m_sMotorParamCfg.m_sWindHandleCfg.dStaticSpeed.ToString();
-                int freqBaseLevel = this.GetFreqBaseLevel();
-                this.UpdateStatisSpeedSliderValue(((byte)(freqBaseLevel)), this.m_sMotorParamCfg.m_sWindHandleCfg.dStaticSpeed);
+                this.UpdateStatisSpeedSliderValue(this.GetFreqBaseLevel(), this.m_sMotorParamCfg.m_sWindHandleCfg.dStaticSpeed);
                 this.comboBox_RsdBrakeEn.Items.Add(((string)(this.FindResource("Cfg_UserEnable0"))));
                 this.comboBox_RsdBrakeEn.Items.Add(((string)(this.FindResource("Cfg_UserEnable1"))));
                 // In this branch the brake-enable combo always shows index 0, and forward start
@@ -576,9 +570,9 @@ namespace TelviLix {
                     this.comboBox_SpeedVSet2.Items.Add(((string)(this.FindResource("Cfg_ExtendCfgSpeedVSet2"))));
                     this.comboBox_SpeedVSet2.Items.Add(((string)(this.FindResource("Cfg_ExtendCfgSpeedVSet3"))));
                     this.comboBox_SpeedVSet2.SelectedIndex = this.m_sMotorParamCfg.m_sExtendCfg.bySpeedVSet;
-                    byte bySpdCtrlMd2 = this.m_sMotorParamCfg.m_sOhterCfg.bySpdCtrlMd;
+                    byte bySpdCtrlMd = this.m_sMotorParamCfg.m_sOhterCfg.bySpdCtrlMd;
                     
-                    if ((bySpdCtrlMd2 == 3)) {
+                    if ((bySpdCtrlMd == 3)) {
                         
                         byTemp = this.m_sMotorParamCfg.m_sRunCfg.byPwmOnoffhysClk;
                     }
@@ -596,9 +590,9 @@ namespace TelviLix {
                         this.radioButton_PwmOnOffhys1_1.IsChecked = true;
                     }
                     
-                    byte byQuickSta1 = this.m_sMotorParamCfg.m_sOhterCfg.byQuickSta;
+                    byte byQuickSta = this.m_sMotorParamCfg.m_sOhterCfg.byQuickSta;
                     
-                    if ((byQuickSta1 == 0)) {
+                    if ((byQuickSta == 0)) {
                         
                         this.radioBtn_QuickStaDis1.IsChecked = true;
                     }
@@ -728,9 +722,9 @@ namespace TelviLix {
                 // only in the non-chip-2/sensor-1 branch.
                 this.radioBtn_04s.IsChecked = true;
                 this.m_sMotorParamCfg.m_sExtendCfg.byFgTimeSel = 0;
-                byFgTimeSel = this.m_sMotorParamCfg.m_sOhterCfg.byFgIdleSet;
+                byte byFgIdleSet = this.m_sMotorParamCfg.m_sOhterCfg.byFgIdleSet;
                 
-                if ((byFgTimeSel == 0)) {
+                if ((byFgIdleSet == 0)) {
                     
                     this.radioBtn_FgIdleSetDis.IsChecked = true;
                 }
@@ -775,10 +769,9 @@ namespace TelviLix {
                 this.radioBtn_Lock0En.IsChecked = true;
             }
             
-            // byLock0 is reused for byLock1, byLock2 and byLossPhaseEn in turn.
-            byLock0 = this.m_sMotorParamCfg.m_sProtectCfg.byLock1;
+            byte byLock1 = this.m_sMotorParamCfg.m_sProtectCfg.byLock1;
             
-            if ((byLock0 == 0)) {
+            if ((byLock1 == 0)) {
                 
                 this.radioBtn_Lock1Dis.IsChecked = true;
             }
@@ -787,9 +780,9 @@ namespace TelviLix {
                 this.radioBtn_Lock1En.IsChecked = true;
             }
             
-            byLock0 = this.m_sMotorParamCfg.m_sProtectCfg.byLock2;
+            byte byLock2 = this.m_sMotorParamCfg.m_sProtectCfg.byLock2;
             
-            if ((byLock0 == 0)) {
+            if ((byLock2 == 0)) {
                 
                 this.radioBtn_Lock2Dis.IsChecked = true;
             }
@@ -798,9 +791,9 @@ namespace TelviLix {
                 this.radioBtn_Lock2En.IsChecked = true;
             }
             
-            byLock0 = this.m_sMotorParamCfg.m_sProtectCfg.byLossPhaseEn;
+            byte byLossPhaseEn = this.m_sMotorParamCfg.m_sProtectCfg.byLossPhaseEn;
             
-            if ((byLock0 == 0)) {
+            if ((byLossPhaseEn == 0)) {
                 
                 this.radioBtn_LossPhaseDis.IsChecked = true;
             }
@@ -847,10 +840,10 @@ namespace TelviLix {
                 this.radioBtn_PwmRevEn.IsChecked = true;
             }
             
-            // byPwmRevEn is reused here for byCurveEnSpd, which is then forced to 0.
-            byPwmRevEn = this.m_sMotorParamCfg.m_sOhterCfg.byCurveEnSpd;
+            // byCurveEnSpd is shown, then forced to 0.
+            byte byCurveEnSpd = this.m_sMotorParamCfg.m_sOhterCfg.byCurveEnSpd;
             
-            if ((byPwmRevEn == 0)) {
+            if ((byCurveEnSpd == 0)) {
                 
                 this.radioBtn_CurveSpdDis.IsChecked = true;
             }
@@ -932,18 +925,18 @@ namespace TelviLix {
             this.HandleCtrlModeCurveShow();
             
             int i = 0;
-            int temp = 0;
-            int temp_btn = 0;
+            int iLtpTemp = 0;
+            int iOtpTemp = 0;
             for (
             ; (i < 4); 
             i = (i + 1)) {
                 
                 // Four entries 5 degrees apart: OTP gives 115, 120, 125, 130 ℃ and LTP gives 90,
                 // 95, 100, 105 ℃. byOtpAdj and byLtpAdj index these lists, so 0..3 are valid.
-                temp_btn = (115 + (5 * i));
-                temp = (90 + (5 * i));
-                this.comboBox_OtpAdj.Items.Add((temp_btn.ToString() + "℃"));
-                this.comboBox_LtpAdj.Items.Add((temp.ToString() + "℃"));
+                iOtpTemp = (115 + (5 * i));
+                iLtpTemp = (90 + (5 * i));
+                this.comboBox_OtpAdj.Items.Add((iOtpTemp.ToString() + "℃"));
+                this.comboBox_LtpAdj.Items.Add((iLtpTemp.ToString() + "℃"));
             }
             
             this.comboBox_OtpAdj.SelectedIndex = this.m_sMotorParamCfg.m_sProtectCfg.byOtpAdj;
@@ -1026,26 +1019,24 @@ namespace TelviLix {
             string strSlvID = string.Format("0x{0:X2}", bySlvID);
             this.textBox_SlvID.Text = strSlvID;
             byte byUID = this.m_sMotorParamCfg.m_sUserStatusInfoCfg.UID1;
-            strSlvID = string.Format("0x{0:X2}", byUID);
-            this.textBox_UID1.Text = strSlvID;
+            string strUID1 = string.Format("0x{0:X2}", byUID);
+            this.textBox_UID1.Text = strUID1;
             // The set-chip-ID box starts out matching UID1.
-            this.textBox_SetChipID.Text = strSlvID;
+            this.textBox_SetChipID.Text = strUID1;
             byte byStartDuty = this.m_sMotorParamCfg.m_sOnOffTestCfg.byStartDuty;
             this.textBox_StartDuty.Text = byStartDuty.ToString();
-            byStartDuty = this.m_sMotorParamCfg.m_sOnOffTestCfg.byStartDuration;
-            this.textBox_StartDurationTime.Text = byStartDuty.ToString();
-            byStartDuty = this.m_sMotorParamCfg.m_sOnOffTestCfg.byStopDuty;
-            this.textBox_StopDuty.Text = byStartDuty.ToString();
-            byStartDuty = this.m_sMotorParamCfg.m_sOnOffTestCfg.byStopDuration;
-            this.textBox_StopDurationTime.Text = byStartDuty.ToString();
+            byte byStartDuration = this.m_sMotorParamCfg.m_sOnOffTestCfg.byStartDuration;
+            this.textBox_StartDurationTime.Text = byStartDuration.ToString();
+            byte byStopDuty = this.m_sMotorParamCfg.m_sOnOffTestCfg.byStopDuty;
+            this.textBox_StopDuty.Text = byStopDuty.ToString();
+            byte byStopDuration = this.m_sMotorParamCfg.m_sOnOffTestCfg.byStopDuration;
+            this.textBox_StopDurationTime.Text = byStopDuration.ToString();
             ushort wTotalSetCnt = this.m_sMotorParamCfg.m_sOnOffTestCfg.wTotalSetCnt;
             this.textBox_TotalOnOffCnt.Text = wTotalSetCnt.ToString();
             // The done and fail counters always start at 0 on display; only the total count comes
             // from the config.
-            wTotalSetCnt = 0;
-            this.textBox_DoneCnt.Text = wTotalSetCnt.ToString();
-            wTotalSetCnt = 0;
-            this.textBox_FailCnt.Text = wTotalSetCnt.ToString();
+            this.textBox_DoneCnt.Text = "0";
+            this.textBox_FailCnt.Text = "0";
             // Called last, after all other controls are filled.
             this.HandleSet6ParamDisplay();
             return 0;
