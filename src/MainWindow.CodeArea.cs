@@ -100,12 +100,12 @@ namespace TelviLix
 
             // The 748 bits are 726 data bits, 6 more bits and the 16 CRC bits. The ECC and the
             // second CRC both use this count.
-            UInt16 wByteCntConsiderEcc = (726 + 6 + 16);
-            calcECC(m_byWEfuseBitArr, wByteCntConsiderEcc);
+            UInt16 wBitCntConsiderEcc = (726 + 6 + 16);
+            calcECC(m_byWEfuseBitArr, wBitCntConsiderEcc);
             UInt16 wCalCrc1 = 0;
             // This CRC covers the bit array from offset 128, after the ECC has been written. It
             // replaces the register-byte CRC as the value shown in the label.
-            wCalCrc1 = crc16(m_byWEfuseBitArr, byMtpBitBase, wByteCntConsiderEcc, wCrcIni);
+            wCalCrc1 = crc16(m_byWEfuseBitArr, byMtpBitBase, wBitCntConsiderEcc, wCrcIni);
             wCalCrc = wCalCrc1;
             string CurSrcCrc = string.Format("0x{0:X4}", wCalCrc);
             string sTmp = textBox_CodeFile.Text;
@@ -204,7 +204,7 @@ namespace TelviLix
 
             UInt16 cltCrcValue = 0;
             // The CRC covers bytes 0..253 and is stored little-endian in 254..255.
-            cltCrcValue = crc16(tmp, 0, 254, 0xffff);
+            cltCrcValue = crc16(tmp, 0, 254, CRC_SEED);
             tmp[254] = (byte)(cltCrcValue & 0xFF);
             tmp[255] = (byte)((cltCrcValue & 0xFF00) >> 8);
 
@@ -212,13 +212,13 @@ namespace TelviLix
             // bits and bits 4..11 are kept, so 0xAB becomes 0xABAB, then 0x0ABA, then 0xBA; 'F'
             // (0x46) is stored as 0x64. This runs after the CRC, so a reader must swap the nibbles
             // back before checking bytes 254..255.
-            uint a = 4;
+            uint rotateBits = 4;
             uint sizeInBits = 8;
             for (int i = 0; i < tmp.Length; i++)
             {
                 ushort temp = tmp[i];
                 temp += (ushort)(temp << (int)sizeInBits);
-                tmp[i] = (byte)(temp >> (int)(sizeInBits - a % sizeInBits));
+                tmp[i] = (byte)(temp >> (int)(sizeInBits - rotateBits % sizeInBits));
             }
             Array.Copy(tmp, 0, BufTmp, buffer.Length, tmp.Length);
             buffer = BufTmp;
@@ -336,7 +336,7 @@ namespace TelviLix
             {
                 tmp[i] = (byte)((byBuf[1024 + i] << 4) | (byBuf[1024 + i] >> 4));
             }
-            if (byBuf.Length != 1024 + 256 || crc16(tmp, 0, 254, 0xffff) != (tmp[254] | (tmp[255] << 8)))
+            if (byBuf.Length != 1024 + 256 || crc16(tmp, 0, 254, CRC_SEED) != (tmp[254] | (tmp[255] << 8)))
             {
                 MessageBox.Show("invalid bin file..");
                 return;
@@ -345,7 +345,7 @@ namespace TelviLix
             m_byWEfuseBitArr = byBuf;
             m_strWriteBinFile = openFileDialog.FileName;
             textBox_CodeFile.Text = m_strWriteBinFile;
-            label_SrcCrc.Content = string.Format("0x{0:X4}", crc16(m_byWEfuseBitArr, 128, 726 + 6 + 16, 0xffff));
+            label_SrcCrc.Content = string.Format("0x{0:X4}", crc16(m_byWEfuseBitArr, 128, 726 + 6 + 16, CRC_SEED));
             byte sCurSlaveAddr = 0;
             for (int i = 1; i < 8; i++)
             {
@@ -419,10 +419,10 @@ namespace TelviLix
         private void slider_XMax_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
             Slider slider = sender as Slider;
-            byte uiOutsetH = (byte)slider.Value;
+            byte byXMax = (byte)slider.Value;
             // Setting Value raises ValueChanged again, so this clamp re-enters the handler with
             // XMax equal to XON.
-            if (uiOutsetH < this.slider_XON.Value)
+            if (byXMax < this.slider_XON.Value)
             {
                 slider_XMax.Value = slider_XON.Value;
             }
@@ -432,38 +432,38 @@ namespace TelviLix
                 // about 97.7 %.
                 slider_XMax.Maximum = 100 / 0.8;
             }
-            uiOutsetH = (byte)slider_XMax.Value;
+            byXMax = (byte)slider_XMax.Value;
 
 
-            m_sMotorParamCfg.m_sTargetSpdCurve.byX_Max = uiOutsetH;
-            this.HandleTxtBlkCurveDisplay(textBlock_XMax, uiOutsetH,50,64,true);
+            m_sMotorParamCfg.m_sTargetSpdCurve.byX_Max = byXMax;
+            this.HandleTxtBlkCurveDisplay(textBlock_XMax, byXMax,50,64,true);
 
         }
 
         private void slider_XON0_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
-            ushort wWOutMaxVal = (ushort)this.slider_XON0.Value;
+            ushort wXON0Val = (ushort)this.slider_XON0.Value;
             // XON0 must not exceed XON. XON's own handler keeps the reverse order.
             if (slider_XON0.Value > slider_XON.Value)
             {
                 slider_XON0.Value = slider_XON.Value;
-                wWOutMaxVal = (ushort)this.slider_XON0.Value;
+                wXON0Val = (ushort)this.slider_XON0.Value;
             }
-            m_sMotorParamCfg.m_sTargetSpdCurve.byXON0 = (byte)wWOutMaxVal;
-            textBox_XON0.Text = wWOutMaxVal.ToString();
-            this.HandleTxtBlkCurveDisplay(textBlock_XON0, wWOutMaxVal,25,32,false);
+            m_sMotorParamCfg.m_sTargetSpdCurve.byXON0 = (byte)wXON0Val;
+            textBox_XON0.Text = wXON0Val.ToString();
+            this.HandleTxtBlkCurveDisplay(textBlock_XON0, wXON0Val,25,32,false);
         }
         private void slider_XON_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
-            ushort wWOutMaxVal = (ushort)this.slider_XON.Value;
+            ushort wXONVal = (ushort)this.slider_XON.Value;
             if (slider_XON.Value < slider_XON0.Value)
             {
                 slider_XON.Value = slider_XON0.Value;
-                wWOutMaxVal = (ushort)this.slider_XON.Value;
+                wXONVal = (ushort)this.slider_XON.Value;
             }
-            m_sMotorParamCfg.m_sTargetSpdCurve.byX_ON = (byte)wWOutMaxVal;
-            textBox_XON.Text = wWOutMaxVal.ToString();
-            this.HandleTxtBlkCurveDisplay(textBlock_XON, wWOutMaxVal,50,64,true);
+            m_sMotorParamCfg.m_sTargetSpdCurve.byX_ON = (byte)wXONVal;
+            textBox_XON.Text = wXONVal.ToString();
+            this.HandleTxtBlkCurveDisplay(textBlock_XON, wXONVal,50,64,true);
         }
 
         private void textBox_XON_LostFocus(object sender, RoutedEventArgs e)
@@ -482,15 +482,15 @@ namespace TelviLix
                 slider_XON0.Value = dValue;
         }
 
-        private int HandleTxtBlkCurveDisplay(TextBlock txbBlk, ushort wWOutMaxVal,ushort wFactor1,ushort wFactor2,bool bl)
+        private int HandleTxtBlkCurveDisplay(TextBlock txbBlk, ushort wWOutMaxVal,ushort wFactor1,ushort wFactor2,bool bVoltScale)
         {
             float wFator2 = wFactor2;
             // wFactor1 is divided by a float, so the ratio stays fractional. 50/64 and 25/32 both
             // give 0.78125, so a slider value of 64 shows as 50.
-            float wFator1 = (float)(wFactor1 / wFator2);
+            float wFator1 = wFactor1 / wFator2;
 
-            float fWOutMaxVal = (float)(wFator1 * wWOutMaxVal);
-            if (bl)
+            float fWOutMaxVal = wFator1 * wWOutMaxVal;
+            if (bVoltScale)
             {
                 if (m_byChipType == 2 && m_i16SensorMode == (short)enMotoTypeSel.sen_hall)
                 {
@@ -552,7 +552,7 @@ namespace TelviLix
         {
             // This overload uses the same 0.78125 scale as 50/64 but shows three decimals and has
             // no voltage conversion.
-            float fWOutMaxVal = (float)(0.78125f * wWOutMaxVal);
+            float fWOutMaxVal = 0.78125f * wWOutMaxVal;
             txbBlk.Text = string.Format("{0:F3}", fWOutMaxVal);
             this.HandleCtrlModeCurveShow();
             return 0;
@@ -780,29 +780,29 @@ namespace TelviLix
         private void comboBox_SpdCtrlMD_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
         {
             m_sMotorParamCfg.m_sOhterCfg.bySpdCtrlMd = (byte)this.comboBox_SpdCtrlMD.SelectedIndex;
-            byte byTmp = m_sMotorParamCfg.m_sOhterCfg.bySpdCtrlMd;
-            this.HandleSpdCtrlShow(byTmp);
+            byte bySpdCtrlMd = m_sMotorParamCfg.m_sOhterCfg.bySpdCtrlMd;
+            this.HandleSpdCtrlShow(bySpdCtrlMd);
 
-            ushort wWOutMaxVal;
-            ushort wFactor;
+            ushort wXONVal;
+            ushort wXMaxVal;
             // Both branches refresh the same text, because HandleTxtBlkCurveDisplay itself picks
             // volts or percent. Only the unit labels differ.
-            if (byTmp == SpdCtrlM_Anolog)
+            if (bySpdCtrlMd == SpdCtrlM_Anolog)
             {
 
-                wWOutMaxVal = (ushort)this.slider_XON.Value;
-                wFactor = (ushort)this.slider_XMax.Value;
-                this.HandleTxtBlkCurveDisplay(this.textBlock_XON, wWOutMaxVal,50,64,true);
-                this.HandleTxtBlkCurveDisplay(this.textBlock_XMax, wFactor,50,64,true);
+                wXONVal = (ushort)this.slider_XON.Value;
+                wXMaxVal = (ushort)this.slider_XMax.Value;
+                this.HandleTxtBlkCurveDisplay(this.textBlock_XON, wXONVal,50,64,true);
+                this.HandleTxtBlkCurveDisplay(this.textBlock_XMax, wXMaxVal,50,64,true);
                 this.label_XON_Percent.Content = "V";
                 label_XMaxUnit.Content = "V";
             }
             else
             {
-                wWOutMaxVal = (ushort)this.slider_XON.Value;
-                wFactor = (ushort)this.slider_XMax.Value;
-                this.HandleTxtBlkCurveDisplay(this.textBlock_XON, wWOutMaxVal,50,64,true);
-                this.HandleTxtBlkCurveDisplay(this.textBlock_XMax, wFactor,50,64,true);
+                wXONVal = (ushort)this.slider_XON.Value;
+                wXMaxVal = (ushort)this.slider_XMax.Value;
+                this.HandleTxtBlkCurveDisplay(this.textBlock_XON, wXONVal,50,64,true);
+                this.HandleTxtBlkCurveDisplay(this.textBlock_XMax, wXMaxVal,50,64,true);
                 this.label_XON_Percent.Content = "%";
                 label_XMaxUnit.Content = "%";
             }
@@ -877,7 +877,7 @@ namespace TelviLix
         {
             string strsPWMOutFreq = "";
             string strsOutFreq = "";
-            byte byTmp = m_sMotorParamCfg.m_sStartCfg.byControlMode;
+            byte byCtrlMode = m_sMotorParamCfg.m_sStartCfg.byControlMode;
             if (bySpdCtrlMd == SpdCtrlM_Anolog || bySpdCtrlMd == SpdCtrlM_DIGITAL)
             {
                 // These chip type and sensor mode pairs use the "_1" set of hysteresis buttons.
@@ -939,19 +939,19 @@ namespace TelviLix
 
             // Control modes 0..3 label the output as duty, current, speed or power. Any other
             // value leaves the label empty.
-            if (byTmp == Voltage_LOOP)
+            if (byCtrlMode == Voltage_LOOP)
             {
                 strsOutFreq = "OutDuty:";
             }
-            else if (byTmp == Current_LOOP)
+            else if (byCtrlMode == Current_LOOP)
             {
                 strsOutFreq = "CUR:";
             }
-            else if (byTmp == Speed_LOOP)
+            else if (byCtrlMode == Speed_LOOP)
             {
                 strsOutFreq = "RPM:";
             }
-            else if (byTmp == Power_LOOP)
+            else if (byCtrlMode == Power_LOOP)
             {
                 strsOutFreq = "POWER:";
             }
@@ -1083,15 +1083,14 @@ namespace TelviLix
             {
                 if (WM_DEVICE_CHANGE == msg)//WM_DEVICE_CHANGE消息 设备变化
                 {
-                    int wM_CHANGETYPE = wParam.ToInt32();//wParam：Indicates the type of device change
-                    OutputDebugString(wM_CHANGETYPE.ToString());
+                    int iChangeType = wParam.ToInt32();//wParam：Indicates the type of device change
+                    OutputDebugString(iChangeType.ToString());
                     i32Flag = 0;
-                    switch (wM_CHANGETYPE)
+                    switch (iChangeType)
                     {
                         // It counts as an arrival only if some removable drive is present.
                         case DBT_DEVICEARRIVAL:
-                            DriveInfo[] s = DriveInfo.GetDrives();
-                            foreach (DriveInfo drive in s)
+                            foreach (DriveInfo drive in DriveInfo.GetDrives())
                             {
                                 if (drive.DriveType == DriveType.Removable)
                                 {
@@ -1107,9 +1106,7 @@ namespace TelviLix
                             break;
                     }
 
-                    bool bl;
-                    bl = DllDebuggerAPI.DLL_GPL32DownloaderEnumerateDevices();
-                    if (bl == false) return IntPtr.Zero;
+                    if (!DllDebuggerAPI.DLL_GPL32DownloaderEnumerateDevices()) return IntPtr.Zero;
                     int iCnt = DllDebuggerAPI.DLL_GPL32DownloaderGetDeviceCount();
                     // The programmer count read from the DLL overrides the flag set by the switch
                     // above.

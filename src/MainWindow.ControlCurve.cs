@@ -167,9 +167,9 @@ namespace TelviLix
         {
             NormalDrawingElement8215ClsLp curve8215 = new NormalDrawingElement8215ClsLp();
             ushort wCurveAxisY = 0;
-            byte bySpdCtrlMode = m_sMotorParamCfg.m_sStartCfg.byControlMode;
+            byte byCtrlMode = m_sMotorParamCfg.m_sStartCfg.byControlMode;
             byte byOutCtrlMd = m_sMotorParamCfg.m_sOhterCfg.bySpdCtrlMd;    //to get out curve spdctrl mode, which is different with spd ctrl
-            byte byRevEn = m_sMotorParamCfg.m_sOhterCfg.byPwmOffDis;
+            byte byPwmOffDis = m_sMotorParamCfg.m_sOhterCfg.byPwmOffDis;
             uint wMaxSpeedValue = m_sMotorParamCfg.m_sTargetSpdCurve.wMaxSpeed;
             float fMaxCurrentValue = m_sMotorParamCfg.m_sTargetSpdCurve.fMaxCurrent;
             float fMaxSpeedVolValue = m_sMotorParamCfg.m_sTargetSpdCurve.fMaxSpeedVol;
@@ -177,10 +177,10 @@ namespace TelviLix
             float flCurveWidthMax = flXMax;
             float flCurveHeightMax = flYMax;
 
-            if ((bySpdCtrlMode == Voltage_LOOP) || (byRevEn == 1))
-                wCurveAxisY = 5;
+            if ((byCtrlMode == Voltage_LOOP) || (byPwmOffDis == 1))
+                wCurveAxisY = MAX_VOL_CNT;
             else
-                wCurveAxisY = 6;
+                wCurveAxisY = MAX_SPEED_PWM_CNT;
 
             // The position is relative to gridCLCurve, the same element the plot sits in, so the
             // padding offsets apply directly.
@@ -195,7 +195,7 @@ namespace TelviLix
             string lblPwmOut = "";
             string lblCurveOut = "";
 
-            if (bySpdCtrlMode == Voltage_LOOP)
+            if (byCtrlMode == Voltage_LOOP)
             {
                 // In mode 0 the usable width follows flCurveWidthMax. The other modes use fixed
                 // right edges of 299 and 433. If flCurveWidthMax is 50, only X = 50 is accepted
@@ -305,7 +305,7 @@ namespace TelviLix
                 // When the mouse is outside the curve this reads "OutDuty: NC %".
                 lblCurveOut = "OutDuty: " + lblYValue + " %";
             }
-            else if (bySpdCtrlMode == Current_LOOP)
+            else if (byCtrlMode == Current_LOOP)
             {
                 // Picks the volt scale if any clause holds. Index 0 on comboBox_SpdCtrlMD selects
                 // it on its own, whatever the sensor mode and chip type.
@@ -341,7 +341,7 @@ namespace TelviLix
                         lblPwmPercent = "NC";
                         lblYValue = "NC";
 
-                        if (bySpdCtrlMode == Current_LOOP)
+                        if (byCtrlMode == Current_LOOP)
                         {
                             lblCurveOut = "CUR: " + lblYValue;
                         }
@@ -401,7 +401,7 @@ namespace TelviLix
                         lblPwmPercent = "NC";
                         lblYValue = "NC";
 
-                        if (bySpdCtrlMode == Current_LOOP)
+                        if (byCtrlMode == Current_LOOP)
                         {
                             lblCurveOut = "CUR: " + lblYValue;
                         }
@@ -437,7 +437,7 @@ namespace TelviLix
                     }
                 }
             }
-            else if (bySpdCtrlMode == Power_LOOP)
+            else if (byCtrlMode == Power_LOOP)
             {
                 if ((comboBox_SpdCtrlMD.SelectedIndex == 0) ||
                     ((m_i16SensorMode == (short)enMotoTypeSel.sen_hall) && (m_byChipType == 2) && (comboBox_SpdCtrlMD1.SelectedIndex == 0)) ||
@@ -468,7 +468,7 @@ namespace TelviLix
                         lblPwmPercent = "NC";
                         lblYValue = "NC";
 
-                        if (bySpdCtrlMode == Power_LOOP)
+                        if (byCtrlMode == Power_LOOP)
                         {
                             // The out-of-range power label has no " W" suffix.
                             lblCurveOut = "POWER: " + lblYValue;
@@ -527,7 +527,7 @@ namespace TelviLix
                         lblPwmPercent = "NC";
                         lblYValue = "NC";
 
-                        if (bySpdCtrlMode == Power_LOOP)
+                        if (byCtrlMode == Power_LOOP)
                         {
                             lblCurveOut = "POWER: " + lblYValue;
                         }
@@ -597,7 +597,7 @@ namespace TelviLix
 
                         // Out of range, only mode 2 sets the RPM label. Other mode values leave
                         // the output label empty.
-                        if (bySpdCtrlMode == Speed_LOOP)
+                        if (byCtrlMode == Speed_LOOP)
                         {
                             lblCurveOut = "RPM: " + lblYValue;
                         }
@@ -655,7 +655,7 @@ namespace TelviLix
                         lblPwmPercent = "NC";
                         lblYValue = "NC";
 
-                        if (bySpdCtrlMode == Speed_LOOP)
+                        if (byCtrlMode == Speed_LOOP)
                         {
                             lblCurveOut = "RPM: " + lblYValue;
                         }
@@ -903,7 +903,7 @@ namespace TelviLix
             float fMaxPercent = m_fMotorCurrentBase / 2;
             // The speed limit is half the speed base, truncated by the cast. For example, a base
             // of 1001.6 gives a limit of 500.
-            uint wMaxPercent = (uint)(m_fMotorSpeedBase / 2);
+            uint wMaxSpeed = (uint)(m_fMotorSpeedBase / 2);
             String strTxt = textBox_MinSpeed.Text;
 
             if (byClosedLoopMode == Voltage_LOOP)
@@ -972,15 +972,15 @@ namespace TelviLix
                     // uint.Parse throws on negative, fractional or too-large text. That lands in
                     // the catch block and is reported like an out-of-range value.
                     wValue = uint.Parse(strTxt);
-                    if (wValue > wMaxPercent)
+                    if (wValue > wMaxSpeed)
                     {
-                        MessageBox.Show("invalid value, please input decimal integer between 0 and " + wMaxPercent.ToString());
+                        MessageBox.Show("invalid value, please input decimal integer between 0 and " + wMaxSpeed.ToString());
                         iRet = 1;
                     }
                 }
                 catch (Exception except)
                 {
-                    MessageBox.Show("invalid value, please input decimal integer between 0 and " + wMaxPercent.ToString());
+                    MessageBox.Show("invalid value, please input decimal integer between 0 and " + wMaxSpeed.ToString());
                     iRet = 1;
                 }
 
@@ -1079,7 +1079,7 @@ namespace TelviLix
 
             int iRet = 0;
             float fMaxPercent = m_fMotorCurrentBase;
-            uint wMaxPercent = (uint)m_fMotorSpeedBase;
+            uint wMaxSpeed = (uint)m_fMotorSpeedBase;
             String strTxt = textBox_MaxSpeed.Text;
 
             if (byClosedLoopMode == Voltage_LOOP)
@@ -1144,15 +1144,15 @@ namespace TelviLix
                     // The speed maximum must not exceed the truncated speed base. For example, a
                     // base of 30000 allows up to 30000.
                     wValue = uint.Parse(strTxt);
-                    if (wValue > wMaxPercent)
+                    if (wValue > wMaxSpeed)
                     {
-                        MessageBox.Show("invalid value, please input decimal integer between 0 and " + wMaxPercent.ToString());
+                        MessageBox.Show("invalid value, please input decimal integer between 0 and " + wMaxSpeed.ToString());
                         iRet = 1;
                     }
                 }
                 catch (Exception except)
                 {
-                    MessageBox.Show("invalid value, please input decimal integer between 0 and " + wMaxPercent.ToString());
+                    MessageBox.Show("invalid value, please input decimal integer between 0 and " + wMaxSpeed.ToString());
                     iRet = 1;
                 }
 

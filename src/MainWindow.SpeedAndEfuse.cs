@@ -538,7 +538,7 @@ namespace TelviLix
                             byRBitArr[8 * (16 + i) + k] = (byte)((m_byREfuseArr[i] >> k) & 0x1);
                         }
                     }
-                    label_TargetCrc.Content = string.Format("0x{0:X4}", crc16(byRBitArr, 128, 726 + 6 + 16, 0xffff));
+                    label_TargetCrc.Content = string.Format("0x{0:X4}", crc16(byRBitArr, 128, 726 + 6 + 16, CRC_SEED));
                     if (checkBox_SimulateComm.IsChecked == true)
                     {
                         LogReadEfueToTxt();
