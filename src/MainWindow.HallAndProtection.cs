@@ -233,8 +233,8 @@ namespace TelviLix
 
         private void slider_IsdMd2Time_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
-            ushort ocpThr = (ushort)slider_IsdMd2Time.Value;
-            m_sMotorParamCfg.m_sOtherParamS5Cfg.byIsdMd2Time = (byte)ocpThr;
+            ushort wIsdMd2Time = (ushort)slider_IsdMd2Time.Value;
+            m_sMotorParamCfg.m_sOtherParamS5Cfg.byIsdMd2Time = (byte)wIsdMd2Time;
         }
 
         private void slider_TsdSel_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
@@ -244,15 +244,15 @@ namespace TelviLix
 
         private void slider_OvpThr_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
-            ushort ocpThr = (ushort)slider_OvpThr.Value;
-            m_sMotorParamCfg.m_sOtherParamS5Cfg.byOvpThr = (byte)ocpThr;
+            ushort wOvpThr = (ushort)slider_OvpThr.Value;
+            m_sMotorParamCfg.m_sOtherParamS5Cfg.byOvpThr = (byte)wOvpThr;
 
             ShowOvpThrText();
         }
 
         private void ShowOvpThrText()
         {
-            byte odPfThr = m_sMotorParamCfg.m_sOtherParamS5Cfg.byOvpThr;
+            byte byOvpThr = m_sMotorParamCfg.m_sOtherParamS5Cfg.byOvpThr;
             float RV = m_sMotorParamCfg.m_sMotorParamHwCfg.fRV;
             float AdcRefVoltage = GetAdcRefVoltage(m_sMotorParamCfg.m_sExtendCfg.byVRefSel);
             float ADC_REF = 0;
@@ -275,24 +275,24 @@ namespace TelviLix
                 ADC_REF = (float)4.0;
             }
             float ovThrValue = 0;
-            if (odPfThr == 0) { ovThrValue = 0; }
+            if (byOvpThr == 0) { ovThrValue = 0; }
             else
-            {   ovThrValue = (float)(ADC_REF * (odPfThr + 1) / 32 * RV); }
+            {   ovThrValue = ADC_REF * (byOvpThr + 1) / 32 * RV; }
 
             textBox_OvpThr.Text = ovThrValue.ToString("0.000");
         }
 
         private void slider_UvpThr_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
-            ushort ocpThr = (ushort)slider_UvpThr.Value;
-            m_sMotorParamCfg.m_sOtherParamS5Cfg.byUvpThr = (byte)ocpThr;
+            ushort wUvpThr = (ushort)slider_UvpThr.Value;
+            m_sMotorParamCfg.m_sOtherParamS5Cfg.byUvpThr = (byte)wUvpThr;
 
             ShowUvpThrText();
         }
 
         private void ShowUvpThrText()
         {
-            byte odPfThr = m_sMotorParamCfg.m_sOtherParamS5Cfg.byUvpThr;
+            byte byUvpThr = m_sMotorParamCfg.m_sOtherParamS5Cfg.byUvpThr;
             float RV = m_sMotorParamCfg.m_sMotorParamHwCfg.fRV;
             float AdcRefVoltage = GetAdcRefVoltage(m_sMotorParamCfg.m_sExtendCfg.byVRefSel);
             float ADC_REF = 0;
@@ -314,7 +314,7 @@ namespace TelviLix
             }
             // Unlike OVP, there is no +1 here, so code 0 gives 0 directly. With a 4.0 V reference,
             // code 8 gives 4.0 * 8 / 32 = 1.0, times RV.
-            float udThrValue =(float)(ADC_REF * odPfThr / 32 * RV);
+            float udThrValue = ADC_REF * byUvpThr / 32 * RV;
             textBox_UvpThr.Text = udThrValue.ToString("0.000");
         }
 
@@ -706,8 +706,8 @@ namespace TelviLix
 
         private void btn_CodeTest_Click(object sender, RoutedEventArgs e)
         {
-            byte valueTemp = m_paramClass.VspDivSel;
-            MessageBox.Show("value:" + valueTemp.ToString());
+            byte byVspDivSel = m_paramClass.VspDivSel;
+            MessageBox.Show("value:" + byVspDivSel.ToString());
         }
 
         private void radioBtn_VspDivSel0_Checked(object sender, RoutedEventArgs e)

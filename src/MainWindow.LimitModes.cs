@@ -85,29 +85,29 @@ namespace TelviLix
             // SpdCtrlMD1 and SpdCtrlMD2 write the same bySpdCtrlMd field, so whichever changed
             // last decides the stored value.
             m_sMotorParamCfg.m_sOhterCfg.bySpdCtrlMd = (byte)comboBox_SpdCtrlMD1.SelectedIndex;
-            byte temp = m_sMotorParamCfg.m_sOhterCfg.bySpdCtrlMd;
-            HandleSpdCtrlShow(temp);
+            byte bySpdCtrlMd = m_sMotorParamCfg.m_sOhterCfg.bySpdCtrlMd;
+            HandleSpdCtrlShow(bySpdCtrlMd);
 
             // Index 0 is analog SV input, shown in volts; every other index is shown in percent.
             // Both branches format the text blocks with the same arguments, and only the unit
             // differs.
-            if (temp == 0)//模拟SV
+            if (bySpdCtrlMd == SpdCtrlM_Anolog)//模拟SV
             {
-                UInt16 uhddata, uhddata1;
-                uhddata = (UInt16)slider_XON.Value;
-                uhddata1 = (UInt16)slider_XMax.Value;
-                HandleTxtBlkCurveDisplay(textBlock_XON, uhddata, 0x32, 0x40, true);
-                HandleTxtBlkCurveDisplay(textBlock_XMax, uhddata1, 0x32, 0x40, true);
+                UInt16 wXONVal, wXMaxVal;
+                wXONVal = (UInt16)slider_XON.Value;
+                wXMaxVal = (UInt16)slider_XMax.Value;
+                HandleTxtBlkCurveDisplay(textBlock_XON, wXONVal, 0x32, 0x40, true);
+                HandleTxtBlkCurveDisplay(textBlock_XMax, wXMaxVal, 0x32, 0x40, true);
                 label_XON_Percent.Content = "V";
                 label_XMaxUnit.Content = "V";
             }
             else
             {
-                UInt16 uhddata, uhddata1;
-                uhddata = (UInt16)slider_XON.Value;
-                uhddata1 = (UInt16)slider_XMax.Value;
-                HandleTxtBlkCurveDisplay(textBlock_XON, uhddata, 0x32, 0x40, true);
-                HandleTxtBlkCurveDisplay(textBlock_XMax, uhddata1, 0x32, 0x40, true);
+                UInt16 wXONVal, wXMaxVal;
+                wXONVal = (UInt16)slider_XON.Value;
+                wXMaxVal = (UInt16)slider_XMax.Value;
+                HandleTxtBlkCurveDisplay(textBlock_XON, wXONVal, 0x32, 0x40, true);
+                HandleTxtBlkCurveDisplay(textBlock_XMax, wXMaxVal, 0x32, 0x40, true);
                 label_XON_Percent.Content = "%";
                 label_XMaxUnit.Content = "%";
             }
@@ -148,28 +148,28 @@ namespace TelviLix
             // not stored.
             if (ComboBox_Name.SelectedIndex >= 0)
                 m_sMotorParamCfg.m_sWindHandleCfg.byRsdMode = (byte)ComboBox_Name.SelectedIndex;
-            UInt16 temp = (UInt16)comboBox_HallMd.SelectedIndex;
+            UInt16 wHallMd = (UInt16)comboBox_HallMd.SelectedIndex;
             // HallMd 1, 5 or 7 allows only RSD index 1. Setting SelectedIndex inside this handler
             // raises SelectionChanged again, so these checks run once more on the new index.
-            if (temp == 1 || temp == 5 || temp == 7)			//HallMd=1/5/7 RSDMode只能是RSD0
+            if (wHallMd == 1 || wHallMd == 5 || wHallMd == 7)			//HallMd=1/5/7 RSDMode只能是RSD0
             {
                 if (ComboBox_Name.SelectedIndex != 1)
                 {
                     ComboBox_Name.SelectedIndex = 1;//disable
                 }
             }
-            if (temp == 3 && (ComboBox_Name.SelectedIndex == 1 || ComboBox_Name.SelectedIndex == 3))	//HallMd=3, RSDMode不能是RSD0/RSD2
+            if (wHallMd == 3 && (ComboBox_Name.SelectedIndex == 1 || ComboBox_Name.SelectedIndex == 3))	//HallMd=3, RSDMode不能是RSD0/RSD2
             {
-                string m_str = "If hall_md equals 3, RSD Mode cannot choose \"RSD1\" / \"RSD3\" selection. But now RSD Mode is \"" + ComboBox_Name.Items[m_sMotorParamCfg.m_sWindHandleCfg.byRsdMode].ToString() + "\". So change RSD Mode selection to \"RSD0\".";
-                System.Windows.MessageBox.Show(m_str, "Message", MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                string strMsg = "If hall_md equals 3, RSD Mode cannot choose \"RSD1\" / \"RSD3\" selection. But now RSD Mode is \"" + ComboBox_Name.Items[m_sMotorParamCfg.m_sWindHandleCfg.byRsdMode].ToString() + "\". So change RSD Mode selection to \"RSD0\".";
+                System.Windows.MessageBox.Show(strMsg, "Message", MessageBoxButton.OK, MessageBoxImage.Exclamation);
                 ComboBox_Name.SelectedIndex = 0;
             }
             // With HallMd 0 only indices 1 to 3 pass. Any other index, including -1 when nothing
             // is selected, gets the warning and index 1.
-            if (temp == 0 && (ComboBox_Name.SelectedIndex != 1 && ComboBox_Name.SelectedIndex != 2 && ComboBox_Name.SelectedIndex != 3))	//HallMd=0, RSDMode只能是RSD0/RSD1
+            if (wHallMd == 0 && (ComboBox_Name.SelectedIndex != 1 && ComboBox_Name.SelectedIndex != 2 && ComboBox_Name.SelectedIndex != 3))	//HallMd=0, RSDMode只能是RSD0/RSD1
             {
-                string m_str = "If hall_md equals 0, RSD Mode can only choose \"RSD1\" / \"RSD2\" / \"RSD3\" selection. But now RSD Mode is \"" + ComboBox_Name.Items[m_sMotorParamCfg.m_sWindHandleCfg.byRsdMode].ToString() + "\". So change RSD Mode selection to \"RSD1\".";
-                System.Windows.MessageBox.Show(m_str, "Message", MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                string strMsg = "If hall_md equals 0, RSD Mode can only choose \"RSD1\" / \"RSD2\" / \"RSD3\" selection. But now RSD Mode is \"" + ComboBox_Name.Items[m_sMotorParamCfg.m_sWindHandleCfg.byRsdMode].ToString() + "\". So change RSD Mode selection to \"RSD1\".";
+                System.Windows.MessageBox.Show(strMsg, "Message", MessageBoxButton.OK, MessageBoxImage.Exclamation);
                 ComboBox_Name.SelectedIndex = 1;
             }
             // Threshold and IsdMd2 time apply only to indices 2 and 3. Otherwise they are locked
@@ -199,8 +199,8 @@ namespace TelviLix
         private void slider_StaticSpeed1_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)//slider_StaticSpeed_ValueChanged
         {
             // The text is built from the frequency base level together with the slider value.
-            byte temp = GetFreqBaseLevel();
-            UpdateStatisSpeedTextBlock(temp, (byte)slider_StaticSpeed1.Value);
+            byte byWindScale = GetFreqBaseLevel();
+            UpdateStatisSpeedTextBlock(byWindScale, (byte)slider_StaticSpeed1.Value);
         }
 
         private void slider_ReverseBrakeSpeed1_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)//slider_ReverseBrakeSpeed_ValueChanged
@@ -255,26 +255,26 @@ namespace TelviLix
         private void comboBox_SpdCtrlMD2_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             m_sMotorParamCfg.m_sOhterCfg.bySpdCtrlMd = (byte)comboBox_SpdCtrlMD2.SelectedIndex;
-            byte temp = m_sMotorParamCfg.m_sOhterCfg.bySpdCtrlMd;
-            HandleSpdCtrlShow(temp);
+            byte bySpdCtrlMd = m_sMotorParamCfg.m_sOhterCfg.bySpdCtrlMd;
+            HandleSpdCtrlShow(bySpdCtrlMd);
 
-            if (temp == 0)//模拟SV
+            if (bySpdCtrlMd == SpdCtrlM_Anolog)//模拟SV
             {
-                UInt16 uhddata, uhddata1;
-                uhddata = (UInt16)slider_XON.Value;
-                uhddata1 = (UInt16)slider_XMax.Value;
-                HandleTxtBlkCurveDisplay(textBlock_XON, uhddata, 0x32, 0x40, true);
-                HandleTxtBlkCurveDisplay(textBlock_XMax, uhddata1, 0x32, 0x40, true);
+                UInt16 wXONVal, wXMaxVal;
+                wXONVal = (UInt16)slider_XON.Value;
+                wXMaxVal = (UInt16)slider_XMax.Value;
+                HandleTxtBlkCurveDisplay(textBlock_XON, wXONVal, 0x32, 0x40, true);
+                HandleTxtBlkCurveDisplay(textBlock_XMax, wXMaxVal, 0x32, 0x40, true);
                 label_XON_Percent.Content = "V";
                 label_XMaxUnit.Content = "V";
             }
             else
             {
-                UInt16 uhddata, uhddata1;
-                uhddata = (UInt16)slider_XON.Value;
-                uhddata1 = (UInt16)slider_XMax.Value;
-                HandleTxtBlkCurveDisplay(textBlock_XON, uhddata, 0x32, 0x40, true);
-                HandleTxtBlkCurveDisplay(textBlock_XMax, uhddata1, 0x32, 0x40, true);
+                UInt16 wXONVal, wXMaxVal;
+                wXONVal = (UInt16)slider_XON.Value;
+                wXMaxVal = (UInt16)slider_XMax.Value;
+                HandleTxtBlkCurveDisplay(textBlock_XON, wXONVal, 0x32, 0x40, true);
+                HandleTxtBlkCurveDisplay(textBlock_XMax, wXMaxVal, 0x32, 0x40, true);
                 label_XON_Percent.Content = "%";
                 label_XMaxUnit.Content = "%";
             }
