@@ -105,8 +105,8 @@ namespace TelviLix
                 {
                     da.AutoReverse = false;
                     // Pure green marks a pass.
-                    Color White = Color.FromRgb(0, 255, 0);
-                    SolidColorBrush myBrush = new SolidColorBrush(White);
+                    Color colorGreen = Color.FromRgb(0, 255, 0);
+                    SolidColorBrush myBrush = new SolidColorBrush(colorGreen);
                     flagEllipse.Fill = myBrush;
                     m_i32SuccCnt++;
                     m_dwOkFailFlag = 0;
@@ -784,8 +784,8 @@ namespace TelviLix
         {
             if (e.Source.GetType() == typeof(System.Windows.Controls.TabControl))
             {
-                int nn = tabControl1.SelectedIndex;
-                InitTabControl((Byte)nn);
+                int iTabIndex = tabControl1.SelectedIndex;
+                InitTabControl((Byte)iTabIndex);
             }
             else
             {
@@ -892,8 +892,8 @@ namespace TelviLix
             sByteArrayDef.byStatusBuf = new byte[64];
 
             byte byTargetType = 0x04;
-            byte byDevIndex = 19;
-            bool bRet = DllDebuggerAPI.DLL_GPLB32SetOptType(byTargetType, byDevIndex);
+            byte byDevType = 0x13;
+            bool bRet = DllDebuggerAPI.DLL_GPLB32SetOptType(byTargetType, byDevType);
             uint puiStatusBufLen = 64;
             // m_DevList must hold at least one device; ElementAt(0) throws on an empty list.
             string pszDevNameStr = this.m_DevList.ElementAt(0).m_strDevSN;
@@ -1003,7 +1003,7 @@ namespace TelviLix
         /// </summary>
         private UInt16 GetPowerExponent(UInt16 wPowerTmp)
         {
-            UInt16 m_byPowerVal = 0;
+            UInt16 wPowerVal = 0;
             if (wPowerTmp <= 0x2)
             {
                 this.m_byPowerSel = 0;
@@ -1011,45 +1011,45 @@ namespace TelviLix
             }
             else if (wPowerTmp <= 0x4)
             {
-                m_byPowerVal = 2;
+                wPowerVal = 2;
                 m_byPowerSel = 0;
             }
             else if (wPowerTmp <= 0x10)
             {
-                m_byPowerVal = 4;
+                wPowerVal = 4;
                 m_byPowerSel = 1;
             }
             else if (wPowerTmp <= 0x40)
             {
-                m_byPowerVal = 16;
+                wPowerVal = 16;
                 m_byPowerSel = 2;
             }
             else if (wPowerTmp <= 0x100)
             {
-                m_byPowerVal = 64;
+                wPowerVal = 64;
                 m_byPowerSel = 3;
             }
             else if (wPowerTmp <= 0x400)
             {
-                m_byPowerVal = 256;
+                wPowerVal = 256;
                 m_byPowerSel = 4;
             }
             else if (wPowerTmp <= 0x1000)
             {
-                m_byPowerVal = 1024;
+                wPowerVal = 1024;
                 m_byPowerSel = 5;
             }
             else if (wPowerTmp <= 0x4000)
             {
-                m_byPowerVal = 4096;
+                wPowerVal = 4096;
                 m_byPowerSel = 6;
             }
             else
             {
-                m_byPowerVal = 16384;
+                wPowerVal = 16384;
                 m_byPowerSel = 7;
             }
-            return m_byPowerVal;
+            return wPowerVal;
         }
         /// <summary>
         /// Current times shunt resistance times amplifier gain gives the ADC input voltage;

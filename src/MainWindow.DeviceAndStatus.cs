@@ -83,7 +83,7 @@ namespace TelviLix
                 for (int nIndex = 0; nIndex < iexistDevCnt; nIndex++)
                 {
                     dwRet = DllDebuggerAPI.DLL_GPL32DownloaderGetDeviceSerial(nIndex, lpszDeviceSN);
-                    int ifindflag = 0;
+                    int iPortIdx = 0;
                     // Iterates over a copy because entries are removed from arrDeviceSN inside the
                     // loop. Removing from a List while enumerating it directly throws
                     // InvalidOperationException.
@@ -91,7 +91,7 @@ namespace TelviLix
                     {
                         if (value.CompareTo(lpszDeviceSN.ToString()) == 0)
                         {
-                            ifindflag++;
+                            iPortIdx++;
                             continue;
                         }
                         arrPulloutDeviceSN.Add(value);
@@ -99,9 +99,9 @@ namespace TelviLix
                         // arrPortMapInfo is filled in step with arrDeviceSN, so removing a serial
                         // must remove the port entry at the matching position. The hub and port
                         // kept here are what PulloutUSBDevice later sends to the DLL.
-                        m_wHubIndex = arrPortMapInfo.ElementAt(ifindflag).wHubIndex;
-                        m_wPortIndex = arrPortMapInfo.ElementAt(ifindflag).wPortIndex;
-                        arrPortMapInfo.RemoveAt(ifindflag);
+                        m_wHubIndex = arrPortMapInfo.ElementAt(iPortIdx).wHubIndex;
+                        m_wPortIndex = arrPortMapInfo.ElementAt(iPortIdx).wPortIndex;
+                        arrPortMapInfo.RemoveAt(iPortIdx);
                     }
                 }
             }
@@ -211,9 +211,8 @@ namespace TelviLix
                     {
                         for (int j = 0; j < m_DevList.Count; j++)
                         {
-                            string strTempArrPulloutDeviceSN = value;
                             string strTempMDevList = m_DevList.ElementAt(j).m_strDevSN;
-                            if (strTempMDevList.CompareTo(strTempArrPulloutDeviceSN) == 0)
+                            if (strTempMDevList.CompareTo(value) == 0)
                             {
                                 // A device still running a task is released only after its worker
                                 // reports WS_ENDEDTASK, and this thread blocks until then. The
@@ -577,9 +576,9 @@ namespace TelviLix
             s_StatusByteArray = new DllDebuggerAPI.S_ByteArrayDef();
             // 64 bytes covers every offset decoded below, the highest being 48.
             s_StatusByteArray.byStatusBuf = new byte[64];
-            byte byRegisterAdd = 0x01;
-            byte byOptType = 0x02;
-            bool bRet = DllDebuggerAPI.DLL_GPLB32SetOptType(byRegisterAdd, byOptType);
+            byte byTargetType = 0x01;
+            byte byDevType = 0x02;
+            bool bRet = DllDebuggerAPI.DLL_GPLB32SetOptType(byTargetType, byDevType);
             if (bRet == false)
             {
                 i32Ret = 2;
@@ -613,10 +612,10 @@ namespace TelviLix
                     uint dwDevSize = 64;
 
                     int iDevCnt = arrDeviceSN.Count();
-                    string sFlagName;
+                    string strDevSN;
                     // Uses the first recorded serial, or a fixed name when none is recorded.
-                    if (0 != iDevCnt) sFlagName = arrDeviceSN.First();
-                    else sFlagName = "Selmerel Device1";
+                    if (0 != iDevCnt) strDevSN = arrDeviceSN.First();
+                    else strDevSN = "Selmerel Device1";
 
                     // When _sTotalStepCnt is 0, no read takes place in this pass. The values below
                     // are then decoded from whatever the buffer last held.
@@ -625,7 +624,7 @@ namespace TelviLix
                         // A 2-byte read fills the speed-control register shown on screen, high
                         // byte first. The size is set back to 64 for the status reads that follow.
                         dwDevSize = 2;
-                        i32Ret = DllDebuggerAPI.DLL_GPLB32DownloaderGetNandID(sFlagName, dwDevSize, ref s_StatusByteArray, 2);
+                        i32Ret = DllDebuggerAPI.DLL_GPLB32DownloaderGetNandID(strDevSN, dwDevSize, ref s_StatusByteArray, 2);
                         if (i32Ret == 0)
                         {
                             m_wSpdCtrl = (ushort)(s_StatusByteArray.byStatusBuf[0] << 8);
@@ -636,7 +635,7 @@ namespace TelviLix
                         // as the communication status is not 1.
                         for (iSecCnt = 0; iSecCnt < 3; iSecCnt++)
                         {
-                            i32Ret = DllDebuggerAPI.DLL_GPLB32DownloaderGetNandID(sFlagName, dwDevSize, ref s_StatusByteArray, 50);
+                            i32Ret = DllDebuggerAPI.DLL_GPLB32DownloaderGetNandID(strDevSN, dwDevSize, ref s_StatusByteArray, 50);
                             if (i32Ret != 0)
                             {
                                 RestoreReadThread();
