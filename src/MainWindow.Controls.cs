@@ -10,7 +10,7 @@ namespace TelviLix
     public partial class MainWindow : Window
     {
         /// <summary>
-        /// Kept as a field, unlike the other menu items, which are locals.
+        /// Kept as fields with menuAbout, unlike the other menu items, which are locals.
         /// </summary>
         internal MenuItem menuOpen;
         internal MenuItem menuAbout;
@@ -149,65 +149,29 @@ namespace TelviLix
         internal Label label139;
         internal Slider slider_HallLa999;
         internal TextBlock textBlock_HallLa999;
-        /// <summary>
-        /// These labels carry no handlers and are only added for display.
-        /// </summary>
         internal Grid grid_HallLACurve;
-        /// <summary>
-        /// Display-only label, like label115.
-        /// </summary>
         internal ContentControl contentCtrl_HallLaCurve;
-        /// <summary>
-        /// Display-only label, like label115.
-        /// </summary>
         internal TextBlock textBlock_HallLaCurvePosition;
-        /// <summary>
-        /// Display-only label, like label115.
-        /// </summary>
         internal RadioButton radioBtn_HallLimSel0;
-        /// <summary>
-        /// Display-only label, like label115.
-        /// </summary>
         internal RadioButton radioBtn_HallLimSel1;
-        /// <summary>
-        /// Display-only label, like label115.
-        /// </summary>
         internal RadioButton radioBtn_HallRsv1_0;
-        /// <summary>
-        /// Display-only label, like label115.
-        /// </summary>
         internal RadioButton radioBtn_HallRsv1_1;
-        /// <summary>
-        /// Display-only label, like label115.
-        /// </summary>
         internal TabItem tabItem1;
-        /// <summary>
-        /// Display-only label, like label115.
-        /// </summary>
         internal GroupBox groupBox_mortorHwParam;
         /// <summary>
         /// Display-only label, like label115.
         /// </summary>
         internal Label label_JiDuiShu;
-        /// <summary>
-        /// Display-only label, like label115.
-        /// </summary>
         internal TextBox textBox_JiDuiShu;
         /// <summary>
         /// Display-only label, like label115.
         /// </summary>
         internal Label label_DianZu;
-        /// <summary>
-        /// Display-only label, like label115.
-        /// </summary>
         internal TextBox textBox_DianZu;
         /// <summary>
         /// Display-only label, like label115.
         /// </summary>
         internal Label label_DianGan;
-        /// <summary>
-        /// Display-only label, like label115.
-        /// </summary>
         internal TextBox textBox_DianGan;
         /// <summary>
         /// Display-only label, like label115.

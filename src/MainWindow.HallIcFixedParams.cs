@@ -680,8 +680,7 @@ namespace TelviLix
             byAddLen = 19;//5字节有效
             byRzLen = 19;//5 Byte反转
             boolRet = DllDebuggerAPI.DLL_GPLB32SetOptType(byRzLen, byAddLen);
-            bool bRet1 = boolRet;
-            if(bRet1 == false)
+            if(boolRet == false)
             {
                 return false;
             }
@@ -713,8 +712,7 @@ namespace TelviLix
             byAddLen = 19;//5字节有效
             byRzLen = 19;//5 Byte反转
             boolRet = DllDebuggerAPI.DLL_GPLB32SetOptType(byRzLen, byAddLen);
-            bool bRet5 = boolRet;
-            if (bRet5 == false)
+            if (boolRet == false)
             {
                 // Only this failure path restores the read thread before returning. The other
                 // early returns leave it as it was.

@@ -24,22 +24,22 @@ namespace TelviLix
             UInt16 ushortIndex = 0;
 
             //count
-            string singleString = strValPrefix + @"Cnt";
-            string resourceString = (string)FindResource(singleString);
+            string strResKey = strValPrefix + @"Cnt";
+            string strResVal = (string)FindResource(strResKey);
             // The resources must hold a count under prefix + "Cnt" and values under prefix + "0"
             // up to prefix + (count - 1). The count must be at least 1: with 0 the UInt16 cast
             // below wraps to 65535 and FindResource throws for that key.
-            UInt16 ushortCnt = UInt16.Parse(resourceString);
+            UInt16 ushortCnt = UInt16.Parse(strResVal);
 
             //min value
-            singleString = strValPrefix + ushortIndex;
-            resourceString = (string)FindResource(singleString);
-            doubleMinVal = double.Parse(resourceString);
+            strResKey = strValPrefix + ushortIndex;
+            strResVal = (string)FindResource(strResKey);
+            doubleMinVal = double.Parse(strResVal);
             //max index
             ushortIndex = (UInt16)(ushortCnt - 1);
-            singleString = strValPrefix + ushortIndex;
-            resourceString = (string)FindResource(singleString);
-            doubleMaxVal = double.Parse(resourceString);
+            strResKey = strValPrefix + ushortIndex;
+            strResVal = (string)FindResource(strResKey);
+            doubleMaxVal = double.Parse(strResVal);
 
             slider.Minimum = doubleMinVal;
             slider.Maximum = doubleMaxVal;
@@ -71,17 +71,17 @@ namespace TelviLix
                     strValPrefix.CompareTo("Cfg_RunTblock") == 0 ||
                     strValPrefix.CompareTo("Cfg_LcpDa") == 0)
                 {
-                    resourceString = ushortIndex.ToString();
+                    strResVal = ushortIndex.ToString();
                 }
                 else
                 {
-                    singleString = strValPrefix + ushortIndex;
-                    resourceString = (string)FindResource(singleString);
+                    strResKey = strValPrefix + ushortIndex;
+                    strResVal = (string)FindResource(strResKey);
                 }
 
                 // double.Parse uses the current culture, so the resource strings must be written
                 // in its number format.
-                tickMarks.Add(double.Parse(resourceString));
+                tickMarks.Add(double.Parse(strResVal));
             }
 
             slider.Ticks = tickMarks;

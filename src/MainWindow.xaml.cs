@@ -55,13 +55,13 @@ namespace TelviLix
         private const int AUTO_EXIT_MSG_BOX_TIME = 1000;
 
         /* hot swap */
-        public const int WM_DEVICE_CHANGE = 537;
+        public const int WM_DEVICE_CHANGE = 0x0219;
         /// <summary>
-        /// These are wParam codes of WM_DEVICECHANGE (537 = 0x0219): 0x8000 means a device arrived,
-        /// and 0x8004 means its removal is complete.
+        /// These are wParam codes of WM_DEVICECHANGE: a device arrived, and its removal is
+        /// complete.
         /// </summary>
-        private const int DBT_DEVICEARRIVAL = 32768;
-        private const int DBT_DEVICEREMOVECOMPLETE = 32772;
+        private const int DBT_DEVICEARRIVAL = 0x8000;
+        private const int DBT_DEVICEREMOVECOMPLETE = 0x8004;
 
         private const bool SW_SIMULATOR = false;
 

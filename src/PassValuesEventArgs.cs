@@ -26,10 +26,10 @@ namespace TelviLix
         /// <summary>
         /// 自定义带参数的事件
         /// </summary>
-        public PassValuesEventArgs(ParamStructureDef.S_SpecialRegCfg sMotorParamCfg)
+        public PassValuesEventArgs(ParamStructureDef.S_SpecialRegCfg sSpecialRegCfg)
         {
             // Only the register settings are set here; Name and Place stay null and Age stays 0.
-            m_sPassSpecialRegCfg = sMotorParamCfg;
+            m_sPassSpecialRegCfg = sSpecialRegCfg;
         }
 
         /// <summary>
