@@ -420,7 +420,7 @@ namespace TelviLix
             {
                 string strMsgTmp = "Communication fail, Are you sure to connect the target?";
                 MessageBox.Show(strMsgTmp, "Scan DID");
-                if (checkBox_EnNewOnOffTest.IsChecked.GetValueOrDefault())
+                if (checkBox_EnNewOnOffTest.IsChecked == true)
                 {
                     // Failures add up across calls until the counter reaches 2; then the on/off
                     // test is cancelled, all three timers stop and the counter starts over.

@@ -64,21 +64,20 @@ namespace TelviLix
                 MessageBox.Show("create bin file failed..");
                 return;
             }
-            int i2 = 0;
 
             // The whole array is cleared so that bytes past the 54 register bytes count as zero in
             // the CRC.
-            for (i2 = 0; i2 < m_byEfuseArr.Length; i2++)
+            for (int i = 0; i < m_byEfuseArr.Length; i++)
             {
-                m_byEfuseArr[i2] = 0;
+                m_byEfuseArr[i] = 0;
             }
 
             byte byEfuseByteTotalCnt = 54;
-            for (i2 = 0; i2 < byEfuseByteTotalCnt; i2++)
+            for (int i = 0; i < byEfuseByteTotalCnt; i++)
             {
                 // Register values are truncated to their low byte. The e-fuse data starts at
                 // register index 3.
-                m_byEfuseArr[i2] = (byte)sPreReg.adwRegVal[3 + i2];
+                m_byEfuseArr[i] = (byte)sPreReg.adwRegVal[3 + i];
             }
 
             UInt16 wCalCrc = 0;
@@ -93,9 +92,9 @@ namespace TelviLix
             ConvertRegByte2MtpBitBuf(byEfuseByteTotalCnt, sPreReg);
             // Each element of m_byWEfuseBitArr holds a single bit. The 16 CRC bits go in LSB first
             // at bit indexes 854..869 (128 + 726 + i).
-            for (i2 = 0; i2 < 16; i2++)
+            for (int i = 0; i < 16; i++)
             {
-                m_byWEfuseBitArr[byMtpBitBase + 726 + i2] = (byte)((wCalCrc >> i2) & 0x1);
+                m_byWEfuseBitArr[byMtpBitBase + 726 + i] = (byte)((wCalCrc >> i) & 0x1);
             }
 
             // The 748 bits are 726 data bits, 6 more bits and the 16 CRC bits. The ECC and the

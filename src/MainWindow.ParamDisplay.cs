@@ -977,9 +977,9 @@ namespace TelviLix {
                 }
             }
             
-            byte byUserStatusTypeCfg = this.m_sMotorParamCfg.m_sUserStatusInfoCfg.byMotorDir;
+            byte byMotorDir = this.m_sMotorParamCfg.m_sUserStatusInfoCfg.byMotorDir;
             
-            if ((byUserStatusTypeCfg == 0)) {
+            if ((byMotorDir == 0)) {
                 
                 this.radioBtn_MotorDirDis.IsChecked = true;
             }
@@ -988,9 +988,9 @@ namespace TelviLix {
                 this.radioBtn_MotorDirEn.IsChecked = true;
             }
             
-            byUserStatusTypeCfg = this.m_sMotorParamCfg.m_sUserStatusInfoCfg.byPwmEn;
+            byte byPwmEn = this.m_sMotorParamCfg.m_sUserStatusInfoCfg.byPwmEn;
             
-            if ((byUserStatusTypeCfg == 0)) {
+            if ((byPwmEn == 0)) {
                 
                 this.radioBtn_PwmDis.IsChecked = true;
             }
